@@ -1,0 +1,81 @@
+using Microsoft.AppCenter.Crashes;
+using Mopups.Pages;
+using Mopups.Services;
+using Newtonsoft.Json;
+using System;
+using rentaLix.Helpers;
+using rentaLix.ServiceConfiguration;
+
+namespace rentaLix.Popup;
+
+public partial class TemperamentPopup : PopupPage
+{
+    /// <summary>
+    /// Holds the Value of the last checked radio button; null until one is checked, which makes
+    /// Confirm show the error instead of closing.
+    /// </summary>
+    private string Temp;
+    private readonly Action<TemperamentSettings> _action;
+    TemperamentSettings val;
+    public TemperamentPopup(string hiveno,string dob,byte? temperament,Action<TemperamentSettings> action)
+    {
+        InitializeComponent();
+        Heading.Text = fentaTo.AppResource.AppResources.Temperament + " ( "+ hiveno+" )";
+        QueenDob.Text= fentaTo.AppResource.AppResources.QueenDOBNew +" - " + dob;
+        // Byte codes 1, 2 and 3 preselect Good, Average and Aggressive; null or any other value
+        // leaves all unchecked.
+        if (temperament == 1)
+            GD.IsChecked = true;
+		else if(temperament ==2)
+            AVG.IsChecked = true;
+        else if(temperament == 3)
+            AGG.IsChecked = true;
+
+        Gd.Text = "\ufc44";
+        Avg.Text = "\ufc50";
+        Agg.Text = "\ufc45";
+
+        _action = action;
+    }
+
+
+    private async void Confirm_Button_Clicked(object sender, EventArgs e)
+    {
+        
+        // These strings must match the radio buttons' Value exactly, or Confirm never closes.
+        if (Temp == "Good")
+        {
+            val = TemperamentSettings.Good;
+        }
+        else if (Temp == "Average")
+        {
+            val = TemperamentSettings.Average;
+        }
+        else if (Temp == "Aggressive")
+        {
+            val = TemperamentSettings.Aggressive;
+        }
+        else
+        {
+            ErrMessage.IsVisible = true;
+            return;
+        }
+
+        // The popup is closed before the callback runs, so the callback sees it already gone.
+        await MopupService.Instance.PopAsync(true);
+        _action.Invoke(val);
+        
+        }
+
+    private async void Cancel_Button_Clicked(object sender, EventArgs e)
+    {
+        await MopupService.Instance.PopAsync(true);
+    }
+
+    private void CheckedChanged(object sender, CheckedChangedEventArgs e)
+    {
+        RadioButton radioButton = sender as RadioButton;
+        Temp = radioButton.Value.ToString();
+        ErrMessage.IsVisible = false;
+    }
+}

@@ -1,0 +1,10 @@
+namespace rentaLix.ViewModels
+{
+    public class HelpNewViewModel:Prism.Mvvm.BindableBase
+    {
+        public HelpNewViewModel()
+        {
+
+        }
+    }
+}

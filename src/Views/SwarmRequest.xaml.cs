@@ -1,0 +1,16 @@
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using fentaTo.AppResource;
+
+namespace rentaLix.Views;
+
+public partial class SwarmRequest : ContentPage
+{
+	/// <summary>
+	/// Page with no behaviour beyond its markup.
+	/// </summary>
+	public SwarmRequest()
+	{
+		InitializeComponent();
+	}
+}

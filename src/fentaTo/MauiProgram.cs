@@ -1,0 +1,47 @@
+using CommunityToolkit.Maui;
+using rentaLix;
+using System.Net.Sockets;
+using Microsoft.Maui.Devices.Sensors;
+using rentaLix.Model;
+using rentaLix.Repository;
+using fentaTo.ServiceConfiguration;
+using Mopups;
+using Mopups.Hosting;
+using ZXing.Net.Maui.Controls;
+using Maui.MaterialFrame;
+using rentaLix.Views;
+using fentaTo.Views;
+using Element = Microsoft.Maui.Controls.Element;
+
+namespace fentaTo;
+
+public static class MauiProgram
+{
+	public static MauiApp CreateMauiApp()
+	{
+        var builder = MauiApp.CreateBuilder();
+        Microsoft.Maui.Handlers.EntryHandler.Mapper.AppendToMapping("Entry", (handler, view) =>
+        {
+#if ANDROID
+            if (view is EntryWithoutUnderLine entry)
+            {
+                handler.PlatformView.SetBackgroundColor(Android.Graphics.Color.Transparent);
+            }
+#endif
+        });
+        builder.UseMauiApp<App>()
+            .ConfigureMopups()
+            .UseMauiCommunityToolkit()
+            .UseMauiCommunityToolkitMediaElement()
+            .UseBarcodeReader()
+            .ConfigureFonts(fonts =>
+			{
+				fonts.AddFont("OpenSans-Regular.ttf", "OpenSansRegular");
+				fonts.AddFont("OpenSans-Semibold.ttf", "OpenSansSemibold");
+                fonts.AddFont("materialdesignicons-webfont.ttf", "MaterialFontFamily");
+            });
+
+
+		return builder.Build();
+	}
+}
