@@ -1,6 +1,5 @@
 using Mopups.Pages;
 using fentaTo.AppResource;
-using fentaTo.MediaPage;
 
 namespace rentaLix.GlobalPopUpAndLoading;
 

@@ -1,5 +1,4 @@
 using Microsoft.AppCenter.Analytics;
-using rentaLix.Views.AlertsAndTreatments;
 
 namespace rentaLix.Model
 {

@@ -1,4 +1,3 @@
-using rentaLix.Views.Settings;
 
 namespace rentaLix.Model
 {

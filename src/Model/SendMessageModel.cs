@@ -145,6 +145,7 @@ namespace rentaLix.Model
         /// </summary>
         public bool IsVisible
         {
+            get => _IsVisible;
             set { SetProperty(ref _IsVisible, value); }
         }
     }

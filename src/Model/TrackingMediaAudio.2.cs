@@ -11,10 +11,8 @@ namespace rentaLix.Model
     /// Stored in SQLite. [Ignore] members exist in memory only and are lost after a save and
     /// reload.
     /// </summary>
-    public class TrackingMediaAudio : INotifyPropertyChanged
+    public partial class TrackingMediaAudio : INotifyPropertyChanged
     {
-        [PrimaryKey, AutoIncrement]
-        public int HornetTrackingID { get; set; }
         public int HornetNestId { get; set; }
         public string MobileNo { get; set; }
         /// <summary>

@@ -5,7 +5,7 @@ namespace rentaLix.Model
     /// <summary>
     /// One row per HornetTrackingID; chunks share the key, so store one at a time.
     /// </summary>
-    public class TrackingMediaAudio
+    public partial class TrackingMediaAudio
     {
         [PrimaryKey]
         public int HornetTrackingID { get; set; }

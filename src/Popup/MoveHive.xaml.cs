@@ -5,7 +5,6 @@ using System.Linq;
 using fentaTo.AppResource;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Model;
-using rentaLix.Resources;
 
 namespace rentaLix.Popup;
 

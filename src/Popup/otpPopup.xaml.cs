@@ -1,7 +1,6 @@
 using Mopups.Services;
 using fentaTo.AppResource;
 using rentaLix.Model;
-using rentaLix.OtherClasses;
 using rentaLix.ServiceConfiguration;
 namespace rentaLix.Popup;
 

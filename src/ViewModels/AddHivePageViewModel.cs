@@ -22,6 +22,7 @@ using rentaLix.Model;
 using rentaLix.Popup;
 using rentaLix.ServiceConfiguration;
 using Media = Plugin.Media.CrossMedia;
+using AppResource = fentaTo.AppResource;
 
 namespace rentaLix.ViewModels
 {

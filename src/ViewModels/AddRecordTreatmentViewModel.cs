@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using Mopups.Services;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Helpers;
-using rentaLix.Logs;
 using rentaLix.Model;
 using rentaLix.Popup;
 using rentaLix.ServiceConfiguration;

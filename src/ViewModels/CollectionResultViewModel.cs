@@ -19,7 +19,6 @@ using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Helpers;
 using rentaLix.Model;
 using rentaLix.Popup;
-using rentaLix.Reprository;
 using rentaLix.ServiceConfiguration;
 using rentaLix.ViewModels;
 

@@ -1,7 +1,6 @@
 using fentaTo.AppResource;
 using Mopups.Services;
 using rentaLix.Model;
-using rentaLix.ViewModels.Abstract;
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using Newtonsoft.Json;
@@ -14,7 +13,6 @@ using System;
 using rentaLix.Helpers;
 using rentaLix.LocalDataHelper;
 using rentaLix.ServiceConfiguration;
-using static rentaLix.ServiceConfiguration.ApiCall;
 
 namespace rentaLix.ViewModels;
 
@@ -273,7 +271,7 @@ public class ColonyLossPageViewModel : ViewModelBase
             {
                 IsBusy = true;
                  
-                WebServiceResult<int> result = await AddApiaryLostColony(lostColonies);
+                WebServiceResult<int> result = await ApiCall.AddApiaryLostColony(lostColonies);
                 IsBusy = false;
                 if (result.IsSuccess)
                 {

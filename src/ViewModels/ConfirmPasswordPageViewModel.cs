@@ -1,7 +1,6 @@
 using fentaTo.AppResource;
 using Mopups.Services;
 using rentaLix.Model;
-using rentaLix.ViewModels.Abstract;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Alerts;
 using Prism.Commands;
@@ -10,8 +9,6 @@ using System;
 using System.Text.RegularExpressions;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.ServiceConfiguration;
-using rentaLix.Services;
-using static rentaLix.ServiceConfiguration.ApiCall;
 
 namespace rentaLix.ViewModels
 {
@@ -278,7 +275,7 @@ namespace rentaLix.ViewModels
 
 
                             IsBusy = true;
-                            WebServiceResult<bool> result = await ResetToolUserPassword(model);
+                            WebServiceResult<bool> result = await ApiCall.ResetToolUserPassword(model);
                             IsBusy = false;
                             if (result.IsSuccess)
                             {

@@ -298,7 +298,7 @@ namespace rentaLix.ViewModels
         {
             // Two-step verification is checked only when online and when the DoNotTwoStep
             // preference has not been set to true.
-            if (ServiceConfiguration.Constants.Internet == true && !Preferences.Get(nameof(ServiceConfiguration.Constants.DoNotTwoStep), false))
+            if (ServiceConfiguration.Constants.Internet == true && !Preferences.Get("DoNotTwoStep", false))
             {
                 await Check2StepVerification_Enablity();
             }

@@ -10,26 +10,20 @@ using Newtonsoft.Json;
 using Plugin.Maui.Audio;
 using Prism.Commands;
 using Prism.Navigation;
-using rentaLix.ElementsStyle;
-using rentaLix.Enums;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.LocalDataHelper;
 using rentaLix.Model;
 using rentaLix.ServiceConfiguration;
-using rentaLix.Services;
-using static rentaLix.ServiceConfiguration.APIHelper;
 using Plugin.Media;
 using Microsoft.Maui.Controls;
 using rentaLix.Helpers;
 using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Maui.Core;
-using rentaLix.Extensions;
 using CommunityToolkit.Maui.Alerts;
 using System.Threading;
 using System.Linq;
 using fentaTo.AppResource;
 using CommunityToolkit.Maui.Views;
-using rentaLix.Converters;
 
 namespace rentaLix.ViewModels
 {

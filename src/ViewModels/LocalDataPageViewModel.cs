@@ -9,8 +9,6 @@ using Mopups.Services;
 using Prism.Navigation;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.LocalDataHelper;
-using rentaLix.Services;
-using static rentaLix.ServiceConfiguration.APIHelper;
 
 namespace rentaLix.ViewModels
 {

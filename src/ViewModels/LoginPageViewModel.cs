@@ -16,10 +16,7 @@ using rentaLix.ServiceConfiguration;
 using rentaLix.GlobalPopUpAndLoading;
 using Microsoft.Maui.Storage;
 using rentaLix.LocalDataHelper;
-using rentaLix.Popup.Model;
 using Microsoft.Maui.Devices;
-using rentaLix.Popup.ViewModel;
-using rentaLix.Views.HomePage;
 using static System.Net.WebRequestMethods;
 
 namespace rentaLix.ViewModels

@@ -10,15 +10,12 @@ using Prism.Commands;
 using Prism.Navigation;
 using System;
 using fentaTo.AppResource;
-using fentaTo.Helpers;
-using fentaTo.Helpers.Custompopups;
-using fentaTo.Model;
-using fentaTo.NewPopups;
 using fentaTo.ServiceConfiguration;
 using rentaLix.Model;
 using rentaLix.ServiceConfiguration;
 using fentaTo.Views;
 using rentaLix.GlobalPopUpAndLoading;
+using AppResource = fentaTo.AppResource;
 
 namespace rentaLix.ViewModels
 {
@@ -285,7 +282,7 @@ namespace rentaLix.ViewModels
                     // PrimaryID is passed under the key named TreatmentID, which MapPageViewModel
                     // reads as a boxed int.
                     await NavigationPage.NavigateAsync("MapPage",
-                        (nameof(AppResource.AppResources.TreatmentID), model.PrimaryID));
+                        ("TreatmentID", model.PrimaryID));
                     IsBusy = false;
                     return;
                 });

@@ -10,16 +10,13 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using fentaTo.AppResource;
-using fentaTo.Helpers;
-using fentaTo.Helpers.Custompopups;
-using fentaTo.Model;
-using fentaTo.NewPopups;
 using fentaTo.ServiceConfiguration;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Model;
 using rentaLix.ServiceConfiguration;
 using rentaLix.Views;
 using static System.Net.WebRequestMethods;
+using AppResource = fentaTo.AppResource;
 
 namespace rentaLix.ViewModels
 {

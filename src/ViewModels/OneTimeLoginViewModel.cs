@@ -2,6 +2,7 @@ using rentaLix.ServiceConfiguration;using Mopups.Services;using rentaLix.LocalDa
 
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Model;
+using AppResource = fentaTo.AppResource;
 namespace rentaLix.ViewModels;
 
 /// <summary>

@@ -9,6 +9,7 @@ using rentaLix.Model;
 using Mopups.Services;
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
+using AppResource = fentaTo.AppResource;
 
 namespace rentaLix.ViewModels;
 /// <summary>

@@ -18,7 +18,7 @@ using rentaLix.Popup;
 using rentaLix.ServiceConfiguration;
 using Maui.GoogleMaps;
 using Mopups.Interfaces;
-using rentaLix.Behaviour;
+using AppResource = fentaTo.AppResource;
 
 namespace rentaLix.ViewModels
 {

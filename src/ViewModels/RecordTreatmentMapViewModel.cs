@@ -5,6 +5,7 @@ using rentaLix.Model;
 using rentaLix.Helpers;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.LocalDataHelper;
+using AppResource = fentaTo.AppResource;
 
 namespace rentaLix.ViewModels;
 /// <summary>

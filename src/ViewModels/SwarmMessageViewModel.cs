@@ -6,7 +6,6 @@ using Microsoft.Maui.ApplicationModel;
 using Mopups.Services;
 using SQLite;
 using rentaLix.GlobalPopUpAndLoading;
-using rentaLix.Services;
 using fentaTo.AppResource;
 using rentaLix.Helpers;
 using rentaLix.Model;

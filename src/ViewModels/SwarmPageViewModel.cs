@@ -106,9 +106,9 @@ namespace rentaLix.ViewModels
                         }));
                         break;
                     }
-                    // The boolean passed as CollectionResultPage.obj is the only difference
+                    // The boolean passed as CollectionResultViewModel.obj is the only difference
                     // between entries "3" (false) and "4" (true).
-                    await NavigationPage.NavigateAsync(nameof(CollectionResultPage), (nameof(CollectionResultPage.obj), false));
+                    await NavigationPage.NavigateAsync(nameof(CollectionResultPage), (nameof(CollectionResultViewModel.obj), false));
                     break;
                 case "4":
                     var status1 = await CommanHelper.CheckAndRequestPermissionAsync(new LocationWhenInUse());
@@ -121,7 +121,7 @@ namespace rentaLix.ViewModels
                         }));
                         break;
                     }
-                    await NavigationPage.NavigateAsync(nameof(CollectionResultPage), (nameof(CollectionResultPage.obj), true));
+                    await NavigationPage.NavigateAsync(nameof(CollectionResultPage), (nameof(CollectionResultViewModel.obj), true));
                     break;
                 case "5":
                     await NavigationPage.NavigateAsync(nameof(OtherSwarm));

@@ -7,7 +7,6 @@ using Microsoft.Maui.Graphics;
 using Mopups.Services;
 using rentaLix.Helpers;
 using fentaTo.AppResource;
-using rentaLix.Data.Repository;
 
 public partial class BeeInspectorInspectionDetailPage : ContentPage
 {

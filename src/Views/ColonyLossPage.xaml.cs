@@ -3,6 +3,7 @@
 using fentaTo;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.ViewModels;
+using AppResource = fentaTo.AppResource;
 
 #endregion
 

@@ -2,7 +2,6 @@ using Mopups.Pages;
 using Mopups.Services;
 using fentaTo;
 using fentaTo.AppResource;
-using rentaLix.Classes;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.ViewModels;
 

@@ -1,5 +1,4 @@
 using rentaLix.ViewModels;
-using rentaLix.Custom.Views;
 using fentaTo.AppResource;
 
 namespace rentaLix.Views;

@@ -2,8 +2,6 @@ using Newtonsoft.Json;
 using rentaLix;
 using rentaLix.Helpers;
 using rentaLix.Model;
-using rentaLix.Repository;
-using rentaLix.Services.WebServices;
 
 namespace What3WordsModel
 {

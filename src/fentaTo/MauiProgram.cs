@@ -3,7 +3,6 @@ using rentaLix;
 using System.Net.Sockets;
 using Microsoft.Maui.Devices.Sensors;
 using rentaLix.Model;
-using rentaLix.Repository;
 using fentaTo.ServiceConfiguration;
 using Mopups;
 using Mopups.Hosting;

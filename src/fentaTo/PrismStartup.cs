@@ -4,7 +4,6 @@ using Prism.Ioc;
 using fentaTo.DependencyServices;
 using fentaTo.Platforms;
 using rentaLix.DependencyServices;
-using rentaLix.Repository;
 using rentaLix.ViewModels;
 using rentaLix.Views;
 

@@ -14,7 +14,6 @@ using Firebase.Messaging;
 using AndroidX.Core.App;
 using System.Linq;
 using fentaTo;
-using rentaLix.Utils;
 
 namespace rentaLix.Droid.NotificationHendler
 {

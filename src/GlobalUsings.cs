@@ -1,0 +1,2 @@
+global using Prism.Commands;
+global using Prism.Navigation;
