@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using rentaLix.Model;
 using Microsoft.Maui.Controls;
 
-using Mopups;
 using Mopups.Pages;
 using Mopups.Services;
 

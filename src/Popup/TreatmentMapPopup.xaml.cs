@@ -1,7 +1,6 @@
 using System;
 using Maui.GoogleMaps;
 using Microsoft.Maui.Devices;
-using Mopups;
 using Mopups.Pages;
 using Mopups.Services;
 using fentaTo.MapPin;

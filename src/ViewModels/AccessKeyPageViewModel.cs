@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using Prism.Commands;
 using Prism.Navigation;
-using Prism.Services;
 using fentaTo.AppResource;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Model;

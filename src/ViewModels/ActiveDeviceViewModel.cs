@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Prism.Navigation;
-using Prism.Services;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
 using System.Collections.ObjectModel;
@@ -13,7 +12,6 @@ using static Microsoft.Maui.ApplicationModel.Permissions;
 using Prism.Commands;
 using rentaLix.GlobalPopUpAndLoading;
 using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Core.Extensions;
 
 namespace rentaLix.ViewModels
 {

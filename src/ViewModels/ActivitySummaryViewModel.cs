@@ -1,6 +1,5 @@
 using System;
 using Prism.Navigation;
-using Prism.Services;
 using Microsoft.Maui.Controls;
 using System.Collections.ObjectModel;
 using rentaLix.Model;
@@ -11,7 +10,6 @@ using static Microsoft.Maui.ApplicationModel.Permissions;
 using Prism.Commands;
 using rentaLix.GlobalPopUpAndLoading;
 using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Core.Extensions;
 
 namespace rentaLix.ViewModels
 {

@@ -1,6 +1,5 @@
 using CommunityToolkit.Maui.Alerts;
 using Microsoft.Maui.ApplicationModel;
-using Mopups;
 using Mopups.Services;
 using Newtonsoft.Json;
 using Plugin.Media.Abstractions;

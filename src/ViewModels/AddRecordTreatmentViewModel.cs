@@ -10,7 +10,6 @@ using fentaTo.AppResource;
 using Application = Microsoft.Maui.Controls.Application;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Alerts;
-using CommunityToolkit.Maui.Views;
 using DeviceInfo = Microsoft.Maui.Devices.DeviceInfo;
 
 namespace rentaLix.ViewModels

@@ -13,7 +13,6 @@ using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.ServiceConfiguration;
 using Microsoft.Extensions.Logging;
 using rentaLix.Model;
-using Prism.Common;
 using AppResource = fentaTo.AppResource;
 
 namespace rentaLix.ViewModels

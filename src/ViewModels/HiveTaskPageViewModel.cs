@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Mopups.Services;

@@ -14,7 +14,6 @@ using rentaLix.Model;
 using Mopups.Services;
 using Microsoft.Maui.ApplicationModel;
 using Location = Microsoft.Maui.Devices.Sensors.Location;
-using CommunityToolkit.Maui.Core.Primitives;
 using CommunityToolkit.Maui.Core;
 using Prism.Commands;
 

@@ -7,7 +7,6 @@ using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Storage;
 using Mopups.Services;
 using Newtonsoft.Json;
-using Plugin.Maui.Audio;
 using Prism.Commands;
 using Prism.Navigation;
 using rentaLix.GlobalPopUpAndLoading;
@@ -17,13 +16,11 @@ using rentaLix.ServiceConfiguration;
 using Plugin.Media;
 using Microsoft.Maui.Controls;
 using rentaLix.Helpers;
-using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Alerts;
 using System.Threading;
 using System.Linq;
 using fentaTo.AppResource;
-using CommunityToolkit.Maui.Views;
 
 namespace rentaLix.ViewModels
 {

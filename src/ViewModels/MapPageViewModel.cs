@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using Microsoft.Maui.Controls;
 using Mopups.Pages;
 using Mopups.Services;
-using Prism.AppModel;
 using Prism.Navigation;
 using System;
 using System.Collections.Generic;

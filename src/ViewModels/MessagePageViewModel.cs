@@ -2,7 +2,6 @@ using CommunityToolkit.Maui;
 using CommunityToolkit.Mvvm.Messaging;
 using Mopups.Services;
 using Plugin.Media;
-using Prism.AppModel;
 using Prism.Commands;
 using Prism.Navigation;
 using System;

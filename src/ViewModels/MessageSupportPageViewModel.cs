@@ -5,7 +5,6 @@ using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Storage;
 using Mopups.Services;
 using Prism.Commands;
-using Prism.Common;
 using Prism.Navigation;
 using rentaLix.Model;
 using rentaLix.ViewModels;

@@ -2,7 +2,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
 using Mopups.Services;
 using Prism.Commands;
-using Prism.Common;
 using Prism.Navigation;
 using System;
 using System.Threading.Tasks;

@@ -1,6 +1,5 @@
 using CommunityToolkit.Maui.Core;
 using Mopups.Services;
-using Plugin.Maui.Audio;
 using fentaTo.AppResource;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Helpers;

@@ -3,8 +3,6 @@ using Microsoft.Maui.Devices;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using Mopups.PreBaked.PreBakedPopups;
-using Mopups.Animations;
 using fentaTo.AppResource;
 using Mopups.Services;
 

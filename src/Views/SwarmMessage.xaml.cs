@@ -1,6 +1,5 @@
 using fentaTo.AppResource;
 using rentaLix.ViewModels;
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using Mopups.Services;

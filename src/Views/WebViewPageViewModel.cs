@@ -1,7 +1,6 @@
 using fentaTo.AppResource;
 using rentaLix.ViewModels;
 using Prism.Commands;
-using Prism.Services;
 using Prism.Navigation;
 
 namespace rentaLix.Views
