@@ -21,7 +21,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.Maui.Storage;
-using static ZXing.QrCode.Internal.Version;
 using Constants = rentaLix.ServiceConfiguration.Constants;
 using Exception = System.Exception;
 using PopupPage = Mopups.Pages.PopupPage;
