@@ -1,4 +1,5 @@
 using CommunityToolkit.Maui;
+using Prism;
 using rentaLix;
 using System.Net.Sockets;
 using Microsoft.Maui.Devices.Sensors;
@@ -27,6 +28,7 @@ public static class MauiProgram
 #endif
         });
         builder.UseMauiApp<App>()
+            .UsePrism(PrismStartup.Configure)
             .ConfigureMopups()
             .UseMauiCommunityToolkit()
             .UseMauiCommunityToolkitMediaElement()

@@ -84,6 +84,9 @@ internal static class PrismStartup
         // Each resolve of ILocationPopUp yields a new LocationPopup; it holds no state, so sharing
         // is not needed.
         containerRegistry.Register<ILocationPopUp, LocationPopup>();
+        // MapPage asks DependencyService for it on Android.
+        DependencyService.Register<ILocationPopUp, LocationPopup>();
+        containerRegistry.Register<IAudioRecorderService, AudioRecorderService>();
 
        
     }
