@@ -20,7 +20,7 @@ namespace fentaTo.Platforms
         }
         public void ChangeLocationAccuarcy()
         {
-            Context context = Microsoft.Maui.ApplicationModel.Platform.AppContext;
+            Context context = Android.App.Application.Context;
             // Go The Location Setting Page
             Intent intent = new Intent(Android.Provider.Settings.ActionLocationSourceSettings);
             // Needed because the intent starts from the application context, which has no activity
@@ -31,7 +31,7 @@ namespace fentaTo.Platforms
 
         public void ChangePushStatus()
         {
-            Context context = Microsoft.Maui.ApplicationModel.Platform.AppContext;
+            Context context = Android.App.Application.Context;
             // API 26 and later open the app's own notification settings; older versions fall back
             // to the app details screen.
             if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O)
