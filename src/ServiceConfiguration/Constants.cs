@@ -119,7 +119,7 @@ public class Constants
     {
         get
         {
-            return ForTest ? "https://api.hivewatch.example/beewatchtest/" : "https://api.hivewatch.example/beewatch/";
+            return Environment.GetEnvironmentVariable("BASE_URL") ?? (ForTest ? "https://api.hivewatch.example/beewatchtest/" : "https://api.hivewatch.example/beewatch/");
 
         }
 
