@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using rentaLix.Helpers;
-using rentaLix.Interface;
 using rentaLix.Model;
 using Newtonsoft.Json;
 

@@ -1,5 +1,12 @@
 namespace rentaLix.ServiceConfiguration
 {
+    public class WebServiceResult : IWebServiceResult
+    {
+        public int ErrorCode { get; set; }
+        public string ErrorMessage { get; set; }
+        public bool IsSuccess => ErrorCode == 0;
+    }
+
     /// <summary>
     /// Generic result that adds a typed Data payload to WebServiceResult.
     /// </summary>
