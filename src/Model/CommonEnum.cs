@@ -5,4 +5,5 @@ namespace rentaLix.Model
     /// </summary>
     public enum QueenTypeTickType { Checked = 1, Cross = 2, Space = 3 }
     public enum AppNames { BeeWatch = 2 }
+    public enum SingupMethods { Custom }
 }

@@ -1,0 +1,7 @@
+namespace rentaLix.Model
+{
+    public class ChangePassword : PasswordResetModel
+    {
+        public string OldPassword { get; set; }
+    }
+}
