@@ -14,7 +14,6 @@ using System.Threading.Tasks;
 using fentaTo;
 using rentaLix;
 using rentaLix.GlobalPopUpAndLoading;
-using rentaLix.GlobalPopUpAndLoading.HiveDetail;
 using rentaLix.Helpers;
 using rentaLix.LocalDataHelper;
 using rentaLix.Model;
@@ -191,10 +190,10 @@ namespace rentaLix.ViewModels
         {
             // The popup callback sets the name and the ID together. SaveCommand checks only the
             // name, so this pairing keeps ApiaryId in step with it.
-            await MopupService.Instance.PushAsync(new ApiryListPopup(ApriesList, x =>
+            await MopupService.Instance.PushAsync(new HiveListPopup(ApriesList?.Select(a => new ItemModelNew { Text = a.ApiaryName, Value = a.ApiaryID.ToString() }).ToList(), x =>
             {
-                Apiary = x.ApiaryName;
-                ApiaryId = x.ApiaryID;
+                Apiary = x.Text;
+                ApiaryId = int.Parse(x.Value);
             }));
         });
 

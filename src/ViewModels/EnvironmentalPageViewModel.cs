@@ -294,7 +294,7 @@ namespace rentaLix.ViewModels
                         else
                         {
                             await MopupService.Instance
-                          .PushAsync(new ApiaryInspectionTreatment(AppResources.Notes, async (x) =>
+                          .PushAsync(new DescriptionPopup(AppResources.Notes, async (x) =>
                           {
                               IsBusy = true;
 

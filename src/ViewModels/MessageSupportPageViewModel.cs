@@ -295,7 +295,7 @@ namespace rentaLix.ViewModels
                         };
                         // The callback parses the chosen item's Value as a byte, so every item's
                         // Value must be a numeric string from 0 to 255.
-                        await MopupService.Instance.PushAsync(new MessageListPopup(Groups, (x) =>
+                        await MopupService.Instance.PushAsync(new TreatmentListPopup(Groups, (x) =>
                         {
                             var item = x as ItemModel;
                             Subject = item.Text;
