@@ -2,7 +2,6 @@ using Mopups.Services;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
 using fentaTo.AppResource;
-using rentaLix.Interface;
 using rentaLix.Model;
 
 namespace rentaLix.Popup;

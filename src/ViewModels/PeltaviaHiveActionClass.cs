@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using fentaTo.AppResource;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Helpers;
-using rentaLix.Interface;
 using rentaLix.LocalDataHelper;
 using rentaLix.Model;
 using rentaLix.Popup;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using fentaTo.AppResource;
-using rentaLix.CommonServices;
 using rentaLix.GlobalPopUpAndLoading;
 using rentaLix.Model;
 using rentaLix.Popup;
