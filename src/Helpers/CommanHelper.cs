@@ -51,7 +51,8 @@ namespace rentaLix.Helpers
 
         /// <summary>
         /// Takes a photo and returns its bytes and an image of them, or null when no photo was
-        /// taken (cancelled, camera refused or missing).
+        /// taken (cancelled, camera refused or missing). allowGallery is what the "use an existing
+        /// screenshot" caller passes; the camera here offers no gallery, so it is not read.
         /// </summary>
         public static async Task<Tuple<byte[], ImageSource>> CameraService(bool allowGallery = true)
         {
@@ -61,7 +62,8 @@ namespace rentaLix.Helpers
                 var file = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions());
                 if (file == null)
                     return null;
-                byte[] bytes = ReadFully(file.GetStream());
+                using var stream = file.GetStream();
+                byte[] bytes = ReadFully(stream);
                 return new Tuple<byte[], ImageSource>(bytes, ImageSource.FromStream(() => new MemoryStream(bytes)));
             }
             catch (Exception)
@@ -80,11 +82,11 @@ namespace rentaLix.Helpers
         }
 
         /// <summary>
-        /// Writes the bytes to the app's cache folder under the given name and returns the path.
+        /// Writes the bytes to the temporary folder under the given name and returns the path.
         /// </summary>
         public static string SaveTempPicture(string fileName, byte[] data)
         {
-            string path = Path.Combine(FileSystem.CacheDirectory, fileName);
+            string path = Path.Combine(Path.GetTempPath(), fileName);
             File.WriteAllBytes(path, data);
             return path;
         }
