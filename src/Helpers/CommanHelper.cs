@@ -10,11 +10,14 @@ namespace rentaLix.Helpers
     {
         /// <summary>
         /// Shows the app's strings in the chosen language and keeps the choice in the "Country"
-        /// and "CountryCode" preferences, which the next start reads back.
+        /// and "CountryCode" preferences, which the next start reads back. Without a code (nothing
+        /// saved or nothing picked) nothing changes.
         /// </summary>
         public static void LanguageChangeHelper(LanguageModel language)
         {
-            AppResources.Culture = new CultureInfo(language.CountryCode ?? string.Empty);
+            if (string.IsNullOrEmpty(language.CountryCode))
+                return;
+            AppResources.Culture = new CultureInfo(language.CountryCode);
             Preferences.Set("Country", language.Country);
             Preferences.Set("CountryCode", language.CountryCode);
         }
