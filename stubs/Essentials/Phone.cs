@@ -45,6 +45,7 @@ namespace Stubs
             Set(typeof(PhoneDialer), new PhoneDialerStandIn());
             Set(typeof(Share), new PhoneShare());
             Set(typeof(Vibration), new PhoneVibration());
+            DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new PhoneFontSizes());
             if (permissionsPatched)
                 return;
             var harmony = new Harmony("stubs.phone.permissions");

@@ -211,4 +211,19 @@ namespace Stubs
         public void Vibrate(TimeSpan duration) { }
         public void Cancel() { }
     }
+
+    // The phone's text sizes for the named sizes that styles use (FontSize="Medium"), in Android's sp.
+    sealed class PhoneFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+    {
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            NamedSize.Micro => 10,
+            NamedSize.Small or NamedSize.Default => 14,
+            NamedSize.Medium or NamedSize.Body or NamedSize.Subtitle => 16,
+            NamedSize.Large => 22,
+            NamedSize.Title => 24,
+            NamedSize.Caption => 12,
+            _ => 14,
+        };
+    }
 }
