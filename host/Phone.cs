@@ -109,7 +109,7 @@ public sealed class Phone
             case "back":
                 Back();
                 return null;
-            case "type" or "tap" or "check" or "pick" or "date" when words.Length > 1:
+            case "type" or "tap" or "swipe" or "check" or "pick" or "date" when words.Length > 1:
                 var target = Find(words[1]);
                 if (target == null)
                     return $"no element {words[1]} on the screen";
@@ -119,6 +119,7 @@ public sealed class Phone
                 {
                     "type" => Type(target.View, words.Length > 2 ? words[2] : ""),
                     "tap" => Tap(target),
+                    "swipe" => Swipe(target.View),
                     "check" => Check(target.View),
                     "pick" => int.TryParse(words.ElementAtOrDefault(2), out var index) && Pick(target.View, index),
                     _ => DateTime.TryParseExact(words.ElementAtOrDefault(2), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) && SetDate(target.View, date),
@@ -191,6 +192,18 @@ public sealed class Phone
                 return true;
         }
         return target.List != null && Select(shown.First(s => s.List == target.List && s.Index == target.Index));
+    }
+
+    /// <summary>A swipe on the element or the nearest parent that takes one, in its direction.</summary>
+    static bool Swipe(Element element)
+    {
+        for (var view = element as View; view != null; view = view.Parent as View)
+            foreach (var swipe in view.GestureRecognizers.OfType<SwipeGestureRecognizer>())
+            {
+                swipe.SendSwiped(view, swipe.Direction);
+                return true;
+            }
+        return false;
     }
 
     static bool Select(Shown item)
