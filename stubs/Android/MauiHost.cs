@@ -27,6 +27,7 @@ namespace Microsoft.Maui
             Services = CreateMauiApp().Services;
             IPlatformApplication.Current = this;
             Application = Services.GetRequiredService<IApplication>();
+            Firebase.Messaging.FirebaseMessagingService.HandOutToken(GetType().Assembly);
             base.OnCreate();
         }
     }
