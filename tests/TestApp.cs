@@ -2,6 +2,8 @@
 // host starts it, on a fresh data folder; a test gives it host commands and reads the screen.
 using ApiServer;
 using Host;
+using System.Net.Http.Json;
+using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
@@ -35,6 +37,48 @@ public sealed class TestApp : IDisposable
     public string Screen() => Phone.Screen();
 
     public Page Page => Phone.Page;
+
+    /// <summary>The screen once it shows the text (it fails after 30 s without).</summary>
+    public string Until(string text)
+    {
+        var screen = Screen();
+        for (var end = DateTime.Now.AddSeconds(30); !screen.Contains(text) && DateTime.Now < end; Thread.Sleep(100))
+            screen = Screen();
+        Assert.Contains(text, screen);
+        return screen;
+    }
+
+    /// <summary>
+    /// A new user of the access code (e.g. "PRO-2099"), registered through the ApiServer's calls with the issued
+    /// password changed to the one given, then signed in through the LoginPage as a user does. It ends on the role's
+    /// start page (HomePage, AdministratorPage or SwarmPage) with the two-step prompt put off and the menu closed.
+    /// Returns the user name.
+    /// </summary>
+    public string SignIn(string accessCode, string password = "Hive2099x")
+    {
+        using var http = new HttpClient { BaseAddress = new Uri(ApiServer.Server.BaseUrl(Server)) };
+        JsonNode Call(string path, object body)
+        {
+            var answer = JsonNode.Parse(http.PostAsJsonAsync("api/" + path, body).Result.Content.ReadAsStringAsync().Result);
+            Assert.True((int)answer["ErrorCode"] == 0, (string)answer["ErrorMessage"]);
+            return answer["Data"];
+        }
+        var role = Store.AccessCodes.Find(a => a.Code == accessCode).RoleID;
+        var user = (string)Call("Account/Update_UserDetails", new { AccessCode = accessCode, RoleID = role, FName = "Test", LName = "User", Email = "test@example.org", ZipCode = "AB1 2CD" })["Username"];
+        Call("common/UpdateUserPassword", new { UserName = user, OldPassword = Store.ByName(user).Password, NewPassword = password });
+
+        Until("page LoginPage");
+        Do("type 1 " + user);
+        Do("type 2 " + password);
+        Do("tap 6");
+        var start = "page " + (role == 20 ? "AdministratorPage" : role == 40 ? "SwarmPage" : "HomePage");
+        var screen = Until("page ContentPage \"Menu\"");
+        if (screen.Contains("popup ConfirmPopupWithCheckBox"))
+            Do("tap BtnN");
+        Do("back");
+        Until(start);
+        return user;
+    }
 
     public void Dispose()
     {
