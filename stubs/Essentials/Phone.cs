@@ -15,8 +15,8 @@ namespace Stubs
 {
     public static class Phone
     {
-        /// <summary>The phone's connection: off makes Connectivity report no network.</summary>
-        public static bool NetworkOn { get; set; } = true;
+        /// <summary>The phone's connection: off makes Connectivity report no network. NETWORK=off starts the phone without.</summary>
+        public static bool NetworkOn { get; set; } = Environment.GetEnvironmentVariable("NETWORK") != "off";
 
         internal static Assembly App { get; set; } = Assembly.GetEntryAssembly();
 
