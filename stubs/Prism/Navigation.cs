@@ -1,9 +1,10 @@
 // Replacement for the Prism.Maui package: navigation by registered page name and path.
 // Each page's view model gets an INavigationService bound to that page. A path's names are placed
 // one after another: a leading "/" makes the first the window's new root; after a FlyoutPage the
-// next becomes its Detail; after a NavigationPage, or a page inside one, the next is pushed onto
-// it; otherwise the next is pushed modally. Relative to a page inside a FlyoutPage's Detail, a
-// NavigationPage replaces that Detail. Pages that leave the window are destroyed.
+// next becomes its Detail and the flyout closes; after a NavigationPage, or a page inside one, the
+// next is pushed onto it; otherwise the next is pushed modally. Relative to a page inside a
+// FlyoutPage's Detail, a NavigationPage replaces that Detail. Pages that leave the window are
+// destroyed.
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.Extensions.DependencyInjection;
@@ -166,7 +167,7 @@ internal sealed class PageNavigationService(Navigator navigator, Page page) : IN
 
     private Func<Page, Task> Into(Page target) => target switch
     {
-        FlyoutPage flyout => p => { flyout.Detail = p; return Task.CompletedTask; },
+        FlyoutPage flyout => p => { flyout.Detail = p; flyout.IsPresented = false; return Task.CompletedTask; },
         NavigationPage stack => p => stack.PushAsync(p, false),
         { Parent: NavigationPage stack } => p => stack.PushAsync(p, false),
         _ => p => Window.Navigation.PushModalAsync(p, false),
