@@ -109,6 +109,11 @@ public sealed class Phone
             case "back":
                 Back();
                 return null;
+            case "menu":
+                if ((Window.Navigation.ModalStack.LastOrDefault() ?? Window.Page) is not FlyoutPage flyout)
+                    return "no menu on this page";
+                flyout.IsPresented = true;
+                return null;
             case "type" or "tap" or "swipe" or "check" or "pick" or "date" when words.Length > 1:
                 var target = Find(words[1]);
                 if (target == null)
