@@ -1,5 +1,6 @@
 // Stand-ins for MAUI Essentials device services on the phone: Preferences in a JSON file in the
-// app's data folder, app and device info, the network (Phone.NetworkOn), the position from the
+// app's data folder, app and device info (the system theme Light unless THEME=Dark or THEME=Unspecified,
+// a phone without one), the network (Phone.NetworkOn), the position from the
 // LOCATION environment variable ("lat,lon"), no placemarks, a compass that gives no readings;
 // launcher, browser, maps, dialer and share sheet print what they would open; no vibration.
 using System.Globalization;
@@ -83,7 +84,7 @@ namespace Stubs
         public Version Version => Phone.App?.GetName().Version ?? new Version(1, 0);
         public string VersionString => Version.ToString();
         public string BuildString => Version.Build.ToString(CultureInfo.InvariantCulture);
-        public AppTheme RequestedTheme => AppTheme.Light;
+        public AppTheme RequestedTheme => Enum.TryParse<AppTheme>(Environment.GetEnvironmentVariable("THEME"), true, out var theme) ? theme : AppTheme.Light;
         public AppPackagingModel PackagingModel => AppPackagingModel.Packaged;
         public LayoutDirection RequestedLayoutDirection => LayoutDirection.LeftToRight;
         public void ShowSettingsUI() => Phone.Say("opens the app's settings screen");
