@@ -46,17 +46,19 @@ namespace Mopups.Services
             return Task.CompletedTask;
         }
 
-        // Popping with no popup open does nothing.
-        public Task PopAsync(bool animate = true)
+        // The popup on top when asked closes after the caller has gone on, as while its closing animates;
+        // popping it again meanwhile does nothing more. Popping with no popup open does nothing.
+        public async Task PopAsync(bool animate = true)
         {
-            if (stack.Count > 0)
+            if (stack.Count == 0)
+                return;
+            var page = stack[^1];
+            await Task.Yield();
+            if (stack.Remove(page))
             {
-                var page = stack[^1];
-                stack.RemoveAt(stack.Count - 1);
                 page.SendDisappearing();
                 page.Parent = null;
             }
-            return Task.CompletedTask;
         }
 
         public async Task PopAllAsync(bool animate = true)
