@@ -40,7 +40,7 @@ namespace rentaLix.ViewModels
             try
             {
                 IsBusy = true;
-                var response = await ApiCall.MyActiveDeviceApi(CommanDetails.SerialNumber);
+                var response = await ApiCall.MyActiveDeviceApi(Preferences.Get("SerialNumber", ""));
                 IsBusy = false;
                 if (response.IsSuccess)
                 {

@@ -65,7 +65,7 @@ public class OneTimeLoginViewModel : ViewModelBase
                    DeviceToken=Preferences.Get("NotificationToken", ""),
                    Manufacturer=DeviceInfo.Manufacturer,
                    PhoneModel=DeviceInfo.Model,
-                   SerialNo=CommanDetails.SerialNumber
+                   SerialNo=Preferences.Get("SerialNumber", "")
                };
                 var result = await ApiCall.CheckUserTokenAsync(model);
                 // An empty device token from the server means this device has no session, so the
