@@ -20,7 +20,7 @@ public sealed class TestApp : IDisposable
 
     public WebApplication Server { get; } = ApiServer.Server.Start(["--urls", "http://127.0.0.1:0"]);
     public Store Store => Server.Services.GetRequiredService<Store>();
-    public Phone Phone { get; }
+    public Phone Phone { get; private set; }
 
     public TestApp()
     {
@@ -48,13 +48,19 @@ public sealed class TestApp : IDisposable
         return screen;
     }
 
+    /// <summary>The app closed and started again on the same install, with the network on or off.</summary>
+    public void Restart(bool network = true)
+    {
+        Stubs.Phone.NetworkOn = network;
+        Android.App.Instrumentation.RunOnMainSync(() => MopupService.Instance.PopAllAsync());
+        Phone = Phone.Start();
+    }
+
     /// <summary>
-    /// A new user of the access code (e.g. "PRO-2099"), registered through the ApiServer's calls with the issued
-    /// password changed to the one given, then signed in through the LoginPage as a user does. It ends on the role's
-    /// start page (HomePage, AdministratorPage or SwarmPage) with the two-step prompt put off and the menu closed.
-    /// Returns the user name.
+    /// A new user of the access code (e.g. "PRO-2099"), registered through the ApiServer's calls; the issued password
+    /// is changed to the one given (with none, it stays as issued, still to be changed). Returns the user name.
     /// </summary>
-    public string SignIn(string accessCode, string password = "Hive2099x")
+    public string Register(string accessCode, string password = "Hive2099x")
     {
         using var http = new HttpClient { BaseAddress = new Uri(ApiServer.Server.BaseUrl(Server)) };
         JsonNode Call(string path, object body)
@@ -65,18 +71,29 @@ public sealed class TestApp : IDisposable
         }
         var role = Store.AccessCodes.Find(a => a.Code == accessCode).RoleID;
         var user = (string)Call("Account/Update_UserDetails", new { AccessCode = accessCode, RoleID = role, FName = "Test", LName = "User", Email = "test@example.org", ZipCode = "AB1 2CD" })["Username"];
-        Call("common/UpdateUserPassword", new { UserName = user, OldPassword = Store.ByName(user).Password, NewPassword = password });
+        if (password != null)
+            Call("common/UpdateUserPassword", new { UserName = user, OldPassword = Store.ByName(user).Password, NewPassword = password });
+        return user;
+    }
 
+    /// <summary>
+    /// A new user of the access code (see Register), signed in through the LoginPage as a user does. It ends on the
+    /// role's start page (HomePage, AdministratorPage or SwarmPage) with the two-step prompt put off and the menu
+    /// closed. Returns the user name.
+    /// </summary>
+    public string SignIn(string accessCode, string password = "Hive2099x")
+    {
+        var user = Register(accessCode, password);
         Until("page LoginPage");
         Do("type 1 " + user);
         Do("type 2 " + password);
         Do("tap 6");
-        var start = "page " + (role == 20 ? "AdministratorPage" : role == 40 ? "SwarmPage" : "HomePage");
+        var role = Store.ByName(user).RoleID;
         var screen = Until("page ContentPage \"Menu\"");
         if (screen.Contains("popup ConfirmPopupWithCheckBox"))
             Do("tap BtnN");
         Do("back");
-        Until(start);
+        Until("page " + (role == 20 ? "AdministratorPage" : role == 40 ? "SwarmPage" : "HomePage"));
         return user;
     }
 
