@@ -42,6 +42,7 @@ public sealed class Phone
 
     readonly List<Shown> shown = new();
     readonly Dictionary<object, string> names = new(ReferenceEqualityComparer.Instance);
+    VisualElement focused;
 
     public MainApplication App { get; }
     public MainActivity Activity { get; }
@@ -115,6 +116,7 @@ public sealed class Phone
                     return $"no element {words[1]} on the screen";
                 if (target.View is VisualElement { IsEnabled: false })
                     return $"{words[1]} is disabled";
+                Focus(target.View);
                 var ok = words[0] switch
                 {
                     "type" => Type(target.View, words.Length > 2 ? words[2] : ""),
@@ -128,6 +130,18 @@ public sealed class Phone
             default:
                 return "unknown command: " + string.Join(' ', words);
         }
+    }
+
+    /// <summary>As on a phone, the entry touched takes the focus and the one before loses it.</summary>
+    void Focus(Element view)
+    {
+        if (view == focused)
+            return;
+        if (focused != null)
+            ((IView)focused).IsFocused = false;
+        focused = view as InputView;
+        if (focused != null)
+            ((IView)focused).IsFocused = true;
     }
 
     Shown Find(string n) => int.TryParse(n, out var number)
