@@ -137,7 +137,7 @@ namespace rentaLix.ViewModels
         {
             get => new DelegateCommand<HelpModel>(async x =>
             {
-                if (x.Name == AppResources.ScanNextHive)
+                if (x.Name == AppResources.ScanHiveNew)
                 {
                     // This flag is what makes NextCommand return early. It is never cleared in
                     // this class.
@@ -345,7 +345,7 @@ namespace rentaLix.ViewModels
                             LocalDBIndexModel localDBIndexModel = new LocalDBIndexModel()
                             {
                                 IndexID = Guid.NewGuid(),
-                                Type = AppResources.Temperament,
+                                Type = "Temperament",
                                 Description = val.ToString(),
                                 UniqueID = tm.UniqueID,
                             };
@@ -445,8 +445,6 @@ namespace rentaLix.ViewModels
                     IsBusy = true;
                     int res_Local = await localEnvironmentalHelper.AddTakePictureInLocalDb(PictureModel);
                     IsBusy = false;
-                    // The index type here is the literal "Take Pic", while the other index rows
-                    // use localized resource strings.
                     LocalDBIndexModel TakePic = new LocalDBIndexModel()
                     {
                         IndexID = Guid.NewGuid(),
@@ -517,7 +515,7 @@ namespace rentaLix.ViewModels
                     LocalDBIndexModel LocalDBIndexModelObject = new LocalDBIndexModel()
                     {
                         IndexID = Guid.NewGuid(),
-                        Type = IsToDo ? AppResources.ToDo : AppResources.QuickInspection,
+                        Type = IsToDo ? "ToDo" : "Quick Insp",
                         Description = Description,
                         UniqueID = QuickData.UniqueID
                     };
