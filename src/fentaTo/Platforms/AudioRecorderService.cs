@@ -22,7 +22,7 @@ namespace fentaTo.Platforms
             {
                 return;
             }
-            _path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            _path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "audio.3gp");
             _recorder = new MediaRecorder();
             _recorder.SetAudioSource(AudioSource.Mic);
             _recorder.SetOutputFormat(Android.Media.OutputFormat.ThreeGpp);
