@@ -52,7 +52,7 @@ namespace rentaLix.Views
                 Title = parameters["Title"] as string;
 
                 // Only this exact title turns on the back button.
-                if (Title == "Asian/European Hornet")
+                if (Title == AppResources.Asian_European_Hornet)
                 {
                     IsBackButton = true;
                 }
