@@ -32,7 +32,10 @@ namespace Stubs
         internal static void Install(Assembly app)
         {
             Phone.App = app;
-            Set(typeof(Preferences), new FilePreferences(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "preferences.json")));
+            var data = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
+            // As on Android, the documents folder is the app's own data folder.
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", data);
+            Set(typeof(Preferences), new FilePreferences(Path.Combine(data, "preferences.json")));
             Set(typeof(AppInfo), new PhoneAppInfo());
             Set(typeof(DeviceInfo), new PhoneDeviceInfo());
             Set(typeof(Connectivity), new PhoneConnectivity());

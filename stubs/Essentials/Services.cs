@@ -1,7 +1,8 @@
 // Stand-ins for MAUI Essentials device services on the phone: Preferences in a JSON file in the
 // app's data folder, app and device info, the network (Phone.NetworkOn), the position from the
-// LOCATION environment variable ("lat,lon"), no placemarks, a compass that gives no readings;
-// launcher, browser, maps, dialer and share sheet print what they would open; no vibration.
+// LOCATION environment variable ("lat,lon"), no placemarks, a compass that reports the HEADING
+// environment variable (degrees) or north once it starts; launcher, browser, maps, dialer and
+// share sheet print what they would open; no vibration.
 using System.Globalization;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
@@ -138,8 +139,15 @@ namespace Stubs
     {
         public bool IsSupported => true;
         public bool IsMonitoring { get; private set; }
-        public void Start(SensorSpeed sensorSpeed) => IsMonitoring = true;
-        public void Start(SensorSpeed sensorSpeed, bool applyLowPassFilter) => IsMonitoring = true;
+        public void Start(SensorSpeed sensorSpeed) => Start(sensorSpeed, false);
+
+        public void Start(SensorSpeed sensorSpeed, bool applyLowPassFilter)
+        {
+            IsMonitoring = true;
+            var heading = double.TryParse(Environment.GetEnvironmentVariable("HEADING"), NumberStyles.Float, CultureInfo.InvariantCulture, out var h) ? h : 0;
+            ReadingChanged?.Invoke(this, new CompassChangedEventArgs(new CompassData(heading)));
+        }
+
         public void Stop() => IsMonitoring = false;
         public event EventHandler<CompassChangedEventArgs> ReadingChanged;
     }
