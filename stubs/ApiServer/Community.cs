@@ -130,7 +130,8 @@ static class Community
                 {
                     ActivityType = "Asian hornet", ID = h.Id, ActivityTypeID = 2, Latitude = h.Lat.ToString(Inv), Longitude = h.Lng.ToString(Inv),
                     Location = $"{h.Lat.ToString(Inv)}, {h.Lng.ToString(Inv)}", Notes = h.Description, h.CompassDegree, CalculateLatitude = lat,
-                    CalculateLongitude = lng, User_Idx = h.UserId, CreatedDate = h.Date, strFromDate = h.Date.ToString(DT)
+                    CalculateLongitude = lng, User_Idx = h.UserId, CreatedDate = h.Date, strFromDate = h.Date.ToString(DT),
+                    IsImageExits = h.Image != null, ImageUrl = h.Image == null ? null : $"{c.Site}api/hornet/HornetImage?id={h.Id}"
                 });
             });
             var swarms = c.S.Swarms.Where(s => s.NotifierId == c.User.Id).Select(s => (s.Date, Row: (object)new
@@ -138,7 +139,13 @@ static class Community
                 ActivityType = "Swarm", ID = s.Id, ActivityTypeID = 1, Latitude = s.Lat.ToString(Inv), Longitude = s.Lng.ToString(Inv), Location = s.ZipCode,
                 Notes = s.Description, User_Idx = s.NotifierId, CreatedDate = s.Date, strFromDate = s.Date.ToString(DT)
             }));
-            return Ok(Page(c, hornets.Concat(swarms).OrderByDescending(x => x.Date), 20).Select(x => x.Row));
+            // The app asks for page n of 20 with RecordPerPage grown to 20 (n + 1), and appends.
+            return Ok(hornets.Concat(swarms).OrderByDescending(x => x.Date).Take(c.Int("RecordPerPage")).Skip(c.Int("PageIndex") * 20).Select(x => x.Row));
+        });
+        g.MapGet("hornet/HornetImage", (int id, Store s) =>
+        {
+            lock (s)
+                return s.Hornets.Find(h => h.Id == id)?.Image is byte[] image ? Results.Bytes(image, image[0] == 0x89 ? "image/png" : "image/jpeg") : Results.NotFound();
         });
 
         g.Get("common/GetUnreadMessageCount", c => Ok(Inbox(c).Count(m => !m.IsRead).ToString()));
