@@ -109,7 +109,7 @@ public sealed class Phone
             case "back":
                 Back();
                 return null;
-            case "type" or "tap" or "swipe" or "check" or "pick" or "date" when words.Length > 1:
+            case "type" or "tap" or "swipe" or "check" or "pick" or "date" or "drag" when words.Length > 1:
                 var target = Find(words[1]);
                 if (target == null)
                     return $"no element {words[1]} on the screen";
@@ -122,6 +122,7 @@ public sealed class Phone
                     "swipe" => Swipe(target.View),
                     "check" => Check(target.View),
                     "pick" => int.TryParse(words.ElementAtOrDefault(2), out var index) && Pick(target.View, index),
+                    "drag" => Drag(target, words.ElementAtOrDefault(2)),
                     _ => DateTime.TryParseExact(words.ElementAtOrDefault(2), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) && SetDate(target.View, date),
                 };
                 return ok ? null : $"cannot {words[0]} {words[1]}: {string.Join(' ', words[2..])}".TrimEnd(' ', ':');
@@ -194,6 +195,15 @@ public sealed class Phone
         return target.List != null && Select(shown.First(s => s.List == target.List && s.Index == target.Index));
     }
 
+    /// <summary>A pin of the map dragged to "lat,lng".</summary>
+    static bool Drag(Shown target, string to)
+    {
+        var at = (to ?? "").Split(',');
+        return target is { View: Maui.GoogleMaps.Map map, Item: Maui.GoogleMaps.Pin pin } && at.Length == 2
+            && double.TryParse(at[0], CultureInfo.InvariantCulture, out var lat) && double.TryParse(at[1], CultureInfo.InvariantCulture, out var lng)
+            && map.DragPin(pin, new(lat, lng));
+    }
+
     /// <summary>A swipe on the element or the nearest parent that takes one, in its direction.</summary>
     static bool Swipe(Element element)
     {
@@ -212,6 +222,7 @@ public sealed class Phone
         {
             case ListView list: list.NotifyRowTapped(item.Index, null); return true;
             case SelectableItemsView { SelectionMode: not SelectionMode.None } list: list.SelectedItem = item.Item; return true;
+            case Maui.GoogleMaps.Map map: map.ClickInfoWindow((Maui.GoogleMaps.Pin)item.Item); return true;
             default: return false;
         }
     }
@@ -286,6 +297,13 @@ public sealed class Phone
         }
         if (view is ListView or ItemsView)
             Items(view, indent + "  ", text);
+        else if (view is Maui.GoogleMaps.Map map)
+            foreach (var (pin, i) in map.Pins.Select((pin, i) => (pin, i)))
+            {
+                shown.Add(new Shown(map, map, i, pin));
+                var at = string.Create(CultureInfo.InvariantCulture, $"at {pin.Position.Latitude},{pin.Position.Longitude}{(pin.IsDraggable ? " (draggable)" : "")}");
+                text.AppendLine(string.Join(' ', new[] { $"{indent}  {shown.Count} pin {i}", Quote(pin.Label), Quote(pin.Address), at }.Where(part => part != "")));
+            }
         else if (value == null)
             foreach (var child in ((IVisualTreeElement)view).GetVisualChildren().OfType<Element>())
                 Walk(child, list, index, indent, text);
