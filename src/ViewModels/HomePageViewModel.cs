@@ -239,7 +239,7 @@ namespace rentaLix.ViewModels
                         var location = await CommanHelper.GetLocationService(false);
                         IsBusy = false;
                         NavigationParameters Iparameteres = new NavigationParameters();
-                        Iparameteres.Add("url", $"https://uat.beeportal.example/beewatch/#/hornetpathapp/{Helpers.CommanDetails.UserID}/{Preferences.Get("access_token", "")}/{Helpers.CommanDetails.UserName}/{location.Item1}/{location.Item2}");
+                        Iparameteres.Add("url", $"https://uat.hornetportal.example/beewatch/#/hornetpathapp/{Helpers.CommanDetails.UserID}/{Preferences.Get("access_token", "")}/{Helpers.CommanDetails.UserName}/{location.Item1}/{location.Item2}");
                         Iparameteres.Add("Title", AppResources.Map);
                         await NavigationPage.NavigateAsync("WebViewPage", Iparameteres);
 
