@@ -1,7 +1,8 @@
 // Stand-ins for MAUI Essentials device services on the phone: Preferences in a JSON file in the
 // app's data folder, app and device info, the network (Phone.NetworkOn), the position from the
-// LOCATION environment variable ("lat,lon"), no placemarks, a compass that gives no readings;
-// launcher, browser, maps, dialer and share sheet print what they would open; no vibration.
+// LOCATION environment variable ("lat,lon"), a placemark there with the postcode in POSTCODE (none
+// without it), a compass that gives no readings; launcher, browser, maps, dialer and share sheet
+// print what they would open; no vibration.
 using System.Globalization;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
@@ -130,7 +131,10 @@ namespace Stubs
 
     sealed class PhoneGeocoding : IGeocoding
     {
-        public Task<IEnumerable<Placemark>> GetPlacemarksAsync(double latitude, double longitude) => Task.FromResult(Enumerable.Empty<Placemark>());
+        public Task<IEnumerable<Placemark>> GetPlacemarksAsync(double latitude, double longitude) =>
+            Task.FromResult(Environment.GetEnvironmentVariable("POSTCODE") is { Length: > 0 } code
+                ? new[] { new Placemark { Location = new Location(latitude, longitude), PostalCode = code } }
+                : Enumerable.Empty<Placemark>());
         public Task<IEnumerable<Location>> GetLocationsAsync(string address) => Task.FromResult(Enumerable.Empty<Location>());
     }
 
