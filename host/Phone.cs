@@ -109,7 +109,7 @@ public sealed class Phone
             case "back":
                 Back();
                 return null;
-            case "type" or "tap" or "swipe" or "check" or "pick" or "date" when words.Length > 1:
+            case "type" or "tap" or "swipe" or "check" or "pick" or "date" or "scroll" when words.Length > 1:
                 var target = Find(words[1]);
                 if (target == null)
                     return $"no element {words[1]} on the screen";
@@ -121,6 +121,7 @@ public sealed class Phone
                     "tap" => Tap(target),
                     "swipe" => Swipe(target.View),
                     "check" => Check(target.View),
+                    "scroll" => Scroll(target.View),
                     "pick" => int.TryParse(words.ElementAtOrDefault(2), out var index) && Pick(target.View, index),
                     _ => DateTime.TryParseExact(words.ElementAtOrDefault(2), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) && SetDate(target.View, date),
                 };
@@ -151,6 +152,16 @@ public sealed class Phone
             case RadioButton radio: radio.IsChecked = true; return true;
             default: return false;
         }
+    }
+
+    /// <summary>A list scrolled down until its last item shows.</summary>
+    static bool Scroll(Element view)
+    {
+        if (view is not ItemsView list)
+            return false;
+        var count = list.ItemsSource?.Cast<object>().Count() ?? 0;
+        list.SendScrolled(new ItemsViewScrolledEventArgs { VerticalDelta = 1, LastVisibleItemIndex = count - 1 });
+        return true;
     }
 
     static bool SetDate(Element view, DateTime date)
