@@ -18,7 +18,8 @@ static class Community
             return Ok(Page(c, Inbox(c).Where(m => m.TypeID == 3), 20).Select(m => new
             {
                 MailID = m.Id, SwarmID = m.PrimaryID ?? 0, m.Title, m.Body, m.IsRead, Date = m.Date, strSendDate = m.Date.ToString(DT), m.TypeID, m.PrimaryID,
-                SenderID = m.FromId, CollectorPending = pending, CollectionStatus = c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Status
+                ShortBody = m.Body?.Length > 60 ? m.Body[..60] + "..." : m.Body, SenderID = m.FromId, CollectorPending = pending,
+                CollectionStatus = c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Status
             }));
         });
         g.Get("pesticide/SwarmAlertDetails", c =>
