@@ -169,17 +169,9 @@ namespace rentaLix.ViewModels
                         {
                             IsPostCode = true;
                         }
-                        if (string.IsNullOrEmpty(NotifierName))
-                        {
-                            IsNotifierName = true;
-                        }
-                        if (string.IsNullOrEmpty(NotifierTelephone))
-                        {
-                            IsNotifierTelephone = true;
-                        }
+                        IsNotifierName = string.IsNullOrEmpty(NotifierName);
+                        IsNotifierTelephone = string.IsNullOrEmpty(NotifierTelephone);
                         
-                        // Error flags are only raised here, never cleared; a blank field set
-                        // earlier keeps blocking until other code resets it.
                         if(IsPostCode|| IsNotifierName || IsNotifierTelephone)
                         {
                             return;

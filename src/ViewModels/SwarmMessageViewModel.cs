@@ -83,9 +83,7 @@ namespace rentaLix.ViewModels
             {
                 IsBusy = true;
                 LoadingText=AppResources.Pleasewait;
-                // Always asks for offset 0 and 20 items; PageIndex and TotalCount are not passed
-                // on.
-                var response = await ApiCall.GetSwarmAlertList(0,20);
+                var response = await ApiCall.GetSwarmAlertList(PageIndex,20);
                 // Clears both the spinner and the pull-to-refresh indicator once the call returns.
                 IsRefresh = IsBusy = false;
                 if (response.ErrorCode == 0)
