@@ -271,12 +271,12 @@ public class ApiaryMapTreatmentJobTests : IDisposable
     }
 
     [Fact]
-    public void TreatmentListShowsMyTreatmentsOnly()
+    public void TreatmentListShowsMyTreatmentsTwentyAtATimeUntilScrolledToTheEnd()
     {
         using var app = new TestApp();
         var user = app.SignIn("TREATER-2099");
-        AddSpray(app, user, 101, 1, 1, 12.5m);
-        AddSpray(app, user, 102, 4, 2, 4m);
+        for (var day = 0; day < 21; day++)
+            AddSpray(app, user, 101 + day % 2, day, 1, 2m);
         lock (app.Store)
             app.Store.Sprays.Add(new Spray { Id = app.Store.NewId(), OwnerId = 999, PesticideId = 103, Date = DateTime.Today, Time = 1 });
 
@@ -284,9 +284,12 @@ public class ApiaryMapTreatmentJobTests : IDisposable
 
         var screen = app.Until("Label \"Glyphosate 360 SL\"");
         Assert.Contains("Label \"Deltamethrin 25 EC\"", screen);
-        Assert.Contains("pin 1", screen);
         Assert.DoesNotContain("Tebuconazole", screen);
-        Assert.DoesNotContain("NoTreatmentFound", screen);
+        Assert.Contains("pin 20 ", screen);
+        Assert.Contains(" item 19", screen);
+        Assert.DoesNotContain(" item 20", screen);
+        app.Do("scroll list");
+        app.Until(" item 20");
     }
 
     [Fact]
@@ -313,8 +316,9 @@ public class ApiaryMapTreatmentJobTests : IDisposable
     }
 
     [Fact]
-    public void ContinueAsksForTheTypeThenTheTimeThenTheDay()
+    public void ContinueAsksForTheTypeThenTheTimeThenTheDayAndThePinCanTakeMyPosition()
     {
+        Environment.SetEnvironmentVariable("LOCATION", "51.52,-0.13");
         using var app = new TestApp();
         app.SignIn("TREATER-2099");
         app.Do("tap 1");
@@ -333,7 +337,9 @@ public class ApiaryMapTreatmentJobTests : IDisposable
         app.Do("tap Night");
         Continue("PleaseSelectTreatmentDate");
         app.Do("tap Today");
-        Assert.StartsWith("popup TreatmentMapPopup", app.Do("tap " + N(app.Screen(), "Button \"Continue\"")));
+        var screen = app.Do("tap " + N(app.Screen(), "Button \"Continue\""));
+        Assert.StartsWith("popup TreatmentMapPopup", screen);
+        Assert.Contains("pin 0 \"Location\" at 51.52,-0.13", app.Do("tap " + N(screen, "UseCurrentLocation")));
     }
 
     [Fact]
