@@ -1,6 +1,5 @@
 using System.Text.RegularExpressions;
 using ApiServer;
-using Microsoft.Maui.Controls;
 using rentaLix.Model;
 using rentaLix.ViewModels;
 using Xunit;
@@ -158,8 +157,7 @@ public class ReportingInspectorJobTests : IDisposable
 
         Tap(app, "ActivitySummary");
         Assert.Equal(20, Regex.Matches(app.Until("Report 19"), "\"Report \\d+\"").Count);
-        Android.App.Instrumentation.RunOnMainSync(() =>
-            ((CollectionView)app.Page.FindByName("ItemList")).SendScrolled(new ItemsViewScrolledEventArgs { LastVisibleItemIndex = 19 }));
+        app.Do("scroll ItemList");
         var shown = Regex.Matches(app.Until("Report 24"), "\"Report (\\d+)\"").Select(m => int.Parse(m.Groups[1].Value));
         Assert.Equal(Enumerable.Range(0, 25), shown);
     }
