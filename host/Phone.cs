@@ -8,6 +8,7 @@ using System.Text;
 using Android.App;
 using Android.Runtime;
 using fentaTo;
+using Firebase.Messaging;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Mopups.Services;
@@ -88,7 +89,10 @@ public sealed class Phone
     public string Do(string command)
     {
         var words = command.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-        var error = words.Length == 0 ? "no command" : Instrumentation.RunOnMainSync(() => Act(words));
+        var error = words.Length == 0 ? "no command"
+            : words[0] == "push" ? Push(string.Join(' ', words[1..]))
+            : words[0] == "open" ? Open(words.ElementAtOrDefault(1))
+            : Instrumentation.RunOnMainSync(() => Act(words));
         return error ?? Screen();
     }
 
@@ -133,6 +137,34 @@ public sealed class Phone
             default:
                 return "unknown command: " + string.Join(' ', words);
         }
+    }
+
+    /// <summary>A data message (KEY=VALUE ..., a word without '=' goes on with the value before) for the app's messaging service, as Firebase hands it over.</summary>
+    string Push(string text)
+    {
+        var data = new Dictionary<string, string>();
+        string key = null;
+        foreach (var word in text.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            if (word.IndexOf('=') is > 0 and var i)
+                data[key = word[..i]] = word[(i + 1)..];
+            else if (key != null)
+                data[key] += " " + word;
+            else
+                return "push takes KEY=VALUE ...";
+        if (data.Count == 0)
+            return "push takes KEY=VALUE ...";
+        FirebaseMessagingService.Create(typeof(MainApplication).Assembly).OnMessageReceived(new RemoteMessage(data));
+        return null;
+    }
+
+    /// <summary>The tap on a notification (the latest, or the one of that id): Android hands its intent to the running activity.</summary>
+    string Open(string id)
+    {
+        var notification = NotificationManager.Tap(int.TryParse(id, out var n) ? n : null);
+        if (notification?.ContentIntent == null)
+            return ("no notification " + id).TrimEnd();
+        Instrumentation.CallActivityOnNewIntent(Activity, notification.ContentIntent.Intent);
+        return null;
     }
 
     Shown Find(string n) => int.TryParse(n, out var number)

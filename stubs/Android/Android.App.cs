@@ -1,5 +1,6 @@
 // Stand-in for Android's Android.App types (activity, application, service, notifications) that
-// the app's Android files use. Notify prints what the phone would show.
+// the app's Android files use. Notify prints what the phone would show and keeps it in the status
+// bar until it is tapped.
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -67,11 +68,35 @@ namespace Android.App
 
     public class NotificationManager
     {
+        static readonly List<(int Id, Notification Notification)> statusBar = new();
+
         public static NotificationManager FromContext(Context context) => new();
 
         public void CreateNotificationChannel(NotificationChannel channel) { }
 
-        public void Notify(int id, Notification notification) => Phone.Say($"shows notification {id}: {notification.Title}: {notification.Text}");
+        public void Notify(int id, Notification notification)
+        {
+            lock (statusBar)
+            {
+                statusBar.RemoveAll(n => n.Id == id);
+                statusBar.Add((id, notification));
+            }
+            Phone.Say($"shows notification {id}: {notification.Title}: {notification.Text}");
+        }
+
+        /// <summary>Takes the notification of that id (the latest when none is given) off the status bar, as a tap does; null if there is none.</summary>
+        public static Notification Tap(int? id)
+        {
+            lock (statusBar)
+            {
+                var i = id == null ? statusBar.Count - 1 : statusBar.FindIndex(n => n.Id == id);
+                if (i < 0)
+                    return null;
+                var tapped = statusBar[i].Notification;
+                statusBar.RemoveAt(i);
+                return tapped;
+            }
+        }
     }
 
     public enum PendingIntentFlags { Immutable = 0x4000000 }
