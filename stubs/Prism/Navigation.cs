@@ -4,7 +4,7 @@
 // next becomes its Detail and the flyout closes; after a NavigationPage, or a page inside one, the
 // next is pushed onto it; otherwise the next is pushed modally. Relative to a page inside a
 // FlyoutPage's Detail, a NavigationPage replaces that Detail. Pages that leave the window are
-// destroyed.
+// destroyed, and their navigation services navigate no more.
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.Extensions.DependencyInjection;
@@ -129,6 +129,8 @@ internal sealed class PageNavigationService(Navigator navigator, Page page) : IN
         {
             var from = Visible();
             var before = All();
+            if (page != null && !before.Contains(page))
+                return new NavigationResult(false, new InvalidOperationException("This page has left the window; it navigates no more."));
             var created = new List<Page>();
             await change(created);
             Call<INavigatedAware>(from, a => a.OnNavigatedFrom(parameters));
