@@ -1,5 +1,6 @@
 // Stands in for the app's backend: swarm alerts and collections, swarm requests, hornet reports with
-// their media, the activity summary, messages between users, support messages and feedback.
+// their media, the activity summary, messages between users (a treatment notice offers its location
+// and risk, a swarm alert its picture), support messages and feedback.
 using static ApiServer.Api;
 
 namespace ApiServer;
@@ -151,8 +152,15 @@ static class Community
                 MailID = m.Id, m.Title, m.Body, ShortBody = m.Body?.Length > 60 ? m.Body[..60] + "..." : m.Body, m.IsRead, SendDate = m.Date,
                 strSendDate = m.Date.ToString(DT), SendBy = c.S.NameOf(m.FromId), SendTo = m.ToId, SenderID = m.FromId, DisplaySendBy = c.S.NameOf(m.FromId),
                 DisplaySendTo = c.S.NameOf(m.ToId), FullName = c.S.NameOf(inbox ? m.FromId : m.ToId), IsInbox = inbox, m.TypeID, m.PrimaryID,
-                m.PesticideName, SwarmID = m.TypeID == 3 ? m.PrimaryID ?? 0 : 0
+                m.PesticideName, SwarmID = m.TypeID == 3 ? m.PrimaryID ?? 0 : 0, IsVisible = m.TypeID == 4,
+                ImageUrl = m.TypeID == 3 && c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Images is [var image, ..] ? c.Site + "api/common/RenderImage?id=" + image : null
             }));
+        });
+        // A picture by URL, as an image view loads it (no token).
+        g.MapGet("common/RenderImage", (int id, Store store) =>
+        {
+            lock (store)
+                return store.Images.TryGetValue(id, out var image) ? Results.File(image, "image/jpeg") : Results.NotFound();
         });
         g.Get("Admin/UpdateMessageReadStatus", c =>
         {

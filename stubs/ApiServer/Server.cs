@@ -73,6 +73,7 @@ static class Api
 sealed class Call
 {
     public Store S;
+    public string Site;
     public User User;
     public Token Token;
     public JsonObject Body;
@@ -80,7 +81,7 @@ sealed class Call
 
     public static async Task<Call> Read(HttpContext ctx, Store store)
     {
-        var call = new Call { S = store };
+        var call = new Call { S = store, Site = $"{ctx.Request.Scheme}://{ctx.Request.Host}/beewatch/" };
         // The app does not escape query values, so they are split by hand: a '+' stays a '+'.
         foreach (var pair in (ctx.Request.QueryString.Value ?? "").TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries))
         {
