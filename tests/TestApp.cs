@@ -1,6 +1,7 @@
 // Test helper: the ApiServer in this process on a free 127.0.0.1 port, and the app started as the
 // host starts it, on a fresh data folder; a test gives it host commands and reads the screen.
 using ApiServer;
+using CommunityToolkit.Mvvm.Messaging;
 using Host;
 using System.Net.Http.Json;
 using System.Text.Json.Nodes;
@@ -28,6 +29,8 @@ public sealed class TestApp : IDisposable
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
         Stubs.Phone.NetworkOn = true;
         Android.App.Instrumentation.RunOnMainSync(() => MopupService.Instance.PopAllAsync());
+        // The view models of earlier tests' apps in this process hear none of this app's messages.
+        WeakReferenceMessenger.Default.Reset();
         Phone = Phone.Start();
     }
 
