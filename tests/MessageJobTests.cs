@@ -4,7 +4,6 @@ using Host;
 using Map = Maui.GoogleMaps.Map;
 using rentaLix.LocalDataHelper;
 using rentaLix.Model;
-using rentaLix.ViewModels;
 using rentaLix.Views;
 using Xunit;
 
@@ -206,9 +205,11 @@ public class MessageJobTests
         app.Do("push body=No mail id message=0");
         Assert.Equal("no notification", app.Do("open"));
         app.Do("push MailID=7 body=A reply from support message=0");
-        Assert.StartsWith("page MessagePage", Until(app.Phone, "page MessagePage", "open"));
+        app.Do("open");
+        Assert.StartsWith("page MessagePage", app.Until("page MessagePage"));
         app.Do("push MailID=8 body=Swarm alert near you message=1 Sound=1");
-        Assert.StartsWith("page SwarmMessage", Until(app.Phone, "page SwarmMessage", "open"));
+        app.Do("open");
+        Assert.StartsWith("page SwarmMessage", app.Until("page SwarmMessage"));
     }
 
     static void Offline<T>(T row, string type, string description = null) where T : class
@@ -232,10 +233,10 @@ public class MessageJobTests
     static string Number(string screen, string text) =>
         screen.Split('\n').First(line => line.Contains(text) && !line.Contains("popup")).Trim().Split(' ')[0];
 
-    /// <summary>The phone's screen once it shows the text, after the command (if any) is given.</summary>
-    static string Until(Phone phone, string text, string command = null)
+    /// <summary>The second phone's screen once it shows the text.</summary>
+    static string Until(Phone phone, string text)
     {
-        var screen = command == null ? phone.Screen() : phone.Do(command);
+        var screen = phone.Screen();
         for (var end = DateTime.Now.AddSeconds(30); !screen.Contains(text) && DateTime.Now < end; Thread.Sleep(100))
             screen = phone.Screen();
         Assert.Contains(text, screen);
