@@ -8,6 +8,7 @@ using System.Text;
 using Android.App;
 using Android.Runtime;
 using fentaTo;
+using Firebase.Messaging;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Mopups.Services;
@@ -42,6 +43,7 @@ public sealed class Phone
 
     readonly List<Shown> shown = new();
     readonly Dictionary<object, string> names = new(ReferenceEqualityComparer.Instance);
+    VisualElement focused;
 
     public MainApplication App { get; }
     public MainActivity Activity { get; }
@@ -88,7 +90,10 @@ public sealed class Phone
     public string Do(string command)
     {
         var words = command.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-        var error = words.Length == 0 ? "no command" : Instrumentation.RunOnMainSync(() => Act(words));
+        var error = words.Length == 0 ? "no command"
+            : words[0] == "push" ? Push(string.Join(' ', words[1..]))
+            : words[0] == "open" ? Open(words.ElementAtOrDefault(1))
+            : Instrumentation.RunOnMainSync(() => Act(words));
         return error ?? Screen();
     }
 
@@ -114,25 +119,68 @@ public sealed class Phone
                     return "no menu on this page";
                 flyout.IsPresented = true;
                 return null;
-            case "type" or "tap" or "swipe" or "check" or "pick" or "date" when words.Length > 1:
+            case "type" or "tap" or "swipe" or "check" or "pick" or "date" or "scroll" or "drag" when words.Length > 1:
                 var target = Find(words[1]);
                 if (target == null)
                     return $"no element {words[1]} on the screen";
                 if (target.View is VisualElement { IsEnabled: false })
                     return $"{words[1]} is disabled";
+                Focus(target.View);
                 var ok = words[0] switch
                 {
                     "type" => Type(target.View, words.Length > 2 ? words[2] : ""),
                     "tap" => Tap(target),
                     "swipe" => Swipe(target.View),
                     "check" => Check(target.View),
+                    "scroll" => Scroll(target.View),
                     "pick" => int.TryParse(words.ElementAtOrDefault(2), out var index) && Pick(target.View, index),
+                    "drag" => Drag(target, words.ElementAtOrDefault(2)),
                     _ => DateTime.TryParseExact(words.ElementAtOrDefault(2), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) && SetDate(target.View, date),
                 };
                 return ok ? null : $"cannot {words[0]} {words[1]}: {string.Join(' ', words[2..])}".TrimEnd(' ', ':');
             default:
                 return "unknown command: " + string.Join(' ', words);
         }
+    }
+
+    /// <summary>As on a phone, the entry touched takes the focus and the one before loses it.</summary>
+    void Focus(Element view)
+    {
+        if (view == focused)
+            return;
+        if (focused != null)
+            ((IView)focused).IsFocused = false;
+        focused = view as InputView;
+        if (focused != null)
+            ((IView)focused).IsFocused = true;
+    }
+
+    /// <summary>A data message (KEY=VALUE ..., a word without '=' goes on with the value before) for the app's messaging service, as Firebase hands it over.</summary>
+    string Push(string text)
+    {
+        var data = new Dictionary<string, string>();
+        string key = null;
+        foreach (var word in text.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            if (word.IndexOf('=') is > 0 and var i)
+                data[key = word[..i]] = word[(i + 1)..];
+            else if (key != null)
+                data[key] += " " + word;
+            else
+                return "push takes KEY=VALUE ...";
+        if (data.Count == 0)
+            return "push takes KEY=VALUE ...";
+        FirebaseMessagingService.Create(typeof(MainApplication).Assembly).OnMessageReceived(new RemoteMessage(data));
+        return null;
+    }
+
+    /// <summary>The tap on a notification (the latest, or the one of that id): Android hands its intent to the running activity.</summary>
+    string Open(string id)
+    {
+        var notification = NotificationManager.Tap(int.TryParse(id, out var n) ? n : null);
+        if (notification?.ContentIntent == null)
+            return ("no notification " + id).TrimEnd();
+        Instrumentation.CallActivityOnNewIntent(Activity, notification.ContentIntent.Intent);
+        return null;
     }
 
     Shown Find(string n) => int.TryParse(n, out var number)
@@ -156,6 +204,16 @@ public sealed class Phone
             case RadioButton radio: radio.IsChecked = true; return true;
             default: return false;
         }
+    }
+
+    /// <summary>A list scrolled down until its last item shows.</summary>
+    static bool Scroll(Element view)
+    {
+        if (view is not ItemsView list)
+            return false;
+        var count = list.ItemsSource?.Cast<object>().Count() ?? 0;
+        list.SendScrolled(new ItemsViewScrolledEventArgs { VerticalDelta = 1, LastVisibleItemIndex = count - 1 });
+        return true;
     }
 
     static bool SetDate(Element view, DateTime date)
@@ -199,6 +257,15 @@ public sealed class Phone
         return target.List != null && Select(shown.First(s => s.List == target.List && s.Index == target.Index));
     }
 
+    /// <summary>A pin of the map dragged to "lat,lng".</summary>
+    static bool Drag(Shown target, string to)
+    {
+        var at = (to ?? "").Split(',');
+        return target is { View: Maui.GoogleMaps.Map map, Item: Maui.GoogleMaps.Pin pin } && at.Length == 2
+            && double.TryParse(at[0], CultureInfo.InvariantCulture, out var lat) && double.TryParse(at[1], CultureInfo.InvariantCulture, out var lng)
+            && map.DragPin(pin, new(lat, lng));
+    }
+
     /// <summary>A swipe on the element or the nearest parent that takes one, in its direction.</summary>
     static bool Swipe(Element element)
     {
@@ -217,6 +284,7 @@ public sealed class Phone
         {
             case ListView list: list.NotifyRowTapped(item.Index, null); return true;
             case SelectableItemsView { SelectionMode: not SelectionMode.None } list: list.SelectedItem = item.Item; return true;
+            case Maui.GoogleMaps.Map map: map.ClickInfoWindow((Maui.GoogleMaps.Pin)item.Item); return true;
             default: return false;
         }
     }
@@ -291,6 +359,13 @@ public sealed class Phone
         }
         if (view is ListView or ItemsView)
             Items(view, indent + "  ", text);
+        else if (view is Maui.GoogleMaps.Map map)
+            foreach (var (pin, i) in map.Pins.Select((pin, i) => (pin, i)))
+            {
+                shown.Add(new Shown(map, map, i, pin));
+                var at = string.Create(CultureInfo.InvariantCulture, $"at {pin.Position.Latitude},{pin.Position.Longitude}{(pin.IsDraggable ? " (draggable)" : "")}");
+                text.AppendLine(string.Join(' ', new[] { $"{indent}  {shown.Count} pin {i}", Quote(pin.Label), Quote(pin.Address), at }.Where(part => part != "")));
+            }
         else if (value == null)
             foreach (var child in ((IVisualTreeElement)view).GetVisualChildren().OfType<Element>())
                 Walk(child, list, index, indent, text);

@@ -1,5 +1,6 @@
 // Stands in for the app's backend: swarm alerts and collections, swarm requests, hornet reports with
-// their media, the activity summary, messages between users, support messages and feedback.
+// their media, the activity summary, messages between users (a treatment notice offers its location
+// and risk, a swarm alert its picture), support messages and feedback.
 using static ApiServer.Api;
 
 namespace ApiServer;
@@ -18,7 +19,8 @@ static class Community
             return Ok(Page(c, Inbox(c).Where(m => m.TypeID == 3), 20).Select(m => new
             {
                 MailID = m.Id, SwarmID = m.PrimaryID ?? 0, m.Title, m.Body, m.IsRead, Date = m.Date, strSendDate = m.Date.ToString(DT), m.TypeID, m.PrimaryID,
-                SenderID = m.FromId, CollectorPending = pending, CollectionStatus = c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Status
+                ShortBody = m.Body?.Length > 60 ? m.Body[..60] + "..." : m.Body, SenderID = m.FromId, CollectorPending = pending,
+                CollectionStatus = c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Status
             }));
         });
         g.Get("pesticide/SwarmAlertDetails", c =>
@@ -130,7 +132,8 @@ static class Community
                 {
                     ActivityType = "Asian hornet", ID = h.Id, ActivityTypeID = 2, Latitude = h.Lat.ToString(Inv), Longitude = h.Lng.ToString(Inv),
                     Location = $"{h.Lat.ToString(Inv)}, {h.Lng.ToString(Inv)}", Notes = h.Description, h.CompassDegree, CalculateLatitude = lat,
-                    CalculateLongitude = lng, User_Idx = h.UserId, CreatedDate = h.Date, strFromDate = h.Date.ToString(DT)
+                    CalculateLongitude = lng, User_Idx = h.UserId, CreatedDate = h.Date, strFromDate = h.Date.ToString(DT),
+                    IsImageExits = h.Image != null, ImageUrl = h.Image == null ? null : $"{c.Site}api/hornet/HornetImage?id={h.Id}"
                 });
             });
             var swarms = c.S.Swarms.Where(s => s.NotifierId == c.User.Id).Select(s => (s.Date, Row: (object)new
@@ -138,7 +141,13 @@ static class Community
                 ActivityType = "Swarm", ID = s.Id, ActivityTypeID = 1, Latitude = s.Lat.ToString(Inv), Longitude = s.Lng.ToString(Inv), Location = s.ZipCode,
                 Notes = s.Description, User_Idx = s.NotifierId, CreatedDate = s.Date, strFromDate = s.Date.ToString(DT)
             }));
-            return Ok(Page(c, hornets.Concat(swarms).OrderByDescending(x => x.Date), 20).Select(x => x.Row));
+            // The app asks for page n of 20 with RecordPerPage grown to 20 (n + 1), and appends.
+            return Ok(hornets.Concat(swarms).OrderByDescending(x => x.Date).Take(c.Int("RecordPerPage")).Skip(c.Int("PageIndex") * 20).Select(x => x.Row));
+        });
+        g.MapGet("hornet/HornetImage", (int id, Store s) =>
+        {
+            lock (s)
+                return s.Hornets.Find(h => h.Id == id)?.Image is byte[] image ? Results.Bytes(image, image[0] == 0x89 ? "image/png" : "image/jpeg") : Results.NotFound();
         });
 
         g.Get("common/GetUnreadMessageCount", c => Ok(Inbox(c).Count(m => !m.IsRead).ToString()));
@@ -151,8 +160,15 @@ static class Community
                 MailID = m.Id, m.Title, m.Body, ShortBody = m.Body?.Length > 60 ? m.Body[..60] + "..." : m.Body, m.IsRead, SendDate = m.Date,
                 strSendDate = m.Date.ToString(DT), SendBy = c.S.NameOf(m.FromId), SendTo = m.ToId, SenderID = m.FromId, DisplaySendBy = c.S.NameOf(m.FromId),
                 DisplaySendTo = c.S.NameOf(m.ToId), FullName = c.S.NameOf(inbox ? m.FromId : m.ToId), IsInbox = inbox, m.TypeID, m.PrimaryID,
-                m.PesticideName, SwarmID = m.TypeID == 3 ? m.PrimaryID ?? 0 : 0
+                m.PesticideName, SwarmID = m.TypeID == 3 ? m.PrimaryID ?? 0 : 0, IsVisible = m.TypeID == 4,
+                ImageUrl = m.TypeID == 3 && c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Images is [var image, ..] ? c.Site + "api/common/RenderImage?id=" + image : null
             }));
+        });
+        // A picture by URL, as an image view loads it (no token).
+        g.MapGet("common/RenderImage", (int id, Store store) =>
+        {
+            lock (store)
+                return store.Images.TryGetValue(id, out var image) ? Results.File(image, "image/jpeg") : Results.NotFound();
         });
         g.Get("Admin/UpdateMessageReadStatus", c =>
         {
