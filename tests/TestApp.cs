@@ -56,6 +56,7 @@ public sealed class TestApp : IDisposable
     {
         Stubs.Phone.NetworkOn = network;
         Android.App.Instrumentation.RunOnMainSync(() => MopupService.Instance.PopAllAsync());
+        WeakReferenceMessenger.Default.Reset();
         Phone = Phone.Start();
     }
 
