@@ -4,6 +4,7 @@ using System.Collections;
 using System.Diagnostics.Metrics;
 using System.Globalization;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Android.App;
 using Android.Runtime;
@@ -43,6 +44,7 @@ public sealed class Phone
 
     readonly List<Shown> shown = new();
     readonly Dictionary<object, string> names = new(ReferenceEqualityComparer.Instance);
+    readonly ConditionalWeakTable<Element, List<Element>> drawn = new();
     VisualElement focused;
 
     public MainApplication App { get; }
@@ -371,10 +373,16 @@ public sealed class Phone
                 Walk(child, list, index, indent, text);
     }
 
-    /// <summary>Each item of a list drawn through its item template, numbered as the list's item.</summary>
+    /// <summary>
+    /// Each item of a list drawn through its item template, numbered as the list's item; the items drawn are the list's
+    /// children until it is drawn again, as a phone's realized items are (so radio buttons in them form one group).
+    /// </summary>
     void Items(Element list, string indent, StringBuilder text)
     {
         var (source, template) = list is ListView listView ? (listView.ItemsSource, listView.ItemTemplate) : (((ItemsView)list).ItemsSource, ((ItemsView)list).ItemTemplate);
+        foreach (var old in drawn.GetOrCreateValue(list))
+            list.RemoveLogicalChild(old);
+        drawn.AddOrUpdate(list, new List<Element>());
         var index = 0;
         foreach (var item in source ?? Array.Empty<object>())
         {
@@ -382,7 +390,8 @@ public sealed class Phone
             if (content != null)
             {
                 content.BindingContext = item;
-                content.Parent = list;
+                list.AddLogicalChild(content);
+                drawn.GetOrCreateValue(list).Add(content);
             }
             var row = content is ViewCell cell ? cell.View : content as View;
             shown.Add(new Shown(row ?? list, list, index, item));
