@@ -306,7 +306,7 @@ public class AccountJobTests
     }
 
     [Fact]
-    public void LanguageChosenAtLogInIsKeptForTheNextStart()
+    public void LanguageChosenAtLogInIsKeptForTheNextStartAndCanBeChangedBack()
     {
         using var app = new TestApp();
         app.Until("page LoginPage");
@@ -320,6 +320,9 @@ public class AccountJobTests
         app.Restart();
         app.Until("page LoginPage");
         Assert.Contains("RadioButton (o) \"Español\"", Tap(app, "Button \"ChangeLanguage\""));
+        app.Do("check " + N(app, "RadioButton ( ) \"English\""));
+        Tap(app, "Button \"OK\"");
+        Assert.Equal("en", Preferences.Get("CountryCode", ""));
     }
 
     [Fact]
