@@ -63,6 +63,15 @@ public class HiveJobTests
         app.Until("page HiveTaskPage");
     }
 
+    /// <summary>A new Pro user's hive 0001 in the apiary Orchard, open on its HiveTaskPage.</summary>
+    static Hive OnAHive(TestApp app)
+    {
+        var user = app.SignIn("PRO-2099");
+        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
+        OpenHive(app, user, "0001");
+        return hive;
+    }
+
     /// <summary>One of the inspection menu's choices from the hive page.</summary>
     static void Inspect(TestApp app, string choice)
     {
@@ -250,9 +259,7 @@ public class HiveJobTests
     public void AFullInspectionSavesTheQueenChecksColoniesPhotoAndReInspection()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
 
         Inspect(app, "Inspection");
         var screen = app.Until("item 3");
@@ -277,9 +284,7 @@ public class HiveJobTests
     public void InspectionDaysMustBeOneToTwentyOneWhenTicked()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
         Inspect(app, "Inspection");
         var screen = app.Until("Button \"Save\"");
 
@@ -298,9 +303,7 @@ public class HiveJobTests
     public void AQuickInspectionNeedsANote()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
 
         Inspect(app, "QuickInspection");
         var screen = app.Do("tap " + N(app.Until("popup QuickInspectionPopup"), "Button \"Save\""));
@@ -316,9 +319,7 @@ public class HiveJobTests
     public void AReInspectionToDoNeedsItsDays()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
 
         Tap(app, "Button \"ToDo\"");
         app.Until("Heading Label \"ToDo1\"");
@@ -336,9 +337,7 @@ public class HiveJobTests
     public void TemperamentMustBeChosen()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
 
         Inspect(app, "Temperament");
         Assert.Contains("ErrMessage Label", Tap(app, "Button \"Confirm\""));
@@ -354,9 +353,7 @@ public class HiveJobTests
     public void AColonyLossIsSavedOnceItsDaysAreInRangeAndConfirmed()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
         Inspect(app, "ColonyLoss");
         var screen = app.Until("page ColonyLossPage");
 
@@ -382,9 +379,7 @@ public class HiveJobTests
     public void ATreatmentNeedsAProduct()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
         Inspect(app, "Treatment");
         app.Until("page TreatmentPage");
 
@@ -403,9 +398,7 @@ public class HiveJobTests
     public void WeatherShowsTheReadingsTheServerHoldsAndSavesThemWithANote()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
 
         Tap(app, "Label \"Weather\"");
         app.Until("Message Label \"No weather readings are available for this hive.\"");
@@ -488,9 +481,7 @@ public class HiveJobTests
     public async Task OfflineTheHiveRecordsWaitOnThePhoneUnderTheNamesTheUploadTakes()
     {
         using var app = new TestApp();
-        var user = app.SignIn("PRO-2099");
-        var hive = AddHive(app, user, AddApiary(app, user, "Orchard"), "0001");
-        OpenHive(app, user, "0001");
+        var hive = OnAHive(app);
         app.Do("network off");
         void Saved() => app.Do("tap " + N(app.Until("Message Label \"SavedSuccessfullyLocalDatabase\""), "Button \"OK\""));
 
