@@ -222,6 +222,9 @@ public class AccountJobTests
     {
         using var app = new TestApp();
         app.Until("page LoginPage");
+        app.Do("type 1 hana");
+        Tap(app, "Button \"ChangeLanguage\"");
+        Tap(app, "Label \"Close\"");
         Tap(app, "Button \"Signup\"");
         app.Do("type 1 COLLECTOR-2099");
         Tap(app, "Button \"Next\"");
@@ -396,7 +399,7 @@ public class AccountJobTests
         Assert.Contains("Label \"test@example.org\"", screen);
 
         Tap(app, "Button \"EditProfile\"");
-        app.Do("type LName Smith");
+        app.Do("type LName smith");
         Tap(app, "[SelectCountry]");
         Tap(app, "item 2 \"Spain\"");
         Type(app, "[MobileNo1]", "0612345678");
@@ -417,14 +420,19 @@ public class AccountJobTests
         Menu(app, "HelpandSupport");
         Tap(app, "Button \"MyAccount\"");
         Tap(app, "Button \"EditProfile\"");
+        app.Do("type FName");
+        Assert.Contains("Label \"EnterFirstName\"", Tap(app, "Button \"UpdateProfile\""));
+        app.Do("type FName Test");
 
-        Assert.Contains("Label \"MobileNumbervalid\"", Tap(app, "Button \"UpdateProfile\""));
+        var screen = Tap(app, "Button \"UpdateProfile\"");
+        Assert.DoesNotContain("EnterFirstName", screen);
+        Assert.Contains("Label \"MobileNumbervalid\"", screen);
         Assert.Contains("Label \"PleaseEnterValidPostCode\"", Type(app, "Entry \"AB1 2CD\"", "AB1-2CD"));
         Type(app, "Entry \"AB1-2CD\"", "AB1 2CD");
         Type(app, "[MobileNo1]", "123");
         Tap(app, "[SelectCountry]");
         Tap(app, "item 0 \"United Kingdom\"");
-        var screen = Tap(app, "Button \"UpdateProfile\"");
+        screen = Tap(app, "Button \"UpdateProfile\"");
 
         Assert.Contains("Label \"Enter a mobile number of 10 to 12 digits.\"", screen);
         Assert.StartsWith("page EditAccount", screen);
@@ -442,7 +450,8 @@ public class AccountJobTests
         Assert.Contains("popup DeleteAccPopup", app.Do("tap BtnY"));
 
         Tap(app, "Button \"Delete\"");
-        app.Until("page LoginPage");
+        Assert.Contains("page LoginPage", app.Until("Message Label \"Your_account_deleted\""));
+        Assert.IsType<NavigationPage>(Application.Current.Windows[0].Page);
         Assert.Null(app.Store.ByName(user));
         Assert.Empty(Preferences.Get("Username", "x"));
     }

@@ -110,11 +110,16 @@ public class HiveJobTests
         var screen = app.Until("Message Label \"This hive code was issued to another beekeeper.\"");
         app.Do("tap " + N(screen, "Button \"OK\""));
         app.Until("reading codes");
+        app.Do("scan " + user + "/");
+        app.Do("tap " + N(app.Until("Message Label \"This is not a hive code.\""), "Button \"OK\""));
+        app.Until("reading codes");
 
         app.Do("scan " + user + "/0005");
         app.Until("Message Label \"ThishivehasZeroColonies\"");
         app.Do("tap BtnY");
         app.Until("page AddHivePage \"AddHive (0005)\"");
+        Tap(app, "Button \"Cancel\"");
+        app.Until("page PelmemexView");
     }
 
     [Fact]
@@ -478,6 +483,29 @@ public class HiveJobTests
     }
 
     [Fact]
+    public void NotesAndHistoryOfTheHivePageStayWithItsHiveAfterAnotherIsLookedUp()
+    {
+        using var app = new TestApp();
+        var user = app.SignIn("PRO-2099");
+        var orchard = AddApiary(app, user, "Orchard");
+        var hive = AddHive(app, user, orchard, "0001");
+        AddHive(app, user, orchard, "0002");
+        OpenHive(app, user, "0001");
+        app.Do("swipe " + N(app.Screen(), "Label \"ScanHiveNew\""));
+        app.Do("type hiveValue 0002");
+        app.Until("ApNameNdNum Label \"Orchard #0002\"");
+        app.Do("back");
+
+        Inspect(app, "QuickInspection");
+        app.Do("type Des Calm");
+        Tap(app, "Button \"Save\"");
+        app.Until("page HiveTaskPage \"Hive 0001\"");
+        Assert.Equal("Calm", Entries(app, hive, "Quick inspection").Single().Text);
+        Tap(app, "Label \"View_History\"");
+        Assert.StartsWith("page HiveHistoryPage \"HiveHistory [0001]\"", app.Until("Label \"Calm\""));
+    }
+
+    [Fact]
     public async Task OfflineTheHiveRecordsWaitOnThePhoneUnderTheNamesTheUploadTakes()
     {
         using var app = new TestApp();
@@ -548,7 +576,8 @@ public class HiveJobTests
         Tap(app, "Button \"Save\"");
         app.Do("tap " + N(app.Until("Message Label \"DoYouWantTakePicture\""), "BtnN Button \"Skip\""));
 
-        app.Until("Message Label \"SavedSuccessfullyLocalDatabase\"");
+        app.Do("tap " + N(app.Until("Message Label \"SavedSuccessfullyLocalDatabase\""), "Button \"OK\""));
+        app.Until("page PelmemexView");
         var saved = await rentaLix.App.Database.Table<HiveQrCode>().FirstAsync();
         Assert.Equal((orchard.Id, 1, 1), (saved.ApiaryID, saved.HiveTypeID, saved.Colonies));
         Assert.Equal("AddHive", (await rentaLix.App.Database.Table<LocalDBIndexModel>().FirstAsync(i => i.UniqueID == saved.UniqueID)).Type);

@@ -98,6 +98,24 @@ public class ReportingInspectorJobTests : IDisposable
     }
 
     [Fact]
+    public void ReportingShowsThePositionInDegreesMinutesSecondsAndTheCompassSector()
+    {
+        Environment.SetEnvironmentVariable("LOCATION", "51.46,-0.5");
+        Environment.SetEnvironmentVariable("HEADING", "90");
+        try
+        {
+            using var app = new TestApp();
+            app.SignIn("BYSTANDER-2099");
+            OpenReporting(app);
+            var screen = app.Until("90°");
+            Assert.Contains("51º27'36\" N", screen);
+            Assert.Contains("0º30'0\" W", screen);
+            Assert.Contains("Label \"E\"", screen);
+        }
+        finally { Environment.SetEnvironmentVariable("HEADING", null); }
+    }
+
+    [Fact]
     public void WithoutAPositionTheReportIsNotSaved()
     {
         Environment.SetEnvironmentVariable("LOCATION", null);

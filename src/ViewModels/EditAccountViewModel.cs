@@ -518,16 +518,10 @@ namespace rentaLix.ViewModels
 
         public DelegateCommand UpdateCommand => new(async () =>
         {
-            // Only ever sets flags to true. They are cleared by the PostCode and Email getters or
-            // by a successful save. FName and LName flags are never reset in this class.
-            if (string.IsNullOrEmpty(FName?.Trim()))
-            {
-                IsFName = true;
-            }
-            if (string.IsNullOrEmpty(LName?.Trim()))
-            {
-                IsLName = true;
-            }
+            // FName and LName flags are set from this check; the others are cleared by their
+            // getters or by a successful save.
+            IsFName = string.IsNullOrEmpty(FName?.Trim());
+            IsLName = string.IsNullOrEmpty(LName?.Trim());
             if (string.IsNullOrEmpty(Email?.Trim()))
             {
                 IsEmail = true;
@@ -576,9 +570,7 @@ namespace rentaLix.ViewModels
                 try
                 {
                     obj2.FName = FName;
-                    // The raw lname field is sent, not LName, so the last name is saved as typed
-                    // while the first name is saved title-cased through FName.
-                    obj2.LName = lname;
+                    obj2.LName = LName;
                     obj2.Email = Email;
                     // Throws NullReferenceException when no country in CountryList has Text equal
                     // to Country; the catch below shows that exception's message as an alert and

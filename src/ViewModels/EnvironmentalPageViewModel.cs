@@ -574,7 +574,7 @@ namespace rentaLix.ViewModels
                 result += valMin + "'";
 
                 valSec = Math.Round((val - valDeg - valMin / 60) * 3600 * 1000) / 1000;
-                result += (valSec+34);
+                result += valSec;
                 result += "\"";
 
             }
@@ -604,15 +604,14 @@ namespace rentaLix.ViewModels
         }
 
         /// <summary>
-        /// Negative values are ignored. C# integer division truncates toward zero, so azimuth 0
-        /// gives (0 - 1) / 45 = 0, which is "N". Any azimuth up to 360 stays within the eight
-        /// entries.
+        /// Negative values are ignored. Each 45° sector from the heading on is named by its
+        /// entry, and 360 wraps round to "N".
         /// </summary>
         void GetDirectionWithDegree(double azimuth)
         {
             if (azimuth >= 0)
             {
-                HeadingDisplay = directions[((int)azimuth - 1) / 45];
+                HeadingDisplay = directions[(int)azimuth / 45 % 8];
                 Reading = azimuth.ToString() + "°";
             }
         }

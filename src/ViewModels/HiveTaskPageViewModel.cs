@@ -171,6 +171,7 @@ namespace rentaLix.ViewModels
                             // only show the no-internet alert and store nothing locally.
                             if (Constants.Internet == true)
                             {
+                                Constants.ScanData = HivesData.QrCodeData;
                                 await NavigationPage.NavigateAsync("HiveHistoryPage", ("HivesNumber", HivesData.HivesNumber));
                             }
                             else
@@ -474,6 +475,7 @@ namespace rentaLix.ViewModels
         {
             await MopupService.Instance.PushAsync(new QuickInspectionPopup(async (string Description, string Number) =>
             {
+                Constants.ScanData = HivesData.QrCodeData;
                 if (Constants.Internet == true)
                 {
                     IsBusy = true;

@@ -467,9 +467,6 @@ namespace rentaLix.ViewModels
                 {
                     try
                     {
-                        Preferences.Set("UsernameTemp", username);
-                        Preferences.Set("PasswordTemp", password);
-                        Preferences.Set("IsChangeLanguage", true);
                         LoadingText = AppResources.Pleasewait;
                         IsBusy = true;
                         WebServiceResult<List<CSelectItem>> res =  Constants.Internet? await ApiCall.GetAppLanguageList(2) : new() {Data = await localEnvironmentalHelper.GetLangugaeList(), ErrorCode = 0};
@@ -478,6 +475,9 @@ namespace rentaLix.ViewModels
                         {
                             await MopupService.Instance.PushAsync(new ChangeLanguage(res.Data, async () =>
                             {
+                                Preferences.Set("UsernameTemp", username);
+                                Preferences.Set("PasswordTemp", password);
+                                Preferences.Set("IsChangeLanguage", true);
                                 await NavigationPage.NavigateAsync("/LoginPage");
                             }));
                         }

@@ -222,13 +222,13 @@ namespace rentaLix.ViewModels
                                 IsBusy = false;
                                 if (result.ErrorCode == 0)
                                 {
-                                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.Your_account_deleted));
                                     // On success the saved username and password are cleared
                                     // before going to login, so the removed account is not used to
                                     // sign in again.
                                     Preferences.Set("Username", "");
                                     Preferences.Set("Password", "");
-                                    await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/LoginPage");
+                                    await NavigationPage.NavigateAsync("/NavigationPage/LoginPage");
+                                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.Your_account_deleted));
                                 }
                                 else
                                 {

@@ -124,7 +124,7 @@ namespace rentaLix.ViewModels
                     {
                         await MopupService.Instance.PushAsync(new NewConfirmPopupYesNo(AppResources.Alert, AppResources.ThishivehasZeroColonies, async () =>
                         {
-                            await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/AddHivePage",
+                            await NavigationPage.NavigateAsync("AddHivePage",
                     ("Hive", (object)data.Data));
                         }, async () =>
                         {
@@ -225,14 +225,13 @@ namespace rentaLix.ViewModels
                 }
                 else if (data.ErrorCode == 1)
                 {
-                    await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/AddHivePage",
+                    await NavigationPage.NavigateAsync("AddHivePage",
                      ("Hive", (object)data.Data));
                 }
                 else if (data.ErrorCode == 2)
                 {
-                    // For error code 2 the barcode detector is re-enabled after the alert is
-                    // closed; error code 3 only clears processing and resumes scanning, leaving
-                    // IsBarCodeDetecting as it was.
+                    // For error codes 2 and 3 the barcode detector is re-enabled after the alert
+                    // is closed, and scanning resumes.
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, data.ErrorMessage, async () =>
                     {
                         IsBarCodeDetecting = true;
@@ -244,6 +243,7 @@ namespace rentaLix.ViewModels
                 {
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, data.ErrorMessage, () =>
                     {
+                        IsBarCodeDetecting = true;
                         _isProcessing = false;
                         IsScanning = true;
                     }));
@@ -264,7 +264,7 @@ namespace rentaLix.ViewModels
                         // the confirmation that is shown online, and no picture check is made.
                         if (Result.Colonies == 0)
                         {
-                            await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/AddHivePage",
+                            await NavigationPage.NavigateAsync("AddHivePage",
                      ("Hive", (object)Result));
                         }
                         else
