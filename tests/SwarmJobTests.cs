@@ -159,6 +159,26 @@ public class SwarmJobTests
     }
 
     [Fact]
+    public async Task SwarmDetailsShowTheSentPictureFromTheServer()
+    {
+        using var app = new TestApp();
+        app.SignIn("COLLECTOR-2099");
+        var s = AddSwarm(app, "N1 9GU");
+        lock (app.Store)
+            s.Images.Add(app.Store.NewId());
+        app.Store.Images[s.Images[0]] = [0xFF, 0xD8, 1, 2, 3];
+        Tap(app, "Swarms");
+        app.Until("page SwarmPage");
+        Tap(app, "AlertsReceived");
+        app.Until("Swarm alert N1 9GU");
+        Tap(app, "Swarm alert N1 9GU");
+
+        var address = app.Until("swarmnotipicture_").Split('\n').First(l => l.Contains("swarmnotipicture_")).Trim().Split(' ', 3)[2];
+        Assert.StartsWith(ApiServer.Server.BaseUrl(app.Server), address);
+        Assert.Equal(app.Store.Images[s.Images[0]], await new HttpClient().GetByteArrayAsync(address));
+    }
+
+    [Fact]
     public void AlertTapSaysWhyASwarmCannotBeOpened()
     {
         using var app = new TestApp();

@@ -128,14 +128,14 @@ public class Constants
     public const string CountryCodeUrl = "api/common/GetCountryCodeList?CountryID=";
 
     /// <summary>
-    /// This ends in "id=", so the caller appends the image id directly. It is not joined to
-    /// BaseUrl.
+    /// This ends in "id=", so the caller appends the image id directly. It follows the BASE_URL
+    /// setting as BaseUrl does.
     /// </summary>
     public static string ImageUrl
     {
         get
         {
-            return ForTest ? "https://uat.hivewatch.example/download/common/RenderImage?id=" : "http://login.hivewatch.example/download/common/RenderImage?id=";
+            return Environment.GetEnvironmentVariable("BASE_URL") is string url ? url + "download/common/RenderImage?id=" : ForTest ? "https://uat.hivewatch.example/download/common/RenderImage?id=" : "http://login.hivewatch.example/download/common/RenderImage?id=";
 
 
         }

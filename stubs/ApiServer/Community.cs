@@ -1,6 +1,7 @@
 // Stands in for the app's backend: swarm alerts and collections, swarm requests, hornet reports with
 // their media, the activity summary, messages between users (a treatment notice offers its location
-// and risk, a swarm alert its picture), support messages and feedback.
+// and risk, a swarm alert its picture), support messages and feedback, and the swarms' pictures at
+// the app's image address.
 using static ApiServer.Api;
 
 namespace ApiServer;
@@ -229,6 +230,19 @@ static class Community
         Notify(c.S, s, test ? [c.User] : c.S.Collectors);
         return Ok(true);
     }
+
+    /// <summary>
+    /// A swarm's picture at the app's ImageUrl (no token): "swarmnotipicture_" and the picture's id, or the swarm's id
+    /// for its first picture.
+    /// </summary>
+    public static void MapDownload(RouteGroupBuilder g) => g.MapGet("common/RenderImage", (string id, Store store) =>
+    {
+        lock (store)
+        {
+            var picture = id.StartsWith("swarmnotipicture_") ? ToInt(id["swarmnotipicture_".Length..]) : store.Swarms.Find(s => s.Id == ToInt(id))?.Images.FirstOrDefault() ?? 0;
+            return store.Images.TryGetValue(picture, out var image) ? Results.File(image, image[0] == 0x89 ? "image/png" : "image/jpeg") : Results.NotFound();
+        }
+    });
 
     static void Notify(Store store, Swarm s, IEnumerable<User> collectors)
     {

@@ -31,6 +31,7 @@ public static class Server
         Accounts.Map(api);
         Beekeeping.Map(api);
         Community.Map(api);
+        Community.MapDownload(app.MapGroup("/beewatch/download"));
         app.StartAsync().GetAwaiter().GetResult();
         return app;
     }
