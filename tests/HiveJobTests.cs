@@ -400,7 +400,7 @@ public class HiveJobTests
     }
 
     [Fact]
-    public void WeatherShowsTheReadingsTheServerHoldsAndSavesThemWithANote()
+    public void WeatherShowsTheServersReadingsAndSavesThemWithANote()
     {
         using var app = new TestApp();
         var hive = OnAHive(app);
@@ -408,12 +408,13 @@ public class HiveJobTests
         Tap(app, "Label \"Weather\"");
         app.Until("Message Label \"No weather readings are available for this hive.\"");
         Tap(app, "Button \"OK\"");
-        var readings = new System.Text.Json.Nodes.JsonObject { ["Temperature"] = 18, ["FeelLike"] = 16, ["WindSpeed"] = 7, ["WindDirection"] = "NE", ["WeatherCondition"] = 3, ["Humidity"] = 60 };
-        lock (app.Store)
-            app.Store.Entries.Add(new LogEntry { Id = app.Store.NewId(), UserId = hive.OwnerId, HiveId = hive.Id, ApiaryId = hive.ApiaryId, Kind = "Weather", Date = DateTime.Now, Body = readings });
-        Tap(app, "Label \"Weather\"");
-
-        app.Until("Temperature Label \"18/16°C, 7 mph, \"");
+        Environment.SetEnvironmentVariable("WEATHER", "{\"Temperature\":18,\"FeelLike\":16,\"WindSpeed\":7,\"WindDirection\":\"NE\",\"WeatherCondition\":3,\"Humidity\":60}");
+        try
+        {
+            Tap(app, "Label \"Weather\"");
+            app.Until("Temperature Label \"18/16°C, 7 mph, \"");
+        }
+        finally { Environment.SetEnvironmentVariable("WEATHER", null); }
         app.Do("type Desc Warm and still");
         Tap(app, "Button \"Save\"");
         app.Until("page HiveTaskPage");

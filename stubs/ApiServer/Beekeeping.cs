@@ -1,6 +1,7 @@
 // Stands in for the app's backend: apiaries, hives and their QR codes, inspections and the bee
 // inspector's visits, to-dos, temperament, weather, colony losses, treatments, spray schedules and
-// the pesticide traffic lights.
+// the pesticide traffic lights. Its forecast source is a plain stand-in: the current weather
+// anywhere is the readings the WEATHER setting gives (a JSON object of WeatherData's fields).
 using System.Text.Json.Nodes;
 using static ApiServer.Api;
 
@@ -205,12 +206,9 @@ static class Beekeeping
             return Ok(true);
         });
 
-        // No forecast source here: the latest readings saved for the hive (or the apiary), if any.
-        g.Get("beekeeper/GetWeather", c =>
-        {
-            var e = c.S.Entries.FindLast(e => e.Kind == "Weather" && e.UserId == c.User.Id && (c.Int("HiveID") != 0 ? e.HiveId == c.Int("HiveID") : e.ApiaryId == c.Int("ApiaryID")));
-            return e != null ? Ok(e.Body) : Fail(1, "No weather readings are available for this hive.");
-        });
+        // The forecast source's stand-in: the readings of the WEATHER setting, for any hive or apiary.
+        g.Get("beekeeper/GetWeather", c => Environment.GetEnvironmentVariable("WEATHER") is string readings
+            ? Ok(JsonNode.Parse(readings)) : Fail(1, "No weather readings are available for this hive."));
         g.Post("beekeeper/SaveWeatherReport", c =>
         {
             var (h, apiaryId, refused) = Target(c);
