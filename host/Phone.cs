@@ -73,13 +73,33 @@ public sealed class Phone
 
     public static Phone Start() => new();
 
-    /// <summary>Until the main thread and the network have been quiet for quietMs (at most a minute).</summary>
+    /// <summary>
+    /// Until the main thread, the network and the thread pool have been quiet for quietMs (at most a minute). The pool
+    /// is quiet while it runs no more work items than the fewest seen in this wait: the app's work off the main thread
+    /// adds to those, which the runtime and a test runner keep.
+    /// </summary>
     public void WaitIdle(int quietMs = 200)
     {
         var end = Environment.TickCount64 + 60000;
-        while (Environment.TickCount64 < end && !(Interlocked.Read(ref inFlight) == 0
-            && Environment.TickCount64 - Interlocked.Read(ref lastHttp) >= quietMs && Instrumentation.WaitForIdleSync(quietMs, 0)))
+        var (fewest, poolWork) = (int.MaxValue, 0L);
+        while (Environment.TickCount64 < end)
+        {
+            var busy = PoolThreadsBusy();
+            if (busy != fewest && fewest != int.MaxValue)
+                poolWork = Environment.TickCount64;
+            fewest = Math.Min(fewest, busy);
+            if (Interlocked.Read(ref inFlight) == 0 && Environment.TickCount64 - Interlocked.Read(ref lastHttp) >= quietMs
+                && Environment.TickCount64 - poolWork >= quietMs && Instrumentation.WaitForIdleSync(quietMs, 0))
+                return;
             Thread.Sleep(10);
+        }
+    }
+
+    static int PoolThreadsBusy()
+    {
+        ThreadPool.GetMaxThreads(out var max, out _);
+        ThreadPool.GetAvailableThreads(out var available, out _);
+        return max - available;
     }
 
     public string Screen()
@@ -208,13 +228,14 @@ public sealed class Phone
         }
     }
 
-    /// <summary>A list scrolled down until its last item shows.</summary>
+    /// <summary>A list scrolled down until its last item shows: as on a phone, the scrolled event comes at each index on the way.</summary>
     static bool Scroll(Element view)
     {
         if (view is not ItemsView list)
             return false;
         var count = list.ItemsSource?.Cast<object>().Count() ?? 0;
-        list.SendScrolled(new ItemsViewScrolledEventArgs { VerticalDelta = 1, LastVisibleItemIndex = count - 1 });
+        for (var last = 0; last < count; last++)
+            list.SendScrolled(new ItemsViewScrolledEventArgs { VerticalDelta = 1, LastVisibleItemIndex = last });
         return true;
     }
 

@@ -110,6 +110,21 @@ public class MessageJobTests
     }
 
     [Fact]
+    public void TheInboxScrolledToItsEndShowsTheOlderMessages()
+    {
+        using var app = new TestApp();
+        var user = app.Store.ByName(app.SignIn("PRO-2099"));
+        for (var i = 1; i <= 14; i++)
+            Mail(app, 0, user.Id, $"Note {i:00}");
+        app.Do("menu");
+        app.Do("tap " + Number(app.Screen(), "Label \"Message\""));
+        Assert.DoesNotContain("\"Note 02\"", app.Until("\"Note 03\""));
+
+        app.Do("scroll list");
+        Assert.Equal(14, Regex.Matches(app.Until("\"Note 01\""), "\"Note \\d+\"").Count);
+    }
+
+    [Fact]
     public void DeletingAMessageAsksFirstAndRemovesItOnlyFromTheUsersOwnFolder()
     {
         using var app = new TestApp();

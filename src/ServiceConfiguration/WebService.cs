@@ -37,6 +37,9 @@ namespace rentaLix.ServiceConfiguration
                     request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
                 using var response = await client.SendAsync(request);
+                // Over a phone's network the answer never comes back inside the call that asked for
+                // it; from this machine's own server it can, so the rest goes on as the phone's does.
+                await Task.Yield();
                 response.EnsureSuccessStatusCode();
                 // Data is read on its own so that a failure's null Data keeps its ErrorCode even
                 // where T is a value type.
