@@ -162,14 +162,8 @@ static class Community
                 strSendDate = m.Date.ToString(DT), SendBy = c.S.NameOf(m.FromId), SendTo = m.ToId, SenderID = m.FromId, DisplaySendBy = c.S.NameOf(m.FromId),
                 DisplaySendTo = c.S.NameOf(m.ToId), FullName = c.S.NameOf(inbox ? m.FromId : m.ToId), IsInbox = inbox, m.TypeID, m.PrimaryID,
                 m.PesticideName, SwarmID = m.TypeID == 3 ? m.PrimaryID ?? 0 : 0, IsVisible = m.TypeID == 4,
-                ImageUrl = m.TypeID == 3 && c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Images is [var image, ..] ? c.Site + "api/common/RenderImage?id=" + image : null
+                ImageUrl = m.TypeID == 3 && c.S.Swarms.Find(s => s.Id == m.PrimaryID)?.Images is [var image, ..] ? c.Site + "download/common/RenderImage?id=swarmnotipicture_" + image : null
             }));
-        });
-        // A picture by URL, as an image view loads it (no token).
-        g.MapGet("common/RenderImage", (int id, Store store) =>
-        {
-            lock (store)
-                return store.Images.TryGetValue(id, out var image) ? Results.File(image, "image/jpeg") : Results.NotFound();
         });
         g.Get("Admin/UpdateMessageReadStatus", c =>
         {
@@ -232,8 +226,8 @@ static class Community
     }
 
     /// <summary>
-    /// A swarm's picture at the app's ImageUrl (no token): "swarmnotipicture_" and the picture's id, or the swarm's id
-    /// for its first picture.
+    /// A swarm's picture by URL, as an image view loads it (no token), at the app's ImageUrl and a message's: "swarmnotipicture_"
+    /// and the picture's id, or the swarm's id for its first picture.
     /// </summary>
     public static void MapDownload(RouteGroupBuilder g) => g.MapGet("common/RenderImage", (string id, Store store) =>
     {
