@@ -51,6 +51,10 @@ public sealed class TestApp : IDisposable
         return screen;
     }
 
+    /// <summary>The backend out of reach or back, while the phone still says it is online: each call fails as a lost connection's does.</summary>
+    public void Backend(bool reachable) =>
+        Environment.SetEnvironmentVariable("BASE_URL", reachable ? ApiServer.Server.BaseUrl(Server) : "http://127.0.0.1:9/beewatch/");
+
     /// <summary>The app closed and started again on the same install, with the network on or off.</summary>
     public void Restart(bool network = true)
     {
