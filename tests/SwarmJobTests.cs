@@ -138,6 +138,38 @@ public class SwarmJobTests
     }
 
     [Fact]
+    public void AlertListWithTheBackendLostKeepsTheRowRetriesThePageAndTheDetailOpensNoLocation()
+    {
+        using var app = new TestApp();
+        app.SignIn("COLLECTOR-2099");
+        for (var i = 1; i <= 22; i++)
+            AddSwarm(app, $"Z{i} 1AA");
+        Tap(app, "Swarms");
+        app.Until("page SwarmPage");
+        Tap(app, "AlertsReceived");
+        app.Until("Swarm alert Z3 1AA");
+
+        app.Backend(false);
+        app.Do("scroll list");
+        app.Until("popup AlertPop_Up");
+        Tap(app, "OK");
+        Tap(app, "Delete");
+        Assert.Contains("Swarm alert Z22 1AA", app.Until("popup AlertPop_Up"));
+        Tap(app, "OK");
+        Assert.DoesNotContain(app.Store.Mails, m => m.DeletedByTo);
+        app.Backend(true);
+        app.Do("scroll list");
+        app.Until("Swarm alert Z1 1AA");
+
+        app.Backend(false);
+        Tap(app, "Swarm alert Z22 1AA");
+        app.Until("popup AlertPop_Up");
+        Tap(app, "OK");
+        Assert.DoesNotContain("maps app", Said(() => Tap(app, "ViewLocation")));
+        Assert.StartsWith("page SwarmAlertDetailsPage", app.Screen());
+    }
+
+    [Fact]
     public void Job48_AdoptingASwarmMakesTheCollectorItsHolder()
     {
         using var app = new TestApp();

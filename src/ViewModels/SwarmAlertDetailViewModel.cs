@@ -203,7 +203,9 @@ namespace rentaLix.ViewModels
             {
                 return new DelegateCommand(() =>
                 {
-                    // Needs GetData to have set obj; before that the cast dereferences null.
+                    // Nothing opens until GetData has set obj.
+                    if (obj == null)
+                        return;
                     Map.OpenAsync(new Location { Latitude = (double)obj.Latitude, Longitude = (double)obj.Longitude });
                 });
             }

@@ -104,6 +104,12 @@ namespace rentaLix.ViewModels
                 }
                 else
                 {
+                    // A next page that failed to load is asked for again at the next scroll to the end.
+                    if (PageIndex > 0)
+                    {
+                        PageIndex = PageIndex - 1;
+                        TotalCount = TotalCount - 20;
+                    }
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, response.ErrorMessage));
                 }
             }
@@ -222,11 +228,15 @@ namespace rentaLix.ViewModels
                 {
                     try
                     {
-                        // The id sent is the text "1" followed by MailID, e.g. MailID 42 gives
-                        // "142".
-                        await ApiCall.DeleteMessage("1" + x.MailID.ToString());
-                        // The row is removed only if the delete call did not throw; otherwise the
-                        // error is just written to the console.
+                        // The id sent is the text "1" (the inbox) followed by MailID, e.g. MailID 42
+                        // gives "142".
+                        var result = await ApiCall.DeleteMessage("1" + x.MailID.ToString());
+                        // The row is removed only once the server has deleted the message.
+                        if (result.ErrorCode != 0)
+                        {
+                            await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, result.ErrorMessage));
+                            return;
+                        }
                         ItemList.Remove(ItemList.Where(a => a.MailID == x.MailID).FirstOrDefault());
                     }
                     catch (Exception ex)
