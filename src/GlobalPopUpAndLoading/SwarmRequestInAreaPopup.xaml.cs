@@ -42,8 +42,7 @@ public partial class SwarmRequestInAreaPopup : PopupPage
 
     /// <summary>
     /// Asks for phone permission before dialling. If it is refused, an alert is shown and nothing
-    /// is dialled. Dialler failures such as an empty number or no dialler are swallowed without
-    /// notice.
+    /// is dialled. Dialler failures such as an empty number or no dialler are shown in an alert.
     /// </summary>
     private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
     {
@@ -61,8 +60,9 @@ public partial class SwarmRequestInAreaPopup : PopupPage
                 PhoneDialer.Open(mNo);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, ex.Message, null));
             }
         }
     }

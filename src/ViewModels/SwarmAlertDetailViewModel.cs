@@ -129,7 +129,7 @@ namespace rentaLix.ViewModels
                 {
                     // With an empty image list CollectionImageList keeps its previous value and
                     // only IsImageAvilable turns false.
-                    if (response.Data.ImagesList.Count > 0)
+                    if (response.Data.ImagesList?.Count > 0)
                     {
                         response.Data.NewImageUrl = new List<string>();
                         for (int i = 0; i < response.Data.ImagesList.Count; i++)
@@ -144,9 +144,8 @@ namespace rentaLix.ViewModels
                     Name = obj.PName;
                     Number = obj.PTelephone;
                     Note = obj.Note;
-                    // Reads ImagesList again, so a null list throws here and the catch leaves the
-                    // remaining fields unset.
-                    IsImageAvilable = obj.ImagesList.Count > 0;
+                    // A missing image list counts as no images.
+                    IsImageAvilable = obj.ImagesList?.Count > 0;
                     IsNote = !string.IsNullOrEmpty(obj.Note);
                 }
                 catch (Exception)
