@@ -316,7 +316,7 @@ public class ApiaryMapTreatmentJobTests : IDisposable
     }
 
     [Fact]
-    public void ContinueAsksForTheTypeThenTheTimeThenTheDayAndThePinCanTakeMyPosition()
+    public void ContinueAsksForTheTypeThenTheTimeThenTheDayThenANumericAreaAndThePinCanTakeMyPosition()
     {
         Environment.SetEnvironmentVariable("LOCATION", "51.52,-0.13");
         using var app = new TestApp();
@@ -337,6 +337,9 @@ public class ApiaryMapTreatmentJobTests : IDisposable
         app.Do("tap Night");
         Continue("PleaseSelectTreatmentDate");
         app.Do("tap Today");
+        app.Do("type 4 four");
+        Continue("Pleaseenternumericonly");
+        app.Do("type 4 4.5");
         var screen = app.Do("tap " + N(app.Screen(), "Button \"Continue\""));
         Assert.StartsWith("popup TreatmentMapPopup", screen);
         Assert.Contains("pin 0 \"Location\" at 51.52,-0.13", app.Do("tap " + N(screen, "UseCurrentLocation")));

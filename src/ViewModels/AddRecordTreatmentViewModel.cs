@@ -69,7 +69,8 @@ namespace rentaLix.ViewModels
             get
             {
                 // A new command object is built each time the property is read. The checks run in
-                // order (type, then time, then day), so the user sees one alert at a time.
+                // order (type, then time, then day, then the area), so the user sees one alert at a
+                // time.
                 return new DelegateCommand(async () =>
                 {
                     if (SelectedItem == null)
@@ -85,6 +86,11 @@ namespace rentaLix.ViewModels
                     if (SelectedDay == null)
                     {
                         await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.PleaseSelectTreatmentDate));
+                        return;
+                    }
+                    if (Hector != null && !decimal.TryParse(Hector, out _))
+                    {
+                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.Pleaseenternumericonly));
                         return;
                     }
 
@@ -105,8 +111,8 @@ namespace rentaLix.ViewModels
                         // "05/Mar/2024". The month name comes from the current culture.
                         obj.strTreatmentDate = obj.TreatmentDate.Value.ToString("dd/MMM/yyyy");
                         obj.PesticideId = SelectedItem.SourceID;
-                        // Convert.ToDecimal(string) returns 0 for null, but it throws on text that
-                        // is not a number.
+                        // Convert.ToDecimal(string) returns 0 for null; other text that is not a
+                        // number was refused before the map was shown.
                         obj.Hectares = Convert.ToDecimal(this.Hector);
                         obj.Lat = Convert.ToDecimal(x);
                         obj.Lng = Convert.ToDecimal(y);
