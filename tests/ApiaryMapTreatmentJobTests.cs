@@ -1,6 +1,7 @@
 // Jobs 37-45: apiaries on the map and in the list, creating and deleting them, an apiary's hives and
 // to-dos, the to-do list, the maps by role with the pesticide traffic light, and spray treatments.
 using ApiServer;
+using System.Globalization;
 using Microsoft.Maui.Graphics;
 using rentaLix.Model;
 using rentaLix.ViewModels;
@@ -268,6 +269,38 @@ public class ApiaryMapTreatmentJobTests : IDisposable
         Assert.Contains($"https://uat.hornetportal.example/beewatch/#/hornetpathapp/{app.Store.ByName(user).Id}/", home);
         Assert.EndsWith($"/{user}/51.52/-0.13", home);
         Assert.Equal(home, menu);
+    }
+
+    [Fact]
+    public void BystanderMapsOfAReportAndOfASprayNoticeShowTheirPinsInADecimalCommaCulture()
+    {
+        using var app = new TestApp();
+        var user = app.Store.ByName(app.SignIn("BYSTANDER-2099"));
+        var spray = AddSpray(app, user.UserName, 101, 1, 2, 3m);
+        lock (app.Store)
+        {
+            app.Store.Hornets.Add(new Hornet { Id = app.Store.NewId(), UserId = user.Id, Lat = 51.52m, Lng = -0.13m, LocationOnly = true, Date = DateTime.Now });
+            app.Store.Mails.Add(new Mail { Id = app.Store.NewId(), ToId = user.Id, Title = "Spray near you", Date = DateTime.Now, TypeID = 4, PrimaryID = spray.Id });
+        }
+        var culture = CultureInfo.DefaultThreadCurrentCulture;
+        CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            app.Do("tap " + N(app.Screen(), "Label \"ActivitySummary\""));
+            app.Do("tap " + N(app.Until("Button \"ViewLocation\""), "Button \"ViewLocation\""));
+            Assert.Contains("pin 0 at 51.52,-0.13", app.Until("page MapPage"));
+            app.Do("back");
+            app.Do("back");
+            app.Do("menu");
+            app.Do("tap " + N(app.Screen(), "Label \"Message\""));
+            app.Do("tap " + N(app.Until("\"Spray near you\""), "\"Spray near you\""));
+            app.Do("tap " + N(app.Screen(), "ViewLocation"));
+            app.Until("pin 0 \"Deltamethrin 25 EC\" at 51.51,-0.11");
+        }
+        finally
+        {
+            CultureInfo.DefaultThreadCurrentCulture = culture;
+        }
     }
 
     [Fact]

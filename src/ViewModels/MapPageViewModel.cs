@@ -5,6 +5,7 @@ using Mopups.Services;
 using Prism.Navigation;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using fentaTo.AppResource;
 using fentaTo.ServiceConfiguration;
@@ -71,11 +72,11 @@ namespace rentaLix.ViewModels
                             {
                                 new()
                                 {
-                                    // decimal.Parse uses the current culture and throws on a null
-                                    // or malformed latitude; the exception lands in the catch and
-                                    // the method returns null.
-                                    Lat = decimal.Parse(activityModel.Latitude),
-                                    Lng = decimal.Parse(activityModel.Longitude),
+                                    // The API gives the coordinates with a dot whatever the phone's
+                                    // culture. decimal.Parse throws on a null or malformed latitude;
+                                    // the exception lands in the catch and the method returns null.
+                                    Lat = decimal.Parse(activityModel.Latitude, CultureInfo.InvariantCulture),
+                                    Lng = decimal.Parse(activityModel.Longitude, CultureInfo.InvariantCulture),
                                     CalculateLatitude = activityModel.CalculateLatitude,
                                     CalculateLongitude = activityModel.CalculateLongitude
                                 }
@@ -143,7 +144,7 @@ namespace rentaLix.ViewModels
             // activityModel and Treatment stay as they were.
             if (parameters.Count != 0)
             {
-                activityModel = new ActivitySummaryModel();
+                activityModel = null;
 
                 // The indexer is used for both keys, so the branch order decides precedence: an
                 // activity summary wins over a TreatmentID and resets Treatment to 0.
