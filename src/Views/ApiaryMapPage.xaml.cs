@@ -32,8 +32,8 @@ public partial class ApiaryMapPage : ContentPage
         {
             try
             {
-                // When permission is not granted the method calls itself again, so it keeps asking
-                // until granted; exceptions are swallowed and leave the map empty.
+                // When permission is not granted the user is sent to the settings; exceptions are
+                // swallowed and leave the map empty.
                 var status = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.LocationWhenInUse());
                 if (status == PermissionStatus.Granted)
                 {
@@ -112,7 +112,7 @@ public partial class ApiaryMapPage : ContentPage
                 }
                 else
                 {
-                    CheckPermission();
+                    await MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.AlertPopUpNew(AppResources.Alert, AppResources.LocationPermission, () => AppInfo.ShowSettingsUI()));
                 }
             }
             catch (Exception)

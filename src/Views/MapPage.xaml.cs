@@ -132,7 +132,7 @@ namespace rentaLix.Views
 
                                     pin.Label =item.TreatmentName == null?AppResources.Treatment:item.TreatmentName;
                                     pin.Tag = item.TreatmentID;
-                                    pin.Address = string.IsNullOrEmpty(item.Hectares) ? item.strTreatmentTime : item.strTreatmentTime + " / " + item.Hectares.Substring(0, item.Hectares.LastIndexOf('.')) + "ha";
+                                    pin.Address = string.IsNullOrEmpty(item.Hectares) ? item.strTreatmentTime : item.strTreatmentTime + " / " + item.Hectares.Split('.')[0] + "ha";
                                 }
                                 map.Pins.Add(pin);
 
@@ -168,7 +168,7 @@ namespace rentaLix.Views
                                     }
                                     else
                                     {
-                                        pin.Address = item.strTreatmentTime + " / " + item.Hectares.Substring(0, item.Hectares.LastIndexOf('.')) + "ha";
+                                        pin.Address = item.strTreatmentTime + " / " + item.Hectares.Split('.')[0] + "ha";
                                         pin.Tag = item.TreatmentID;
                                     }
                                 }
@@ -201,7 +201,7 @@ namespace rentaLix.Views
                 }
                 else
                 {
-                    GetPermissionAsync();
+                    await Mopups.Services.MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.AlertPopUpNew(AppResources.Alert, AppResources.LocationPermission, () => AppInfo.ShowSettingsUI()));
                 }
             }
             catch (Exception ex)
