@@ -205,10 +205,11 @@ namespace rentaLix.ViewModels
                 return new DelegateCommand<string>((x) =>
                 {
 
-                    // Matches the pin label to an apiary by its trimmed name. With no match, null
-                    // is passed, and TapCommand then throws on x.TotalHives.
+                    // Matches the pin label to an apiary by its trimmed name. With no match (the
+                    // list has not loaded yet), the tap does nothing.
                     var res = ApriesList.Where(a => a.ApiaryName.Trim() == x.Trim()).FirstOrDefault();
-                    TapCommand.Execute(res);
+                    if (res != null)
+                        TapCommand.Execute(res);
                 });
             }
         }
@@ -292,9 +293,10 @@ namespace rentaLix.ViewModels
                                 localDBIndexModel.Type = "New Apiary";
                                 localDBIndexModel.Description = ApiaryName;
                                 localDBIndexModel.UniqueID = aries.UniqueID;
-                                // The index entry is added even when the local save did not return
-                                // 1.
-                                await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
+                                // The index entry is added only when the local save returned 1, so
+                                // no index entry points to an apiary that was not saved.
+                                if (res_local == 1)
+                                    await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
                                 IsBusy = false;
                                 // A return of 1 is treated as one row written, which counts as
                                 // success.

@@ -223,9 +223,10 @@ namespace rentaLix.ViewModels
                                 localDBIndexModel.Type = "Treatment";
                                 localDBIndexModel.Description = Description;
                                 localDBIndexModel.UniqueID = apiaryModel.UniqueID;
-                                // The index entry is written even when the local insert did not
-                                // return 1, so an index row can exist without its treatment row.
-                                await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
+                                // The index entry is written only when the local insert returned
+                                // 1, so no index row exists without its treatment row.
+                                if (res == 1)
+                                    await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
                                 IsBusy = false;
                                 // The local helper's result must be exactly 1 to count as saved;
                                 // any other count shows the not-saved alert.
