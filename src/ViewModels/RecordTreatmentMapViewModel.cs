@@ -93,22 +93,25 @@ public class RecordTreatmentMapViewModel : ViewModelBase
     }
     public void GetApries()
     {
-        // This runs on a background task and is not awaited. A failed result leaves the current
-        // list unchanged.
+        // This runs on a background task and is not awaited; the bound list is filled on the main
+        // thread. A failed result leaves the current list unchanged.
         Task.Run(async () =>
         {
             WebServiceResult<ObservableCollection<TreatmentModel>> result = await ApiCall.GetAllTreatments(new TreatmentModel() { CreatedBy = CommanDetails.UserID, PageIndex = PageIndex, RecordPerPage = TotalCount});
             if (result.IsSuccess)
             {
-                // The list is replaced with a new collection rather than appended to, so each load
-                // shows only one page.
-                ApriesList = new ObservableCollection<TreatmentModel>();
-                foreach (var item in result.Data)
+                await MainThread.InvokeOnMainThreadAsync(() =>
                 {
-                    ApriesList.Add(item);
-                }
-                // True when the list is empty, which is the condition for showing the empty state.
-                IsApriesListVisible = ApriesList.Count == 0 ? true : false;
+                    // The list is replaced with a new collection rather than appended to, so each
+                    // load shows only one page.
+                    ApriesList = new ObservableCollection<TreatmentModel>();
+                    foreach (var item in result.Data)
+                    {
+                        ApriesList.Add(item);
+                    }
+                    // True when the list is empty, which is the condition for showing the empty state.
+                    IsApriesListVisible = ApriesList.Count == 0 ? true : false;
+                });
             }
         });
     }
