@@ -55,11 +55,15 @@ public class AccountJobTests
 
     static string Code(TestApp app, string kind) => app.Store.Printed.Last(p => p.Kind == kind).Code;
 
+    // The phone's preferences file in the app's data folder (passwords belong in the keystore).
+    static string PreferencesFile() => File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "preferences.json"));
+
     [Fact]
     public void AutoSignInAtLaunchOpensTheRoleStartPageOnlineAndOffline()
     {
         using var app = new TestApp();
         app.SignIn("INSPECTOR-2099");
+        Assert.DoesNotContain("Hive2099x", PreferencesFile());
 
         app.Restart();
         Assert.IsType<OneTimeLoginPage>(app.Phone.FirstPage);
@@ -473,6 +477,7 @@ public class AccountJobTests
         Assert.Equal("Changed2099", app.Store.ByName(user).Password);
         app.Do("tap 6");
         app.Until("page ContentPage \"Menu\"");
+        Assert.DoesNotContain("Changed2099", PreferencesFile());
     }
 
     [Fact]

@@ -87,7 +87,7 @@ namespace rentaLix.ViewModels
                         CommanDetails.Name = string.Empty;
                         Preferences.Set("Username", "");
                         Preferences.Set("UserID", 0);
-                        Preferences.Set("Password", "");
+                        SecureStorage.Default.Remove("Password");
                         Preferences.Set("Name", "");
                         await ApiCall.LogOutActiveDeviceApi(x.DeviceToken_idx);
                         await NavigationPage.NavigateAsync("LoginPage");

@@ -359,7 +359,7 @@ namespace rentaLix.ViewModels
                                  }
                                  else
                                  {
-                                     if (OldPassword != Preferences.Get("Password",""))
+                                     if (OldPassword != (await SecureStorage.Default.GetAsync("Password") ?? ""))
                                      {
                                          OldErrorText = AppResources.CurrentPasswordisnotvalid;                                        
                                          IsOldValidationVisible = true;
@@ -391,7 +391,7 @@ namespace rentaLix.ViewModels
                                          if (obj1.IsSuccess)
                                          {
                                              Preferences.Set("ChangeUserName",Preferences.Get("Username",""));
-                                             Preferences.Set("ChangePassword", Password);
+                                             await SecureStorage.Default.SetAsync("ChangePassword", Password);
                                              await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Success, AppResources.Yourpasswordhasbeenchanged,
                                                  new Action(async() => { await NavigationPage.NavigateAsync("LoginPage"); })));
 

@@ -280,7 +280,7 @@ namespace rentaLix.ViewModels
                             if (result.IsSuccess)
                             {
                                 Preferences.Set("ChangeUserName", Username);
-                                Preferences.Set("ChangePassword", Password);
+                                await SecureStorage.Default.SetAsync("ChangePassword", Password);
                                 await NavigationPage.NavigateAsync("LoginPage");
                             }
                             else

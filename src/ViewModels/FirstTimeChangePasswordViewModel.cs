@@ -237,7 +237,7 @@ namespace rentaLix.ViewModels
                     if (response.ErrorCode == 0)
                     {
                         await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Thankyou, AppResource.AppResources.PasswordChangedSuccessfully));
-                        Preferences.Set("Password", Password);
+                        await SecureStorage.Default.SetAsync("Password", Password);
                         Preferences.Set("Username", Username);
                         await _navigationService.NavigateAsync("/LoginPage");
                     }

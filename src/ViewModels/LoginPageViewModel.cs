@@ -42,7 +42,7 @@ namespace rentaLix.ViewModels
         public bool RemenberMe
         {
             get { return Preferences.Get("remenberMe", true); }
-            set { Preferences.Set("remenberMe", value); Preferences.Set("Username", username); Preferences.Set("Password", password); SetProperty(ref remenberMe, value); }
+            set { Preferences.Set("remenberMe", value); Preferences.Set("Username", username); SecureStorage.Default.SetAsync("Password", password ?? ""); SetProperty(ref remenberMe, value); }
         }
 
         private bool _IsUpdate;
@@ -72,20 +72,20 @@ namespace rentaLix.ViewModels
             if (Preferences.Get("IsChangeLanguage", false))
             {
                 username = Preferences.Get("UsernameTemp", "");
-                password = Preferences.Get("PasswordTemp", "");
+                password = SecureStorage.Default.GetAsync("PasswordTemp").Result ?? "";
                 Preferences.Set("IsChangeLanguage", false);
             }
             else if (RemenberMe)
             {
                 username = Preferences.Get("Username", "");
-                password = Preferences.Get("Password", "");
+                password = SecureStorage.Default.GetAsync("Password").Result ?? "";
             }
 
-            if (!string.IsNullOrEmpty(Preferences.Get("ChangePassword", "")))
+            if (!string.IsNullOrEmpty(SecureStorage.Default.GetAsync("ChangePassword").Result))
             {
                 username = Preferences.Get("ChangeUserName", "");
-                password = Preferences.Get("ChangePassword", "");
-                Preferences.Set("ChangePassword", String.Empty);
+                password = SecureStorage.Default.GetAsync("ChangePassword").Result;
+                SecureStorage.Default.Remove("ChangePassword");
             }
         }
 
@@ -298,7 +298,7 @@ namespace rentaLix.ViewModels
                     CommanDetails.UserRole = (UserRole)result.Data.Roleid;
                     CommanDetails.PhoneNumber = result.Data.ContactNo;
                     Preferences.Set("Username", Username);
-                    Preferences.Set("Password", Password);
+                    await SecureStorage.Default.SetAsync("Password", Password);
                     Preferences.Set("UserRole", result.Data.Roleid);
                     CommanDetails.UserName = Username;
                     CommanDetails.Password = Password;
@@ -476,7 +476,7 @@ namespace rentaLix.ViewModels
                             await MopupService.Instance.PushAsync(new ChangeLanguage(res.Data, async () =>
                             {
                                 Preferences.Set("UsernameTemp", username);
-                                Preferences.Set("PasswordTemp", password);
+                                await SecureStorage.Default.SetAsync("PasswordTemp", password ?? "");
                                 Preferences.Set("IsChangeLanguage", true);
                                 await NavigationPage.NavigateAsync("/LoginPage");
                             }));

@@ -226,7 +226,7 @@ namespace rentaLix.ViewModels
                                     // before going to login, so the removed account is not used to
                                     // sign in again.
                                     Preferences.Set("Username", "");
-                                    Preferences.Set("Password", "");
+                                    SecureStorage.Default.Remove("Password");
                                     await NavigationPage.NavigateAsync("/NavigationPage/LoginPage");
                                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.Your_account_deleted));
                                 }

@@ -7,7 +7,8 @@ namespace rentaLix.ViewModels;
 
 /// <summary>
 /// Runs the automatic sign-in as soon as it is created. It restores the session from saved
-/// preferences, checks the device with the server, offers an app update, then picks the start page.
+/// preferences and the password in secure storage, checks the device with the server, offers an app
+/// update, then picks the start page.
 /// </summary>
 public class OneTimeLoginViewModel : ViewModelBase
 {
@@ -150,7 +151,7 @@ public class OneTimeLoginViewModel : ViewModelBase
             var model = new AccountModelReq()
             {
                 Username = Preferences.Get("Username", ""),
-                Password = Preferences.Get("Password", ""),
+                Password = await SecureStorage.Default.GetAsync("Password") ?? "",
                 Platform = Device.RuntimePlatform,
                 AppName = AppNames.BeeWatch,
             };
@@ -162,7 +163,7 @@ public class OneTimeLoginViewModel : ViewModelBase
                 CommanDetails.UserRole = (UserRole)result.Data.Roleid;
                 CommanDetails.PhoneNumber = result.Data.ContactNo;
                 CommanDetails.UserName = Preferences.Get("Username", "");
-                CommanDetails.Password = Preferences.Get("Password", "");
+                CommanDetails.Password = await SecureStorage.Default.GetAsync("Password") ?? "";
                 Preferences.Set("UserID", result.Data.User_Idx);
                 Preferences.Set("access_token", result.Data.access_token);
                 CommanDetails.Name = result.Data.FullName;

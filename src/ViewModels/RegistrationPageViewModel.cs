@@ -430,7 +430,7 @@ namespace rentaLix.ViewModels
                         Microsoft.Maui.Storage.Preferences.Set("Username", singupresult.Data.Username);
                         // Only the user name comes back from sign-up. The stored password is reset
                         // so the login page starts without one.
-                        Microsoft.Maui.Storage.Preferences.Set("Password", "");
+                        Microsoft.Maui.Storage.SecureStorage.Default.Remove("Password");
                         await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Success, AppResources.Yourusercredentials, async () =>
                         {
                             await NavigationPage.NavigateAsync("LoginPage");

@@ -339,7 +339,7 @@ namespace rentaLix.ViewModels
                     {
                         CreatedBy = Microsoft.Maui.Storage.Preferences.Get("UserID", 0),
                         Username = Microsoft.Maui.Storage.Preferences.Get("Username", ""),
-                        Password = Microsoft.Maui.Storage.Preferences.Get("Password", ""),
+                        Password = await Microsoft.Maui.Storage.SecureStorage.Default.GetAsync("Password") ?? "",
                         Platform = Device.RuntimePlatform,
                         AppName = (AppNames)Constants.AppName,
                     };
@@ -550,7 +550,7 @@ namespace rentaLix.ViewModels
                     AccountModelReq model = new AccountModelReq()
                     {
                         Username = Microsoft.Maui.Storage.Preferences.Get("Username", ""),
-                        Password = Microsoft.Maui.Storage.Preferences.Get("Password", ""),
+                        Password = await Microsoft.Maui.Storage.SecureStorage.Default.GetAsync("Password") ?? "",
                         Platform = Device.RuntimePlatform,
                         AppName = AppNames.BeeWatch,
                     };

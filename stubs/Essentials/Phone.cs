@@ -36,6 +36,7 @@ namespace Stubs
             // As on Android, the documents folder is the app's own data folder.
             Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", data);
             Set(typeof(Preferences), new FilePreferences(Path.Combine(data, "preferences.json")));
+            Set(typeof(SecureStorage), new KeystoreSecureStorage(Path.Combine(data, "securestorage.json")));
             Set(typeof(AppInfo), new PhoneAppInfo());
             Set(typeof(DeviceInfo), new PhoneDeviceInfo());
             Set(typeof(Connectivity), new PhoneConnectivity());

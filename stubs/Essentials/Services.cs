@@ -1,9 +1,10 @@
 // Stand-ins for MAUI Essentials device services on the phone: Preferences in a JSON file in the
-// app's data folder, app and device info (the system theme Light unless THEME=Dark or
-// THEME=Unspecified, a phone without one), the network (Phone.NetworkOn), the position from the
-// LOCATION environment variable ("lat,lon"), a placemark there with the postcode in POSTCODE (none
-// without it), a compass that reports the HEADING environment variable (degrees) or north once it
-// starts; launcher, browser, maps, dialer and share sheet print what they would open; no vibration.
+// app's data folder, SecureStorage in a file of its own there (the phone's keystore), app and
+// device info (the system theme Light unless THEME=Dark or THEME=Unspecified, a phone without one),
+// the network (Phone.NetworkOn), the position from the LOCATION environment variable ("lat,lon"), a
+// placemark there with the postcode in POSTCODE (none without it), a compass that reports the
+// HEADING environment variable (degrees) or north once it starts; launcher, browser, maps, dialer
+// and share sheet print what they would open; no vibration.
 using System.Globalization;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
@@ -76,6 +77,58 @@ namespace Stubs
         }
 
         void Save() => File.WriteAllText(file, JsonSerializer.Serialize(sets));
+    }
+
+    // Stand-in for the phone's keystore behind SecureStorage: the values stay in a JSON file of their
+    // own in the app's data folder, apart from the preferences, as the keystore holds them apart.
+    sealed class KeystoreSecureStorage : ISecureStorage
+    {
+        readonly string file;
+        readonly Dictionary<string, string> values;
+
+        public KeystoreSecureStorage(string file)
+        {
+            this.file = file;
+            values = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new();
+        }
+
+        public Task<string> GetAsync(string key)
+        {
+            lock (values)
+                return Task.FromResult(values.TryGetValue(key, out var value) ? value : null);
+        }
+
+        public Task SetAsync(string key, string value)
+        {
+            ArgumentNullException.ThrowIfNull(value);
+            lock (values)
+            {
+                values[key] = value;
+                Save();
+            }
+            return Task.CompletedTask;
+        }
+
+        public bool Remove(string key)
+        {
+            lock (values)
+            {
+                values.Remove(key);
+                Save();
+            }
+            return true;
+        }
+
+        public void RemoveAll()
+        {
+            lock (values)
+            {
+                values.Clear();
+                Save();
+            }
+        }
+
+        void Save() => File.WriteAllText(file, JsonSerializer.Serialize(values));
     }
 
     sealed class PhoneAppInfo : IAppInfo
