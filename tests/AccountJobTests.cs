@@ -71,6 +71,10 @@ public class AccountJobTests
 
         app.Restart(network: false);
         app.Until("page AdministratorPage");
+
+        app.Backend(false);
+        app.Restart();
+        app.Until("page LoginPage");
     }
 
     [Fact]
@@ -89,6 +93,10 @@ public class AccountJobTests
         Assert.DoesNotContain("Later", screen);
         Assert.Contains("[phone] opens https://play.google.com/store/apps/details?id=com.beewatch.dornetor", Printed(() => Tap(app, "Button \"UpdateNow\"")));
         Assert.StartsWith("page OneTimeLoginPage", app.Screen());
+
+        app.Store.AppVersion = null; // the version check fails
+        app.Restart();
+        app.Until("page HomePage");
     }
 
     [Fact]

@@ -69,9 +69,9 @@ public class OneTimeLoginViewModel : ViewModelBase
                    SerialNo=Preferences.Get("SerialNumber", "")
                };
                 var result = await ApiCall.CheckUserTokenAsync(model);
-                // An empty device token from the server means this device has no session, so the
-                // user goes back to the full login page.
-                if (string.IsNullOrEmpty(result.Data.DeviceToken))
+                // An empty device token from the server means this device has no session, and a
+                // failed check gives none; either way the user goes back to the full login page.
+                if (string.IsNullOrEmpty(result.Data?.DeviceToken))
                 {
                     await NavigationPage.NavigateAsync("/LoginPage");
                 }
@@ -108,6 +108,11 @@ public class OneTimeLoginViewModel : ViewModelBase
                             {
                                 LoginCheck();
                             }
+                        }
+                        else
+                        {
+                            // A failed version check offers no update, so login goes on.
+                            LoginCheck();
                         }
                     }
                     else
