@@ -212,6 +212,7 @@ public class AccountJobTests
         var account = app.Store.ByName(user);
         account.IsSignUpCompleted = false;
         account.ZipCode = null;
+        account.CountryId = 99; // no longer in the country list
         app.Until("page LoginPage");
         Assert.Contains("popup CompleteSignUpPopup", LogIn(app, user, "Hive2099x"));
 

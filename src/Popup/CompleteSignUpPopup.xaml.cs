@@ -13,7 +13,7 @@ public partial class CompleteSignUpPopup
     private ObservableCollection<ItemModel> _countryList;
     /// <summary>
     /// Prefills the form from an existing user record; the country box shows the list entry whose
-    /// Value parses to the user's CountryId, and stays empty when the id is null or 0.
+    /// Value parses to the user's CountryId, and stays empty when the id is null, 0 or not in the list.
     /// </summary>
     public CompleteSignUpPopup(UsersDetailModel user_info, ObservableCollection<ItemModel> countryList, Action<SingupModel> action)
     {
@@ -30,8 +30,8 @@ public partial class CompleteSignUpPopup
         this.Mobile.Text = user_info.Mobile1;
         this.PostCode.Text = user_info.ZipCode;
         // FirstOrDefault() returns null when no list entry matches, so an id absent from
-        // countryList throws here; every Value must parse as an int.
-        this.Country.Text = (_user_info.CountryId != null && _user_info.CountryId != 0) ? _countryList.Where(x => int.Parse(x.Value) == user_info.CountryId).FirstOrDefault().Text : null;
+        // countryList leaves the box empty; every Value must parse as an int.
+        this.Country.Text = (_user_info.CountryId != null && _user_info.CountryId != 0) ? _countryList.Where(x => int.Parse(x.Value) == user_info.CountryId).FirstOrDefault()?.Text : null;
 
     }
 
