@@ -1,6 +1,7 @@
 // The sign-in, registration, password, profile, device, language and settings jobs (issue 13), run
 // through the app's pages against the ApiServer.
 using ApiServer;
+using System.Globalization;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
@@ -280,7 +281,10 @@ public class AccountJobTests
         Assert.Contains("Label \"EnterPastDate\"", app.Do("type birthdate 0101" + (DateTime.Today.Year + 1)));
         Type(app, "[FirstName]", "Mia");
         Type(app, "[LastName]", "Stone");
-        app.Do("type birthdate 05032001");
+        CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ar-SA"); // a phone in Arabic (Saudi Arabia), its own calendar
+        screen = app.Do("type birthdate 05032001");
+        CultureInfo.DefaultThreadCurrentCulture = null;
+        Assert.DoesNotContain("EnterPastDate", screen);
         Assert.Contains("Label \"PleaseenteryourvalidEmail\"", Type(app, "[Email]", "mia@example"));
         Type(app, "Entry \"mia@example\"", "mia@example.org");
         Type(app, "[MobileNumber]", "12345");

@@ -109,9 +109,9 @@ public partial class RegistrationPage : ContentPage
     {
         try
         {
-            // Parsing uses the current culture, so the month abbreviation must match that
-            // culture's names.
-            var pastValidationDate = Convert.ToDateTime(date);
+            // The text is made of the English Month names and a Gregorian year, so parsing uses
+            // the invariant culture, whatever the phone's culture and calendar.
+            var pastValidationDate = Convert.ToDateTime(date, CultureInfo.InvariantCulture);
             var today = DateTime.Now;
             if (pastValidationDate.Date < today.Date)
             {
@@ -133,7 +133,7 @@ public partial class RegistrationPage : ContentPage
     {
         try
         {
-            var validationDate = Convert.ToDateTime(date);
+            var validationDate = Convert.ToDateTime(date, CultureInfo.InvariantCulture);
             return true;
         }
         catch (Exception ex)
