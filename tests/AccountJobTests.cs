@@ -1,6 +1,7 @@
 // The sign-in, registration, password, profile, device, language and settings jobs (issue 13), run
 // through the app's pages against the ApiServer.
 using ApiServer;
+using System.Globalization;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
@@ -55,11 +56,15 @@ public class AccountJobTests
 
     static string Code(TestApp app, string kind) => app.Store.Printed.Last(p => p.Kind == kind).Code;
 
+    // The phone's preferences file in the app's data folder (passwords belong in the keystore).
+    static string PreferencesFile() => File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "preferences.json"));
+
     [Fact]
     public void AutoSignInAtLaunchOpensTheRoleStartPageOnlineAndOffline()
     {
         using var app = new TestApp();
         app.SignIn("INSPECTOR-2099");
+        Assert.DoesNotContain("Hive2099x", PreferencesFile());
 
         app.Restart();
         Assert.IsType<OneTimeLoginPage>(app.Phone.FirstPage);
@@ -67,6 +72,10 @@ public class AccountJobTests
 
         app.Restart(network: false);
         app.Until("page AdministratorPage");
+
+        app.Backend(false);
+        app.Restart();
+        app.Until("page LoginPage");
     }
 
     [Fact]
@@ -85,6 +94,10 @@ public class AccountJobTests
         Assert.DoesNotContain("Later", screen);
         Assert.Contains("[phone] opens https://play.google.com/store/apps/details?id=com.beewatch.dornetor", Printed(() => Tap(app, "Button \"UpdateNow\"")));
         Assert.StartsWith("page OneTimeLoginPage", app.Screen());
+
+        app.Store.AppVersion = null; // the version check fails
+        app.Restart();
+        app.Until("page HomePage");
     }
 
     [Fact]
@@ -200,6 +213,7 @@ public class AccountJobTests
         var account = app.Store.ByName(user);
         account.IsSignUpCompleted = false;
         account.ZipCode = null;
+        account.CountryId = 99; // no longer in the country list
         app.Until("page LoginPage");
         Assert.Contains("popup CompleteSignUpPopup", LogIn(app, user, "Hive2099x"));
 
@@ -267,7 +281,10 @@ public class AccountJobTests
         Assert.Contains("Label \"EnterPastDate\"", app.Do("type birthdate 0101" + (DateTime.Today.Year + 1)));
         Type(app, "[FirstName]", "Mia");
         Type(app, "[LastName]", "Stone");
-        app.Do("type birthdate 05032001");
+        CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ar-SA"); // a phone in Arabic (Saudi Arabia), its own calendar
+        screen = app.Do("type birthdate 05032001");
+        CultureInfo.DefaultThreadCurrentCulture = null;
+        Assert.DoesNotContain("EnterPastDate", screen);
         Assert.Contains("Label \"PleaseenteryourvalidEmail\"", Type(app, "[Email]", "mia@example"));
         Type(app, "Entry \"mia@example\"", "mia@example.org");
         Type(app, "[MobileNumber]", "12345");
@@ -473,6 +490,7 @@ public class AccountJobTests
         Assert.Equal("Changed2099", app.Store.ByName(user).Password);
         app.Do("tap 6");
         app.Until("page ContentPage \"Menu\"");
+        Assert.DoesNotContain("Changed2099", PreferencesFile());
     }
 
     [Fact]

@@ -7,7 +7,8 @@ namespace rentaLix.ViewModels;
 
 /// <summary>
 /// Runs the automatic sign-in as soon as it is created. It restores the session from saved
-/// preferences, checks the device with the server, offers an app update, then picks the start page.
+/// preferences and the password in secure storage, checks the device with the server, offers an app
+/// update, then picks the start page.
 /// </summary>
 public class OneTimeLoginViewModel : ViewModelBase
 {
@@ -68,9 +69,9 @@ public class OneTimeLoginViewModel : ViewModelBase
                    SerialNo=Preferences.Get("SerialNumber", "")
                };
                 var result = await ApiCall.CheckUserTokenAsync(model);
-                // An empty device token from the server means this device has no session, so the
-                // user goes back to the full login page.
-                if (string.IsNullOrEmpty(result.Data.DeviceToken))
+                // An empty device token from the server means this device has no session, and a
+                // failed check gives none; either way the user goes back to the full login page.
+                if (string.IsNullOrEmpty(result.Data?.DeviceToken))
                 {
                     await NavigationPage.NavigateAsync("/LoginPage");
                 }
@@ -107,6 +108,11 @@ public class OneTimeLoginViewModel : ViewModelBase
                             {
                                 LoginCheck();
                             }
+                        }
+                        else
+                        {
+                            // A failed version check offers no update, so login goes on.
+                            LoginCheck();
                         }
                     }
                     else
@@ -150,7 +156,7 @@ public class OneTimeLoginViewModel : ViewModelBase
             var model = new AccountModelReq()
             {
                 Username = Preferences.Get("Username", ""),
-                Password = Preferences.Get("Password", ""),
+                Password = await SecureStorage.Default.GetAsync("Password") ?? "",
                 Platform = Device.RuntimePlatform,
                 AppName = AppNames.BeeWatch,
             };
@@ -162,7 +168,7 @@ public class OneTimeLoginViewModel : ViewModelBase
                 CommanDetails.UserRole = (UserRole)result.Data.Roleid;
                 CommanDetails.PhoneNumber = result.Data.ContactNo;
                 CommanDetails.UserName = Preferences.Get("Username", "");
-                CommanDetails.Password = Preferences.Get("Password", "");
+                CommanDetails.Password = await SecureStorage.Default.GetAsync("Password") ?? "";
                 Preferences.Set("UserID", result.Data.User_Idx);
                 Preferences.Set("access_token", result.Data.access_token);
                 CommanDetails.Name = result.Data.FullName;
