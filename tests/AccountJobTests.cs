@@ -277,6 +277,26 @@ public class AccountJobTests
     }
 
     [Fact]
+    public void RegistrationShowsAFailedCountryListOrDiallingCodeAndLoadsTheListAgainAtTheTap()
+    {
+        using var app = new TestApp();
+        var countries = app.Store.Countries;
+        app.Store.Countries = null;
+        app.Until("page LoginPage");
+        Tap(app, "Button \"Signup\"");
+        app.Do("type 1 PRO-2099");
+        Assert.Contains("popup AlertPop_Up", app.Do("tap 2"));
+        Tap(app, "Button \"OK\"");
+        app.Store.Countries = countries;
+        Tap(app, "[SelectCountry]");
+        Tap(app, "[SelectCountry]");
+        app.Backend(false);
+        var screen = Tap(app, "item 1 \"Ireland\"");
+        Assert.Contains("popup AlertPop_Up", screen);
+        Assert.Contains("Entry \"Ireland\"", screen);
+    }
+
+    [Fact]
     public void AForgottenPasswordIsResetWithTheMailedCode()
     {
         using var app = new TestApp();
@@ -419,7 +439,13 @@ public class AccountJobTests
         var user = app.SignIn("PRO-2099");
         Menu(app, "HelpandSupport");
         Tap(app, "Button \"MyAccount\"");
+        app.Backend(false);
         Tap(app, "Button \"EditProfile\"");
+        Assert.Contains("popup AlertPop_Up", Tap(app, "[SelectCountry]"));
+        Tap(app, "Button \"OK\"");
+        app.Backend(true);
+        Tap(app, "[SelectCountry]");
+        Tap(app, "Label \"Close\"");
         app.Do("type FName");
         Assert.Contains("Label \"EnterFirstName\"", Tap(app, "Button \"UpdateProfile\""));
         app.Do("type FName Test");
@@ -430,6 +456,8 @@ public class AccountJobTests
         Assert.Contains("Label \"PleaseEnterValidPostCode\"", Type(app, "Entry \"AB1 2CD\"", "AB1-2CD"));
         Type(app, "Entry \"AB1-2CD\"", "AB1 2CD");
         Type(app, "[MobileNo1]", "123");
+        Assert.Contains("popup AlertPop_Up", Tap(app, "Button \"UpdateProfile\""));
+        Assert.DoesNotContain("ActivityIndicator", Tap(app, "Button \"OK\""));
         Tap(app, "[SelectCountry]");
         Tap(app, "item 0 \"United Kingdom\"");
         screen = Tap(app, "Button \"UpdateProfile\"");
@@ -553,7 +581,12 @@ public class AccountJobTests
         Assert.Contains("Label \"other phone\"", screen);
         Assert.Contains("Label \"CurrentDevice\"", screen);
 
-        Assert.DoesNotContain("other phone", app.Do("tap " + (int.Parse(N(app, "Label \"other phone\"")) + 2)));
+        var logOut = "tap " + (int.Parse(N(app, "Label \"other phone\"")) + 2);
+        app.Backend(false);
+        Assert.Contains("popup AlertPop_Up", app.Do(logOut));
+        Assert.Contains("Label \"other phone\"", Tap(app, "Button \"OK\""));
+        app.Backend(true);
+        Assert.DoesNotContain("other phone", app.Do(logOut));
         Assert.True(other.LoggedOut);
         Tap(app, "Button \"Logout\"");
         app.Until("page LoginPage");

@@ -94,12 +94,15 @@ namespace rentaLix.ViewModels
                     }
                     else
                     {
-                        // For another device only the server logout runs and that row is removed;
-                        // a throw leaves Busy set, since the catch is empty.
+                        // For another device only the server logout runs, and that row is removed
+                        // once the server has logged it out; a failed logout is shown in an alert.
                         IsBusy = true;
-                        await ApiCall.LogOutActiveDeviceApi(x.DeviceToken_idx);
-                        DeviceList.Remove(x);
+                        var response = await ApiCall.LogOutActiveDeviceApi(x.DeviceToken_idx);
                         IsBusy = false;
+                        if (response.IsSuccess)
+                            DeviceList.Remove(x);
+                        else
+                            await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, response.ErrorMessage));
                     }
 
                   

@@ -441,7 +441,7 @@ namespace rentaLix.ViewModels
         #region Commands
         /// <summary>
         /// A new command instance is created on each property read. If the first load failed, the
-        /// list is fetched again here before the picker opens.
+        /// list is fetched again here before the picker opens; a failed fetch is shown in an alert.
         /// </summary>
         public DelegateCommand CountryCommand => new(async () =>
         {
@@ -463,6 +463,10 @@ namespace rentaLix.ViewModels
                             GetCountryCode((int.Parse(x.Value)));
 
                         }));
+                    }
+                    else
+                    {
+                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, res.ErrorMessage));
                     }
                 }
                 else
@@ -625,6 +629,7 @@ namespace rentaLix.ViewModels
                 }
                 catch (Exception ex)
                 {
+                    IsBusy = false;
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, ex.Message));
                 }
             }

@@ -49,8 +49,8 @@ namespace rentaLix.ViewModels
 
         public RegistrationPageViewModel(Prism.Navigation.INavigationService navigationService) : base(navigationService)
         {
-            // This runs fire-and-forget. The constructor returns before the list arrives, and
-            // failures are swallowed.
+            // This runs fire-and-forget. The constructor returns before the list arrives, and a
+            // failed load is shown in an alert.
             GetCountry();
         }
 
@@ -280,6 +280,10 @@ namespace rentaLix.ViewModels
                     Ccode = GetCountryModel.Data[0].Text;
                     CountryCod = Ccode;
                 }
+                else
+                {
+                    await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, GetCountryModel?.ErrorMessage, null));
+                }
             }
             catch (Exception){}
         }
@@ -289,7 +293,12 @@ namespace rentaLix.ViewModels
             get => new Prism.Commands.DelegateCommand(async () =>
             {
                 // CountryList is filled asynchronously from the constructor and stays null until
-                // GetCountry completes.
+                // GetCountry completes; while it is null a tap loads it again instead.
+                if (CountryList == null)
+                {
+                    GetCountry();
+                    return;
+                }
                 await Mopups.Services.MopupService.Instance.PushAsync(new CountryPopUp(AppResources.SearchCountry, CountryList.ToList(), (x) =>
                 {
                     Country = x.Text;
@@ -331,6 +340,10 @@ namespace rentaLix.ViewModels
                 WebServiceResult<ObservableCollection<ItemModel>> GetCLocationModel = await ApiCall.GetCountry();
                 IsBusy = false;
                 CountryList = GetCLocationModel.Data;
+                if (!GetCLocationModel.IsSuccess)
+                {
+                    await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, GetCLocationModel.ErrorMessage, null));
+                }
             }
             catch (Exception)
             {
