@@ -283,12 +283,12 @@ public class AccountJobTests
         Type(app, "[LastName]", "Stone");
         CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ar-SA"); // a phone in Arabic (Saudi Arabia), its own calendar
         screen = app.Do("type birthdate 05032001");
-        CultureInfo.DefaultThreadCurrentCulture = null;
         Assert.DoesNotContain("EnterPastDate", screen);
         Assert.Contains("Label \"PleaseenteryourvalidEmail\"", Type(app, "[Email]", "mia@example"));
         Type(app, "Entry \"mia@example\"", "mia@example.org");
         Type(app, "[MobileNumber]", "12345");
         Assert.Contains("Label \"MobileNumbervalid\"", Tap(app, "Button \"Signup\""));
+        CultureInfo.DefaultThreadCurrentCulture = null;
         Assert.DoesNotContain(app.Store.Users, u => u.FName == "Mia");
         Assert.Contains("popup ConfirmPopupYesNo", Tap(app, "Button \"Cancel\""));
     }

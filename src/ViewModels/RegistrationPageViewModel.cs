@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using fentaTo.AppResource;
@@ -370,12 +371,13 @@ namespace rentaLix.ViewModels
                     IsDOB = true;
                 }
 
-                // Convert.ToDateTime parses using the current culture. A null DOB yields
-                // DateTime.MinValue and does not throw, so the emptiness check above is what flags
-                // it. Unparsable text returns here before the email flag is updated.
+                // The dd-MMM-yyyy text uses English month names, so Convert.ToDateTime parses it in
+                // the invariant culture. A null DOB yields DateTime.MinValue and does not throw, so
+                // the emptiness check above is what flags it. Unparsable text returns here before
+                // the email flag is updated.
                 try
                 {
-                    DateTime DateOfBirth = Convert.ToDateTime(DOB);
+                    DateTime DateOfBirth = Convert.ToDateTime(DOB, CultureInfo.InvariantCulture);
                 }
                 catch (Exception)
                 {
