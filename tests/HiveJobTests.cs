@@ -156,6 +156,9 @@ public class HiveJobTests
         Tap(app, "item 1 \"Orchard\"");
         Tap(app, "Button \"SelectHive\"");
         Tap(app, "item 2 \"Dadant\"");
+        app.Do($"type {Next(app.Screen(), "Label \"Colonies\"")} a");
+        Assert.Contains("Message Label \"SupersAndColoniesequired\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
         app.Do("type DobEntry 042023");
         var screen = app.Do($"type {Next(app.Screen(), "Label \"Colonies\"")} 3");
         Assert.Contains("DobEntry Entry \"Apr/2023\"", screen);

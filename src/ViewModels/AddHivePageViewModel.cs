@@ -130,9 +130,13 @@ namespace rentaLix.ViewModels
             {
                 IsBusy = true;
                 // Apiaries and hive types load in parallel. The finally block clears IsBusy only
-                // after both finish, whether they succeed or throw.
+                // after both finish, whether they succeed or throw; a throw is shown to the user.
                 await Task.WhenAll(GetApries(), GetHives());
 
+            }
+            catch (Exception ex)
+            {
+                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, ex.Message));
             }
             finally
             {
@@ -148,6 +152,8 @@ namespace rentaLix.ViewModels
             {
                 var Json_list = await ApiCall.GetApries();
                 ApriesList = Json_list.Data;
+                if (!Json_list.IsSuccess)
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, Json_list.ErrorMessage));
             }
             else
             {
@@ -165,6 +171,8 @@ namespace rentaLix.ViewModels
             {
                 var Json_list = await ApiCall.GetHives();
                 HiveList = Json_list.Data;
+                if (!Json_list.IsSuccess)
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, Json_list.ErrorMessage));
             }
             else
             {
@@ -228,9 +236,9 @@ namespace rentaLix.ViewModels
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, AppResource.AppResources.PleaseentervalidDOB));
                     return;
                 }
-                // Only empty values are rejected here. Text that is not a number fails later in
-                // Convert.ToInt32, and the catch block below absorbs that exception.
-                if (string.IsNullOrEmpty(Colonies) || string.IsNullOrEmpty(Supers))
+                // Empty or non-numeric counts are rejected here, before Convert.ToInt32 reads them
+                // below.
+                if (!int.TryParse(Colonies, out _) || !int.TryParse(Supers, out _))
                 {
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, AppResource.AppResources.SupersAndColoniesequired));
                     return;
@@ -325,7 +333,7 @@ namespace rentaLix.ViewModels
                                 // kept in that text form for local storage.
                                 HiveQrCodeData.HivePictureDataStr = JsonConvert.SerializeObject(ImageBytes);
                             }
-                            await localEnvironmentalHelper.Add_OfflineAddHive_InLocalDb(HiveQrCodeData);
+                            var res_local = await localEnvironmentalHelper.Add_OfflineAddHive_InLocalDb(HiveQrCodeData);
                             // The index row marks the queued record for later upload. Type
                             // "AddHive" names the kind of work, and UniqueID points to the stored
                             // HiveQrCode.
@@ -342,10 +350,10 @@ namespace rentaLix.ViewModels
 
                             };
 
-                            // A result of 1 means the index row was written. Only then does the
-                            // user see the local save confirmed, and the page goes back when the
-                            // alert is dismissed.
-                            if (await localEnvironmentalHelper.AddLocalDBIndex(LocalDBIndex) == 1)
+                            // The index row is written only after the hive was, and a result of 1
+                            // for both confirms the local save; the page goes back when the alert
+                            // is dismissed.
+                            if (res_local == 1 && await localEnvironmentalHelper.AddLocalDBIndex(LocalDBIndex) == 1)
                             {
 
                                 await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Success, AppResource.AppResources.SavedSuccessfullyLocalDatabase, async () =>
@@ -430,7 +438,7 @@ namespace rentaLix.ViewModels
                     {
                         HiveQrCodeData.HivePictureDataStr = JsonConvert.SerializeObject(ImageBytes);
                     }
-                    await localEnvironmentalHelper.Add_OfflineAddHive_InLocalDb(HiveQrCodeData);
+                    var res_local = await localEnvironmentalHelper.Add_OfflineAddHive_InLocalDb(HiveQrCodeData);
                     var LocalDBIndex = new LocalDBIndexModel()
                     {
 
@@ -444,7 +452,7 @@ namespace rentaLix.ViewModels
 
                     };
 
-                    if (await localEnvironmentalHelper.AddLocalDBIndex(LocalDBIndex) == 1)
+                    if (res_local == 1 && await localEnvironmentalHelper.AddLocalDBIndex(LocalDBIndex) == 1)
                     {
 
                         await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Success, AppResource.AppResources.SavedSuccessfullyLocalDatabase, async () =>
@@ -463,8 +471,9 @@ namespace rentaLix.ViewModels
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, ex.Message));
             }
             finally
             {
