@@ -365,12 +365,18 @@ public class HiveJobTests
         Inspect(app, "ColonyLoss");
         var screen = app.Until("page ColonyLossPage");
 
+        app.Do($"type {Next(screen, "Label \"Colonies\"")}");
+        Assert.Contains("Message Label \"SupersAndColoniesequired\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
         app.Do($"type {Next(screen, "Label \"Colonies\"")} 1");
         app.Do("check " + N(screen, "\"Colonyunsustainable\""));
         app.Do("check " + (int.Parse(N(screen, "Label \"Wasps\"")) - 1));
         app.Do("check " + (int.Parse(N(screen, "Label \"Other\"")) - 1));
         app.Do("check " + (int.Parse(N(screen, "Label \"ReInspection\"")) - 1));
         app.Do("type DayEntry 25");
+        Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
+        app.Do("type DayEntry 1.5");
         Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
         Tap(app, "Button \"OK\"");
         app.Do("type DayEntry 14");

@@ -213,11 +213,16 @@ public class ColonyLossPageViewModel : ViewModelBase
         }
         if (!string.IsNullOrEmpty(Days))
         {
-            if (Convert.ToInt32(Days) > 21 || Convert.ToInt32(Days) <= 0)
+            if (!int.TryParse(Days, out int days) || days > 21 || days <= 0)
             {
                 await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.to21numeric));
                 return;
             }
+        }
+        if (!int.TryParse(Colonies, out _) || !int.TryParse(Super, out _))
+        {
+            await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.SupersAndColoniesequired));
+            return;
         }
         await MopupService.Instance.PushAsync(new NewConfirmPopup(AppResources.Confirmation, AppResources.Doyouwantsavecolonylossdetails, new Action(async () =>
         {
@@ -292,7 +297,7 @@ public class ColonyLossPageViewModel : ViewModelBase
                 else if (CameraBytes.Count == 2)
                 {lostColonies.CaptureImageFirstData = JsonConvert.SerializeObject(CameraBytes?[0]);lostColonies.CaptureImageSecondData = JsonConvert.SerializeObject(CameraBytes?[1]);}
                 var res_local = await localEnvironmentalHelper.AddColonyLossInLocalDb(lostColonies);
-                var indexDB = new LocalDBIndexModel(); indexDB.IndexID = Guid.NewGuid();  indexDB.Type = "Colony Loss"; indexDB.Description = Description; indexDB.UniqueID = lostColonies.UniqueID;   await localEnvironmentalHelper.AddLocalDBIndex(indexDB);
+                var indexDB = new LocalDBIndexModel(); indexDB.IndexID = Guid.NewGuid();  indexDB.Type = "Colony Loss"; indexDB.Description = Description; indexDB.UniqueID = lostColonies.UniqueID;   if (res_local == 1) await localEnvironmentalHelper.AddLocalDBIndex(indexDB);
                 IsBusy = false;
                 if (res_local == 1)
                 {

@@ -27,11 +27,11 @@ namespace rentaLix.Views
         }
 
         /// <summary>
-        /// Sets IsChecked to the opposite of the new value, which fires this handler again.
+        /// Keeps IsChecked at the new value; setting the value it already has fires no further change.
         /// </summary>
         private void RadioButton_CheckedChanged(object sender, CheckedChangedEventArgs e)
         {
-            (sender as RadioButton).IsChecked = !e.Value;
+            (sender as RadioButton).IsChecked = e.Value;
 
         }
         /// <summary>
