@@ -300,7 +300,14 @@ public class HiveJobTests
         app.Do("type Days 22");
         Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
         Tap(app, "Button \"OK\"");
+        app.Do("type Days x");
+        Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
         app.Do("type Days 5");
+        app.Do($"type {Next(screen, "Label \"Colonies\"")}");
+        Assert.Contains("Heading Label \"Failed\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
+        app.Do($"type {Next(screen, "Label \"Colonies\"")} 2");
         app.Do("check " + (int.Parse(N(screen, "Label \"HoneyHarvest\"")) - 1));
         Assert.Contains("Message Label \"Please_enter_Honey_Harvest_value\"", Tap(app, "Button \"Save\""));
 

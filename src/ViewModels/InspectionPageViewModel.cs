@@ -99,10 +99,9 @@ namespace rentaLix.ViewModels
                                 await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, AppResources.to21numeric, null));
                                 return;
                             }
-                            // Convert.ToInt32 throws on non-numeric text such as "abc". That
-                            // exception is caught below, so the save silently stops without an
-                            // alert.
-                            if (Convert.ToInt32(ReInspection) > 21 || Convert.ToInt32(ReInspection) <= 0)
+                            // Non-numeric text such as "abc" gets the same alert as a number out of
+                            // range.
+                            if (!int.TryParse(ReInspection, out int reInspection) || reInspection > 21 || reInspection <= 0)
                             {
                                 await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, AppResources.to21numeric, null));
                                 return;
@@ -123,7 +122,7 @@ namespace rentaLix.ViewModels
                             }
                             // Honey harvest is held to the same 1–21 range as re-inspection. For
                             // example, 22 is rejected and 5 passes.
-                            if (Convert.ToInt32(HoneyHarvest) > 21 || Convert.ToInt32(HoneyHarvest) <= 0)
+                            if (!int.TryParse(HoneyHarvest, out int honeyHarvest) || honeyHarvest > 21 || honeyHarvest <= 0)
                             {
                                 await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, AppResources.Please_enter_Honey_Harvest_value, null));
                                 return;
@@ -137,8 +136,8 @@ namespace rentaLix.ViewModels
                         }
 
                         // HivesQrCodeModel is only set in Initialize when navigation parameters
-                        // were passed. Without them, this dereference throws and the save is
-                        // swallowed by the catch.
+                        // were passed. Without them, this dereference throws and the catch shows
+                        // the error.
                         ApiaryInspectionModel model = new ApiaryInspectionModel()
                         {
                             CreatedBy = Preferences.Get("UserID", 0),
@@ -202,9 +201,8 @@ namespace rentaLix.ViewModels
                                 model.CaptureImageSecondData = JsonConvert.SerializeObject(CameraBytes[1]);
                             }
                             model.ApiaryQueenData = JsonConvert.SerializeObject(QueenList);
-                            // The index entry below is written even when the inspection insert
-                            // does not return 1. This can leave an index row without matching
-                            // data.
+                            // The index entry below is written only when the inspection insert
+                            // returns 1, so no index row is left without matching data.
                             var resultLocal = await localEnvironmentalHelper.AddInspectionInLocalDb(model);
                             LocalDBIndexModel model1 = new LocalDBIndexModel()
                             {
@@ -213,7 +211,8 @@ namespace rentaLix.ViewModels
                                 Description = Description,
                                 UniqueID = model.UniqueID
                             };
-                            await localEnvironmentalHelper.AddLocalDBIndex(model1);
+                            if (resultLocal == 1)
+                                await localEnvironmentalHelper.AddLocalDBIndex(model1);
                             IsBusy = false;
                             // Only a result of exactly 1 counts as success; navigation back waits
                             // until the user dismisses the success popup.
@@ -232,9 +231,10 @@ namespace rentaLix.ViewModels
                     }
                     catch (Exception ex)
                     {
-                        // Every failure, including bad number conversion, is only written to the
-                        // console. The user gets no feedback.
+                        // Every other failure, such as an empty colonies field, is written to the
+                        // console and shown to the user.
                         Console.WriteLine(ex.Message);
+                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, ex.Message, null));
                     }
                     finally
                     {

@@ -106,8 +106,8 @@ public partial class InspectionPage : ContentPage
         if (e.Value == true)
         {
             reinspectionFrame.BackgroundColor = (Application.Current.RequestedTheme == AppTheme.Dark ? Colors.Black : Colors.White);
-            Days.Focus();
             Days.IsEnabled = true;
+            Days.Focus();
             (this.BindingContext as InspectionPageViewModel).IsReInspection = true;
 
         }
