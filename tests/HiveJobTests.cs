@@ -114,6 +114,10 @@ public class HiveJobTests
         app.Do("tap " + N(app.Until("Message Label \"This is not a hive code.\""), "Button \"OK\""));
         app.Until("reading codes");
 
+        app.Backend(false);
+        app.Do("scan " + user + "/0005");
+        app.Do("tap " + N(app.Until("Message Label \"Connection refused"), "Button \"OK\""));
+        app.Backend(true);
         app.Do("scan " + user + "/0005");
         app.Until("Message Label \"ThishivehasZeroColonies\"");
         app.Do("tap BtnY");

@@ -249,6 +249,8 @@ public class ReportingInspectorJobTests : IDisposable
         Tap(app, "OK");
         app.Do("scan paula/H1");
         Tap(app, "Continuewithinspection");
+        Assert.Contains("\"This hive is not in a registered apiary.\"", app.Do("scan nobody/X"));
+        Tap(app, "OK");
         app.Do("scan paula/H1");
         Assert.Contains("\"atleastoneimage\"", Tap(app, "SaveAndFinish"));
         Tap(app, "OK");

@@ -84,7 +84,15 @@ namespace rentaLix.ViewModels
 
                                     }));
                                 }   
-                                // A non-zero ErrorCode ends here without any message to the user.
+                                else
+                                {
+                                    // A non-zero ErrorCode, as a failed call gives, shows its message;
+                                    // scanning resumes when it is closed.
+                                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, response.ErrorMessage, () =>
+                                    {
+                                        IsBarCodeDetecting = true;
+                                    }));
+                                }
                                 return;
                             }
                             else if (CommanDetails.UserRole == UserRole.BeeInspector)

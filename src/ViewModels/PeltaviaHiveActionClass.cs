@@ -106,7 +106,8 @@ namespace rentaLix.ViewModels
         public async Task GoToHiveHistory(string HiveNumber)
         {
             // Online, the server decides the route by error code: 0 means the hive exists, 1 means
-            // a new code, and 2 or 3 mean an alert followed by resumed scanning.
+            // a new code, and any other code, as a failed call gives, means an alert followed by
+            // resumed scanning.
             if (ServiceConfiguration.Constants.Internet)
             {
                 IsBusy = true;
@@ -230,8 +231,8 @@ namespace rentaLix.ViewModels
                 }
                 else if (data.ErrorCode == 2)
                 {
-                    // For error codes 2 and 3 the barcode detector is re-enabled after the alert
-                    // is closed, and scanning resumes.
+                    // For error code 2 and any other failure the barcode detector is re-enabled
+                    // after the alert is closed, and scanning resumes.
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, data.ErrorMessage, async () =>
                     {
                         IsBarCodeDetecting = true;
@@ -239,7 +240,7 @@ namespace rentaLix.ViewModels
                         IsScanning = true;
                     }));
                 }
-                else if (data.ErrorCode == 3)
+                else
                 {
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, data.ErrorMessage, () =>
                     {
