@@ -581,6 +581,23 @@ public class HiveJobTests
     }
 
     [Fact]
+    public async Task OfflineAToDoThePhoneCannotStoreIsNeitherIndexedNorShownAsSaved()
+    {
+        using var app = new TestApp();
+        OnAHive(app);
+        app.Do("network off");
+        await rentaLix.App.Database.DropTableAsync<QuickWithNotes>();
+
+        Tap(app, "Button \"ToDo\"");
+        app.Do("type Number 3");
+        app.Do("type Des Feed");
+        Tap(app, "Button \"Save\"");
+
+        app.Until("Message Label \"SomethingWentWrongDataIsNotSaved\"");
+        Assert.Empty(await rentaLix.App.Database.Table<LocalDBIndexModel>().ToListAsync());
+    }
+
+    [Fact]
     public async Task AddingAHiveOfflineKeepsItOnThePhone()
     {
         using var app = new TestApp();

@@ -350,9 +350,9 @@ namespace rentaLix.ViewModels
                                 Description = val.ToString(),
                                 UniqueID = tm.UniqueID,
                             };
-                            // The index row is written even when the temperament insert did not
-                            // return 1.
-                            await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
+                            // The index row is written only when the temperament insert returned 1.
+                            if (res_local == 1)
+                                await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
                             // Only a return of exactly 1 counts as saved, and only then does the
                             // in-memory temperament change.
                             if (res_local == 1)
@@ -453,7 +453,8 @@ namespace rentaLix.ViewModels
                         Description = AppResources.Picture,
                         UniqueID = PictureModel.UniqueID,
                     };
-                    await localEnvironmentalHelper.AddLocalDBIndex(TakePic);
+                    if (res_Local == 1)
+                        await localEnvironmentalHelper.AddLocalDBIndex(TakePic);
 
                     if (res_Local == 1)
                     {
@@ -511,9 +512,9 @@ namespace rentaLix.ViewModels
                     QuickData.IsToDo = IsToDo;
                     QuickData.Notes = Description;
                     QuickData.NumberofDay = Convert.ToInt32(String.IsNullOrEmpty(Number) ? "0" : Number);
-                    // This insert is not awaited. The saved or failed message depends only on the
-                    // index insert below.
-                    localEnvironmentalHelper.AddToDoInLocalDb(QuickData);
+                    // The index row below is written only when this insert returned 1, and the
+                    // saved or failed message depends on both.
+                    var res_local = await localEnvironmentalHelper.AddToDoInLocalDb(QuickData);
                     LocalDBIndexModel LocalDBIndexModelObject = new LocalDBIndexModel()
                     {
                         IndexID = Guid.NewGuid(),
@@ -521,7 +522,7 @@ namespace rentaLix.ViewModels
                         Description = Description,
                         UniqueID = QuickData.UniqueID
                     };
-                    var QuickInspectionInDB = await localEnvironmentalHelper.AddLocalDBIndex(LocalDBIndexModelObject);
+                    var QuickInspectionInDB = res_local == 1 ? await localEnvironmentalHelper.AddLocalDBIndex(LocalDBIndexModelObject) : 0;
                     if (QuickInspectionInDB == 1)
                     {
                         await MopupService.Instance.PushAsync(new AlertPop_Up(IsToDo ? AppResources.ToDo1 : AppResources.QuickInspection, AppResources.SavedSuccessfullyLocalDatabase), true);
