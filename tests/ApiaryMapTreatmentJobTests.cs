@@ -171,6 +171,11 @@ public class ApiaryMapTreatmentJobTests : IDisposable
 
         Gone(app, "Look for queen cells");
         Assert.True(todo.Done);
+        app.Do("back");
+        screen = app.Until("Label \"Home Field\"");
+        app.Backend(false);
+        app.Do("tap " + N(screen, "Label \"Home Field\""));
+        Assert.Contains("Message Label \"Connection refused", app.Until("page ApiaryDetailsPage"));
     }
 
     [Fact]

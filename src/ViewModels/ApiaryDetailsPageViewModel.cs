@@ -74,9 +74,14 @@ namespace rentaLix.ViewModels
                 filterData.RecordPerPage = 50;
                 filterData.CreatedBy = Preferences.Get("UserID", 0);
                 IsBusy = true;
-                // If the call throws, the catch leaves IsBusy set to true.
-                HiveList = (await ApiCall.FetchUsersColnies(filterData)).Data;
+                // If the call throws, the catch leaves IsBusy set to true. A failed call keeps the
+                // list as it was and shows its message.
+                var result = await ApiCall.FetchUsersColnies(filterData);
                 IsBusy = false;
+                if (result.IsSuccess)
+                    HiveList = result.Data;
+                else
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, result.ErrorMessage));
 
             }
             catch (Exception ex)
