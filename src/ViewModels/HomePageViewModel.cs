@@ -196,9 +196,17 @@ namespace rentaLix.ViewModels
                 }
                 else
                 {
-                    // After the request, this branch does not navigate, whatever the result, so
-                    // the user has to tap Inspection again.
+                    // As for ScanHiveNew, only an explicit Denied shows the alert; any other result
+                    // opens the scan page.
                     var result = await Permissions.RequestAsync<Camera>();
+                    if (result == PermissionStatus.Denied)
+                    {
+                        await MopupService.Instance.PushAsync(new AlertPopUpNew(AppResources.Alert, AppResources.CameraPermission, action: () => { AppInfo.ShowSettingsUI(); }));
+                    }
+                    else
+                    {
+                        await NavigationPage.NavigateAsync("PelmemexView", ("Page", AppResources.Inspection));
+                    }
                 }
             }
 
