@@ -114,6 +114,10 @@ public class HiveJobTests
         app.Do("tap " + N(app.Until("Message Label \"This is not a hive code.\""), "Button \"OK\""));
         app.Until("reading codes");
 
+        app.Backend(false);
+        app.Do("scan " + user + "/0005");
+        app.Do("tap " + N(app.Until("Message Label \"Connection refused"), "Button \"OK\""));
+        app.Backend(true);
         app.Do("scan " + user + "/0005");
         app.Until("Message Label \"ThishivehasZeroColonies\"");
         app.Do("tap BtnY");
@@ -156,6 +160,9 @@ public class HiveJobTests
         Tap(app, "item 1 \"Orchard\"");
         Tap(app, "Button \"SelectHive\"");
         Tap(app, "item 2 \"Dadant\"");
+        app.Do($"type {Next(app.Screen(), "Label \"Colonies\"")} a");
+        Assert.Contains("Message Label \"SupersAndColoniesequired\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
         app.Do("type DobEntry 042023");
         var screen = app.Do($"type {Next(app.Screen(), "Label \"Colonies\"")} 3");
         Assert.Contains("DobEntry Entry \"Apr/2023\"", screen);
@@ -297,7 +304,14 @@ public class HiveJobTests
         app.Do("type Days 22");
         Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
         Tap(app, "Button \"OK\"");
+        app.Do("type Days x");
+        Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
         app.Do("type Days 5");
+        app.Do($"type {Next(screen, "Label \"Colonies\"")}");
+        Assert.Contains("Heading Label \"Failed\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
+        app.Do($"type {Next(screen, "Label \"Colonies\"")} 2");
         app.Do("check " + (int.Parse(N(screen, "Label \"HoneyHarvest\"")) - 1));
         Assert.Contains("Message Label \"Please_enter_Honey_Harvest_value\"", Tap(app, "Button \"Save\""));
 
@@ -362,12 +376,18 @@ public class HiveJobTests
         Inspect(app, "ColonyLoss");
         var screen = app.Until("page ColonyLossPage");
 
+        app.Do($"type {Next(screen, "Label \"Colonies\"")}");
+        Assert.Contains("Message Label \"SupersAndColoniesequired\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
         app.Do($"type {Next(screen, "Label \"Colonies\"")} 1");
         app.Do("check " + N(screen, "\"Colonyunsustainable\""));
         app.Do("check " + (int.Parse(N(screen, "Label \"Wasps\"")) - 1));
         app.Do("check " + (int.Parse(N(screen, "Label \"Other\"")) - 1));
         app.Do("check " + (int.Parse(N(screen, "Label \"ReInspection\"")) - 1));
         app.Do("type DayEntry 25");
+        Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
+        Tap(app, "Button \"OK\"");
+        app.Do("type DayEntry 1.5");
         Assert.Contains("Message Label \"to21numeric\"", Tap(app, "Button \"Save\""));
         Tap(app, "Button \"OK\"");
         app.Do("type DayEntry 14");
@@ -558,6 +578,23 @@ public class HiveJobTests
             kinds = app.Store.Entries.Where(e => e.HiveId == hive.Id).Select(e => e.Kind).Order().ToArray();
         Assert.Equal(["Colony loss", "Inspection", "Picture", "Quick inspection", "Temperament", "Treatment"], kinds);
         Assert.Equal("Feed", app.Store.OpenToDos(hive.Id).Single().Text);
+    }
+
+    [Fact]
+    public async Task OfflineAToDoThePhoneCannotStoreIsNeitherIndexedNorShownAsSaved()
+    {
+        using var app = new TestApp();
+        OnAHive(app);
+        app.Do("network off");
+        await rentaLix.App.Database.DropTableAsync<QuickWithNotes>();
+
+        Tap(app, "Button \"ToDo\"");
+        app.Do("type Number 3");
+        app.Do("type Des Feed");
+        Tap(app, "Button \"Save\"");
+
+        app.Until("Message Label \"SomethingWentWrongDataIsNotSaved\"");
+        Assert.Empty(await rentaLix.App.Database.Table<LocalDBIndexModel>().ToListAsync());
     }
 
     [Fact]
