@@ -70,6 +70,25 @@ public class AccountJobTests
     }
 
     [Fact]
+    public void AutoSignInWhoseDownloadLosesTheConnectionOpensTheStartPageAndKeepsThePhonesData()
+    {
+        using var app = new TestApp();
+        var user = app.Store.ByName(app.SignIn("PRO-2099"));
+        var started = DateTime.Now;
+        app.Restart();
+        // The connection goes once the device is signed in again, before the data is downloaded.
+        for (var end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(1))
+            lock (app.Store)
+                if (app.Store.Sessions.Any(s => s.UserId == user.Id && s.LoginTime > started))
+                {
+                    app.Backend(false);
+                    break;
+                }
+        app.Until("page HomePage");
+        Assert.Equal(4, rentaLix.App.Database.Table<rentaLix.Model.ItemModelNew>().CountAsync().Result);
+    }
+
+    [Fact]
     public void AutoSignInWaitsOnTheUpdatePromptLaterGoesOnAndARequiredUpdateOnlyOpensTheStore()
     {
         using var app = new TestApp();

@@ -168,33 +168,50 @@ namespace rentaLix.ViewModels
         {
             IsBusy = true;
             LoadingText = fentaTo.AppResource.AppResources.DownloadingLocalData;
-             await localEnvironmentalHelper.DeleteAll_DownloadedApiary_FromLocalDB();
+            // Each table is replaced only by a download that came back; a failed one keeps what
+            // the phone holds.
             var apiRes = await ApiCall.GetApries();
-            await localEnvironmentalHelper.Add_DownloadedApiary_InLocalDb(apiRes.Data);
-
-            IsBusy = true;
-             await localEnvironmentalHelper.DeleteAll_DownloadedHiveList_FromLocalDB();
-            var HvRes = await ApiCall.GetHives();
-            await localEnvironmentalHelper.Add_DownloadedHiveList_InLocalDb(HvRes.Data);
-
-            IsBusy = true;
-            await localEnvironmentalHelper.DeleteAll_OfflineScanData();
-            var ListAllHives = await ApiCall.HivesQRCodeList(CommanDetails.UserID);
-            foreach (var item in ListAllHives.Data)
+            if (apiRes.IsSuccess)
             {
-                item.UniqueID = Guid.NewGuid();
-                await localEnvironmentalHelper.Add_Data_For_OfflineScan_InLocalDb(item);
+                await localEnvironmentalHelper.DeleteAll_DownloadedApiary_FromLocalDB();
+                await localEnvironmentalHelper.Add_DownloadedApiary_InLocalDb(apiRes.Data);
             }
 
             IsBusy = true;
-            await localEnvironmentalHelper.DeleteAll_SavedToDoListData();
+            var HvRes = await ApiCall.GetHives();
+            if (HvRes.IsSuccess)
+            {
+                await localEnvironmentalHelper.DeleteAll_DownloadedHiveList_FromLocalDB();
+                await localEnvironmentalHelper.Add_DownloadedHiveList_InLocalDb(HvRes.Data);
+            }
+
+            IsBusy = true;
+            var ListAllHives = await ApiCall.HivesQRCodeList(CommanDetails.UserID);
+            if (ListAllHives.IsSuccess)
+            {
+                await localEnvironmentalHelper.DeleteAll_OfflineScanData();
+                foreach (var item in ListAllHives.Data)
+                {
+                    item.UniqueID = Guid.NewGuid();
+                    await localEnvironmentalHelper.Add_Data_For_OfflineScan_InLocalDb(item);
+                }
+            }
+
+            IsBusy = true;
             var todoRes = await ApiCall.GetTodo(CommanDetails.UserID.ToString());
-            await localEnvironmentalHelper.AddAllToDo_SavedListInLocalDb(todoRes.Data);
+            if (todoRes.IsSuccess)
+            {
+                await localEnvironmentalHelper.DeleteAll_SavedToDoListData();
+                await localEnvironmentalHelper.AddAllToDo_SavedListInLocalDb(todoRes.Data);
+            }
             IsBusy = true;
             IsBusy = true;
-            await localEnvironmentalHelper.DeleteAll_ApiartQueenData();
             var queen = await ApiCall.ApiaryQueensAsync();
-            await localEnvironmentalHelper.AddAllApiaryQueenInLocalDb(queen.Data);
+            if (queen.IsSuccess)
+            {
+                await localEnvironmentalHelper.DeleteAll_ApiartQueenData();
+                await localEnvironmentalHelper.AddAllApiaryQueenInLocalDb(queen.Data);
+            }
             IsBusy = true;
 
             if ((await localEnvironmentalHelper.GetTreatmentFromLocalDB()).Count <= 0)
