@@ -120,6 +120,12 @@ public class HiveJobTests
         app.Until("page AddHivePage \"AddHive (0005)\"");
         Tap(app, "Button \"Cancel\"");
         app.Until("page PelmemexView");
+
+        // A code with '&' and '#' in it reaches the server whole.
+        AddHive(app, user, AddApiary(app, user, "Meadow"), "7&8#9");
+        app.Do("back");
+        Scan(app, user + "/7&8#9");
+        Assert.Contains("ApNameNdNum Label \"Meadow #7&8#9\"", app.Until("popup HiveInformationPopup"));
     }
 
     [Fact]

@@ -305,8 +305,9 @@ namespace rentaLix.ServiceConfiguration
         #region "QrCodeExistUrl"
         public async Task<WebServiceResult<HivesQrCodeModel>> QrCodeExistUrl(string QRcodedata)
         {
-            // The QR code data is appended after "&QrCodeData=" exactly as scanned.
-            return await webService.GetAsync<HivesQrCodeModel>(GetQrCodeExistUrl + CommanDetails.UserID + "&QrCodeData=" + QRcodedata, "");
+            // The QR code data is appended after "&QrCodeData=" URL-encoded, so the server reads it
+            // exactly as scanned.
+            return await webService.GetAsync<HivesQrCodeModel>(GetQrCodeExistUrl + CommanDetails.UserID + "&QrCodeData=" + Uri.EscapeDataString(QRcodedata), "");
         }
         #endregion
 
@@ -314,7 +315,7 @@ namespace rentaLix.ServiceConfiguration
         public async Task<WebServiceResult<InspectionModel>> GetInspectionDetailsApiList(string HiveData, int SwarmUserId)
         {
             // The user sent here is the SwarmUserId argument, not CommanDetails.UserID.
-            return await webService.GetAsync<InspectionModel>(GetInspectionDetailsApiUrl + HiveData + "&UserID=" + SwarmUserId, "");
+            return await webService.GetAsync<InspectionModel>(GetInspectionDetailsApiUrl + Uri.EscapeDataString(HiveData) + "&UserID=" + SwarmUserId, "");
         }
         #endregion
 
@@ -462,7 +463,7 @@ namespace rentaLix.ServiceConfiguration
         #region "GetHiveDetailsFromHiveScanApi"
         public async Task<WebServiceResult<HiveUserData>> GetHiveDetailsFromHiveScanApi(string HiveData)
         {
-            return await webService.GetAsync<HiveUserData>(GetHiveDetailsFromHiveScanApiUrl + HiveData, "");
+            return await webService.GetAsync<HiveUserData>(GetHiveDetailsFromHiveScanApiUrl + Uri.EscapeDataString(HiveData), "");
         }
         #endregion
 
@@ -794,13 +795,12 @@ namespace rentaLix.ServiceConfiguration
 
         #region GetWhat3WordApiUrl
         /// <summary>
-        /// Latitude and longitude are turned into text with the current culture's number format, so
-        /// the decimal separator in the query follows the device locale. For example, 51.5 is sent
-        /// as "51,5" under a locale that uses a comma.
+        /// Latitude and longitude are turned into text with the invariant number format, so 51.5 is
+        /// sent as "51.5" whatever the device locale.
         /// </summary>
         public async Task<WebServiceResult<String>> GetWhat3WordApi(decimal latitude,decimal longitude)
         {
-            return await webService.GetAsync<String>(GetWhat3WordUrl + latitude + "&Longitude=" + longitude, "");
+            return await webService.GetAsync<String>(GetWhat3WordUrl + latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&Longitude=" + longitude.ToString(System.Globalization.CultureInfo.InvariantCulture), "");
         }
         #endregion
     }
