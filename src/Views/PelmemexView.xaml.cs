@@ -24,6 +24,12 @@ public partial class PelmemexView : ContentPage
     }
     protected void BarcodesDetected(object sender, BarcodeDetectionEventArgs e)
     {
+        // The camera raises this on its own thread, so it is handled again on the main thread.
+        if (!MainThread.IsMainThread)
+        {
+            MainThread.BeginInvokeOnMainThread(() => BarcodesDetected(sender, e));
+            return;
+        }
         try
         {
             // The scanned value goes through a shared constant, which the scanned command can then

@@ -25,10 +25,16 @@ public partial class ScannerPage : PopupPage
     }
     /// <summary>
     /// With Multiple off only the first result is used. An empty result list makes first null and
-    /// the exception is swallowed and logged.
+    /// the exception is swallowed and logged. The camera raises this on its own thread, so it is
+    /// handled again on the main thread.
     /// </summary>
     protected async void BarcodesDetected(object sender, BarcodeDetectionEventArgs e)
     {
+        if (!MainThread.IsMainThread)
+        {
+            MainThread.BeginInvokeOnMainThread(() => BarcodesDetected(sender, e));
+            return;
+        }
         try
         {
             var first = e.Results.FirstOrDefault();
