@@ -99,7 +99,7 @@ namespace Android.App
         }
     }
 
-    public enum PendingIntentFlags { Immutable = 0x4000000 }
+    public enum PendingIntentFlags { UpdateCurrent = 0x8000000, Immutable = 0x4000000 }
 
     public class PendingIntent
     {

@@ -108,8 +108,9 @@ namespace rentaLix.Droid.NotificationHendler
                     intent.PutExtra(key, value);
                 }
                 // Android 12 and later require each PendingIntent to state whether it is mutable;
-                // Immutable meets that rule.
-                var pendingIntent = PendingIntent.GetActivity(this, MainActivity.NotificationID, intent, PendingIntentFlags.Immutable);
+                // Immutable meets that rule. UpdateCurrent puts this message's extras into the
+                // PendingIntent that Android keeps for the request code.
+                var pendingIntent = PendingIntent.GetActivity(this, MainActivity.NotificationID, intent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
                 // Resolves the "bee_logo" drawable by name; the lookup returns 0 when no such
                 // resource exists.
                 var notificationIcoID = Resources.GetIdentifier("bee_logo", "drawable", PackageName);
@@ -121,9 +122,9 @@ namespace rentaLix.Droid.NotificationHendler
                         // the sound.
                         extractsound = false;
                         NotificationManager notificationManager = (NotificationManager)GetSystemService(Context.NotificationService);
-                        // The sound URI is built from the package name and the numeric id returned
-                        // for "buzzingbee".
-                        alarmSoundUri = Android.Net.Uri.Parse("android.resource://" + this.PackageName + "/raw/" + Resources.GetIdentifier("buzzingbee", "drawable", this.PackageName).ToString());
+                        // The sound URI is built from the package name and the numeric id of the
+                        // "buzzingbee" raw resource.
+                        alarmSoundUri = Android.Net.Uri.Parse("android.resource://" + this.PackageName + "/" + Resources.GetIdentifier("buzzingbee", "raw", this.PackageName).ToString());
                         // Notification channels exist only from API 26 (O). Below that, the sound
                         // is set on the notification itself in the else branch.
                         if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
