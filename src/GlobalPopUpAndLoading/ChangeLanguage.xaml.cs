@@ -54,14 +54,15 @@ public partial class ChangeLanguage : PopupPage
 
     /// <summary>
     /// Stores "CountryId" at once, even if the user later cancels. Value and ClassId on the button
-    /// must be set, or ToString throws.
+    /// must be set, or ToString throws. Only the button being checked counts, not the one being
+    /// unchecked.
     /// </summary>
     void EC_CheckedChanged(System.Object sender, Microsoft.Maui.Controls.CheckedChangedEventArgs e)
     {
         var rb = sender as RadioButton;
         var val = rb.BindingContext as CSelectItem;
 
-        if (val != null)
+        if (val != null && e.Value)
         {
             Preferences.Set("CountryId", val.SelectedValue);
             Language = rb.Value.ToString();

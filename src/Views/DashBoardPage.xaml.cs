@@ -12,11 +12,10 @@ namespace rentaLix.Views
         public DashBoardPage()
         {
             InitializeComponent();
-            IsPresentedChanged += DashBoardPage_IsPresentedChanged;
         }
         /// <summary>
         /// Each time the flyout opens, the logo is matched to the theme and the list is reloaded.
-        /// Model is only set in OnAppearing, so opening the flyout before that would throw.
+        /// It is listened to from OnAppearing, once Model is set, until OnDisappearing.
         /// </summary>
         private void DashBoardPage_IsPresentedChanged(object sender, EventArgs e)
         {
@@ -39,6 +38,7 @@ namespace rentaLix.Views
         {
             base.OnAppearing();
             this.Model = BindingContext as DashBoardPageViewModel;
+            IsPresentedChanged += DashBoardPage_IsPresentedChanged;
         }
         /// <summary>
         /// Back closes open pop-ups first and consumes the press instead of closing the flyout
@@ -58,8 +58,7 @@ namespace rentaLix.Views
             }
         }
         /// <summary>
-        /// Unsubscribes here but subscribes only in the constructor, so after the page reappears
-        /// the flyout no longer refreshes.
+        /// Unsubscribes here; OnAppearing subscribes again when the page reappears.
         /// </summary>
         protected override void OnDisappearing()
         {

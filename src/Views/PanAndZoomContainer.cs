@@ -7,12 +7,13 @@ namespace rentaLix.Views
     public class PanAndZoomContainer : Microsoft.Maui.Controls.ContentView
     {
         /// <summary>
-        /// Translation stored after the last pinch, used as the starting point for the next pinch.
+        /// Translation at the start of the current pinch, pan included, used as its starting point.
         /// </summary>
         double xOffset;
         double yOffset;
         /// <summary>
-        /// Translation stored after the last pan; each pan adds its running total to this value.
+        /// Translation at the start of the current pan, pinch included; each pan adds its running
+        /// total to this value.
         /// </summary>
         double panX;
         double panY;
@@ -33,6 +34,12 @@ namespace rentaLix.Views
         {
             switch (e.StatusType)
             {
+                // Start from the translation on screen, whatever pinch or pan left it there
+                case GestureStatus.Started:
+                    panX = this.Content.TranslationX;
+                    panY = this.Content.TranslationY;
+                    break;
+
                 // Handle the pan
                 case GestureStatus.Running:
                     // Translate and ensure we don't pan beyond the wrapped user interface element bounds.
@@ -53,8 +60,6 @@ namespace rentaLix.Views
 
                 // Store the translation applied during the pan
                 case GestureStatus.Completed:
-                    // Saved only on Completed, so a cancelled pan keeps its last translation on
-                    // screen but the next pan starts from the earlier value.
                     panX = this.Content.TranslationX;
                     panY = this.Content.TranslationY;
                     break;
@@ -74,6 +79,8 @@ namespace rentaLix.Views
                 // Store the current scale factor applied to the wrapped user interface element,
                 // and zero the components for the center point of the translate transform.
                 startScale = this.Content.Scale;
+                xOffset = this.Content.TranslationX;
+                yOffset = this.Content.TranslationY;
                 // With the anchor at the top-left corner, the translation alone keeps the pinch
                 // point under the fingers.
                 this.Content.AnchorX = 0;
