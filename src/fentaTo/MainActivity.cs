@@ -129,6 +129,8 @@ namespace fentaTo
 
             LocationServices.SettingsApi.CheckLocationSettings(googleApiClient, builder.Build()).SetResultCallback((LocationSettingsResult result) =>
             {
+                // The client made for this one request is done once its answer is in.
+                googleApiClient.Disconnect();
                 switch (result.Status.StatusCode)
                 {
                     case LocationSettingsStatusCodes.Success:
