@@ -114,18 +114,23 @@ public class SwarmJobTests
         }
     }
 
-    [Fact]
-    public void Job47_AlertListPagesOnScrollAndDeletes()
+    // A collector with 22 swarm alerts, on the list of received alerts once its first page shows.
+    static string OpenTheListOf22Alerts(TestApp app)
     {
-        using var app = new TestApp();
         app.SignIn("COLLECTOR-2099");
         for (var i = 1; i <= 22; i++)
             AddSwarm(app, $"Z{i} 1AA");
         Tap(app, "Swarms");
         app.Until("page SwarmPage");
         Tap(app, "AlertsReceived");
+        return app.Until("Swarm alert Z3 1AA");
+    }
 
-        var screen = app.Until("Swarm alert Z3 1AA");
+    [Fact]
+    public void Job47_AlertListPagesOnScrollAndDeletes()
+    {
+        using var app = new TestApp();
+        var screen = OpenTheListOf22Alerts(app);
         Assert.DoesNotContain("Swarm alert Z2 1AA", screen);
         Assert.Contains("\"A swarm was reported at Z22 1AA\"", screen);
         app.Do("scroll list");
@@ -141,13 +146,7 @@ public class SwarmJobTests
     public void AlertListWithTheBackendLostKeepsTheRowRetriesThePageAndTheDetailOpensNoLocation()
     {
         using var app = new TestApp();
-        app.SignIn("COLLECTOR-2099");
-        for (var i = 1; i <= 22; i++)
-            AddSwarm(app, $"Z{i} 1AA");
-        Tap(app, "Swarms");
-        app.Until("page SwarmPage");
-        Tap(app, "AlertsReceived");
-        app.Until("Swarm alert Z3 1AA");
+        OpenTheListOf22Alerts(app);
 
         app.Backend(false);
         app.Do("scroll list");
