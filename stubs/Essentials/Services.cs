@@ -81,54 +81,26 @@ namespace Stubs
 
     // Stand-in for the phone's keystore behind SecureStorage: the values stay in a JSON file of their
     // own in the app's data folder, apart from the preferences, as the keystore holds them apart.
-    sealed class KeystoreSecureStorage : ISecureStorage
+    sealed class KeystoreSecureStorage(string file) : ISecureStorage
     {
-        readonly string file;
-        readonly Dictionary<string, string> values;
+        readonly FilePreferences values = new(file);
 
-        public KeystoreSecureStorage(string file)
-        {
-            this.file = file;
-            values = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new();
-        }
-
-        public Task<string> GetAsync(string key)
-        {
-            lock (values)
-                return Task.FromResult(values.TryGetValue(key, out var value) ? value : null);
-        }
+        public Task<string> GetAsync(string key) => Task.FromResult(values.Get<string>(key, null, null));
 
         public Task SetAsync(string key, string value)
         {
             ArgumentNullException.ThrowIfNull(value);
-            lock (values)
-            {
-                values[key] = value;
-                Save();
-            }
+            values.Set(key, value, null);
             return Task.CompletedTask;
         }
 
         public bool Remove(string key)
         {
-            lock (values)
-            {
-                values.Remove(key);
-                Save();
-            }
+            values.Remove(key, null);
             return true;
         }
 
-        public void RemoveAll()
-        {
-            lock (values)
-            {
-                values.Clear();
-                Save();
-            }
-        }
-
-        void Save() => File.WriteAllText(file, JsonSerializer.Serialize(values));
+        public void RemoveAll() => values.Clear(null);
     }
 
     sealed class PhoneAppInfo : IAppInfo
