@@ -350,13 +350,11 @@ namespace rentaLix.ViewModels
                                 Description = val.ToString(),
                                 UniqueID = tm.UniqueID,
                             };
-                            // The index row is written only when the temperament insert returned 1.
-                            if (res_local == 1)
-                                await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
-                            // Only a return of exactly 1 counts as saved, and only then does the
-                            // in-memory temperament change.
+                            // Only a return of exactly 1 counts as saved, and only then are the
+                            // index row written and the in-memory temperament changed.
                             if (res_local == 1)
                             {
+                                await localEnvironmentalHelper.AddLocalDBIndex(localDBIndexModel);
                                 HivesData.Temperament = (byte)val;
                                 await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.SavedSuccessfullyLocalDatabase));
                             }
@@ -454,10 +452,8 @@ namespace rentaLix.ViewModels
                         UniqueID = PictureModel.UniqueID,
                     };
                     if (res_Local == 1)
-                        await localEnvironmentalHelper.AddLocalDBIndex(TakePic);
-
-                    if (res_Local == 1)
                     {
+                        await localEnvironmentalHelper.AddLocalDBIndex(TakePic);
                         await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Success, AppResources.SavedSuccessfullyLocalDatabase), true);
                     }
                     else

@@ -81,10 +81,11 @@ namespace rentaLix.ViewModels
                 password = SecureStorage.Default.GetAsync("Password").Result ?? "";
             }
 
-            if (!string.IsNullOrEmpty(SecureStorage.Default.GetAsync("ChangePassword").Result))
+            var changedPassword = SecureStorage.Default.GetAsync("ChangePassword").Result;
+            if (!string.IsNullOrEmpty(changedPassword))
             {
                 username = Preferences.Get("ChangeUserName", "");
-                password = SecureStorage.Default.GetAsync("ChangePassword").Result;
+                password = changedPassword;
                 SecureStorage.Default.Remove("ChangePassword");
             }
         }

@@ -168,7 +168,7 @@ public class OneTimeLoginViewModel : ViewModelBase
                 CommanDetails.UserRole = (UserRole)result.Data.Roleid;
                 CommanDetails.PhoneNumber = result.Data.ContactNo;
                 CommanDetails.UserName = Preferences.Get("Username", "");
-                CommanDetails.Password = await SecureStorage.Default.GetAsync("Password") ?? "";
+                CommanDetails.Password = model.Password;
                 Preferences.Set("UserID", result.Data.User_Idx);
                 Preferences.Set("access_token", result.Data.access_token);
                 CommanDetails.Name = result.Data.FullName;
