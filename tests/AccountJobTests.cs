@@ -481,7 +481,10 @@ public class AccountJobTests
         Tap(app, "Button \"OK\"");
         app.Backend(true);
         Tap(app, "[SelectCountry]");
-        Tap(app, "Label \"Close\"");
+        app.Backend(false);
+        Assert.Contains("popup AlertPop_Up", Tap(app, "item 0 \"United Kingdom\""));
+        Tap(app, "Button \"OK\"");
+        app.Backend(true);
         app.Do("type FName");
         Assert.Contains("Label \"EnterFirstName\"", Tap(app, "Button \"UpdateProfile\""));
         app.Do("type FName Test");
@@ -494,7 +497,7 @@ public class AccountJobTests
         Type(app, "[MobileNo1]", "123");
         Assert.Contains("popup AlertPop_Up", Tap(app, "Button \"UpdateProfile\""));
         Assert.DoesNotContain("ActivityIndicator", Tap(app, "Button \"OK\""));
-        Tap(app, "[SelectCountry]");
+        Tap(app, "Entry \"United Kingdom\"");
         Tap(app, "item 0 \"United Kingdom\"");
         screen = Tap(app, "Button \"UpdateProfile\"");
 

@@ -485,7 +485,8 @@ namespace rentaLix.ViewModels
         });
         /// <summary>
         /// Shows the first entry's Text as the dialling code. An empty Data list throws here, and
-        /// the catch swallows it, so CountryCod keeps its old value.
+        /// the catch swallows it, so CountryCod keeps its old value; a failed call is shown in an
+        /// alert.
         /// </summary>
         private async void GetCountryCode(int x)
         {
@@ -501,6 +502,10 @@ namespace rentaLix.ViewModels
                     Ccode = result.Data[0].Text;
 
                     CountryCod = Ccode;
+                }
+                else
+                {
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, result.ErrorMessage));
                 }
             }
             catch (Exception ex)
