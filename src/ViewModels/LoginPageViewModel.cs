@@ -6,7 +6,9 @@ using Mopups.Services;
 using rentaLix.Popup;
 using Device = Microsoft.Maui.Controls.Device;
 using Microsoft.Maui.ApplicationModel;
+#if ANDROID
 using static Android.App.Assist.AssistStructure;
+#endif
 using System.Collections.Generic;
 using rentaLix.Model;
 using rentaLix.Views;

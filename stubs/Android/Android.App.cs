@@ -108,8 +108,3 @@ namespace Android.App
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new() { Intent = intent };
     }
 }
-
-namespace Android.App.Assist
-{
-    public class AssistStructure { }
-}
