@@ -44,9 +44,10 @@ public partial class ApiaryMapPage : ContentPage
                     Model.GetApries();
                     var MapPoints = await Model.GetMapPoints();
                     List<MapPointModel> Pins = MapPoints;
-                    // Later pin lists arrive by message; each replaces all current pins.
-                    // Registering on every appearance with the same recipient can fail on
-                    // re-entry, and the catch hides that, skipping the initial pins below.
+                    // Later pin lists arrive by message; each replaces all current pins. The
+                    // registration of an earlier appearance is dropped first, as registering the
+                    // same recipient twice throws.
+                    WeakReferenceMessenger.Default.Unregister<ApiaryMapWeakRef>(this);
                     WeakReferenceMessenger.Default.Register<ApiaryMapWeakRef>(this, (recipient, message) =>
                     {
                         Pins = new List<MapPointModel>(message.mapPoint);
@@ -83,9 +84,10 @@ public partial class ApiaryMapPage : ContentPage
                         }
                     });
                     // Initial pins from the view model are drawn the same way as pins from later
-                    // messages.
+                    // messages, in place of those the message drew on a later appearance.
                     if (Pins!=null && Pins.Count>0 )
                     {
+                        map.Pins.Clear();
                         map.MoveToRegion(MapSpan.FromCenterAndRadius(
                             new Position((double)Pins[0]?.Lat, (double)Pins[0]?.Lng),
                             Distance.FromKilometers(5))
