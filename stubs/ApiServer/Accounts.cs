@@ -134,9 +134,7 @@ static class Accounts
 
         g.Get("common/GetCountryListForApp", c => Ok(c.S.Countries.Select(x => new { Text = x.Name, Value = x.Id.ToString() })), true);
         g.Get("common/GetCountryCodeList", c =>
-            c.S.Countries.Find(x => x.Id == c.Int("CountryID")) is Country x
-                ? Ok(new[] { new { x.Id, Text = x.Dial, Value = x.Id.ToString(), chked = false, SelectedValue = x.Id.ToString() } })
-                : Fail(1, "Unknown country."), true);
+            Ok(c.S.Countries.Where(x => x.Id == c.Int("CountryID")).Select(x => new { x.Id, Text = x.Dial, Value = x.Id.ToString(), chked = false, SelectedValue = x.Id.ToString() })), true);
         g.Get("common/GetAppLanguageList", c =>
             Ok(c.S.Languages.Select(l => new { l.Id, Text = l.Name, Value = l.Code, chked = false, SelectedValue = l.Id.ToString() })), true);
         g.Get("common/GetWhat3Word", c => Fail(1, "what3words is not available here."), true);
