@@ -45,9 +45,9 @@ namespace rentaLix.ViewModels
         {
             if (parameters.Count != 0)
             {
-                string ch = parameters["obj"] as string;
-                Title = ch == AppResources.Help ? AppResources.Help : AppResources.Setting;
-                if (ch == AppResources.Help)
+                string menu = parameters["obj"] as string;
+                Title = menu == AppResources.Help ? AppResources.Help : AppResources.Setting;
+                if (menu == AppResources.Help)
                 {
                     HelpList.Add(new HelpModel()
                     {
@@ -121,13 +121,13 @@ namespace rentaLix.ViewModels
         {
             get
             {
-                return new DelegateCommand<HelpModel>(async (HelpModel y) =>
+                return new DelegateCommand<HelpModel>(async (HelpModel helpItem) =>
                 {
                     try
                     {
 
                         IsBusy = true;
-                        switch (y.Id)
+                        switch (helpItem.Id)
                         {
                             case 1:
                                 await NavigationPage.NavigateAsync("ActiveDevice");
@@ -139,21 +139,20 @@ namespace rentaLix.ViewModels
                                 await MopupService.Instance.PushAsync(new FeedBackPopup(async (x) => await SendFeedBackAsync(x)));
                                 break;
                             case 6:
-                                WebServiceResult<List<CSelectItem>> text1;
+                                WebServiceResult<List<CSelectItem>> result;
                                 IsBusy = true;
                                 if (Constants.Internet)
                                 {
-                                    text1 = await ApiCall.GetAppLanguageList(2);
+                                    result = await ApiCall.GetAppLanguageList((int)AppNames.BeeWatch);
                                 }
                                 else
                                 {
-                                    text1 = new WebServiceResult<List<CSelectItem>>()
+                                    result = new WebServiceResult<List<CSelectItem>>()
                                     {
                                         Data = await localEnvironmentalHelper.GetLangugaeList(),
                                         ErrorCode = 0
                                     };
                                 }
-                                var result = text1;
                                 IsBusy = false;
                                 if (result.IsSuccess)
                                 {
@@ -174,8 +173,8 @@ namespace rentaLix.ViewModels
                                 await NavigationPage.NavigateAsync("ChangePasswordd");
                                 break;
                             case 8:
-                                var sss = _locationPopUp.ChackLocationStatus();
-                                if (sss != 1)
+                                var locationStatus = _locationPopUp.ChackLocationStatus();
+                                if (locationStatus != 1)
                                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Information, AppResources.beGPSonly));
                                 else
                                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Information, AppResources.alreadyselectedGPS));
