@@ -154,7 +154,7 @@ namespace rentaLix.ViewModels
         {
             get
             {
-                return new DelegateCommand<HelpModel>(async y =>
+                return new DelegateCommand<HelpModel>(async helpItem =>
                 {
                     // Returning here skips the IsBusy toggling entirely, so a tap that follows a
                     // long press leaves the busy state untouched.
@@ -164,7 +164,7 @@ namespace rentaLix.ViewModels
                     }
                     IsBusy = true;
                     // Ids with no matching case fall through to IsBusy = false and do nothing.
-                    switch (y.Id)
+                    switch (helpItem.Id)
                     {
                         case 1:  //View History Details
                             // History, weather and moving a hive all need the server. Offline they
@@ -478,8 +478,8 @@ namespace rentaLix.ViewModels
                     IsBusy = true;
                     // An empty day count becomes 0. Text that is not a whole number makes
                     // Convert.ToInt32 throw inside the callback.
-                    QuickWithNotes n = new QuickWithNotes() { QrCodeData = Constants.ScanData, IsToDo = IsToDo, Notes = Description, NumberofDay = Convert.ToInt32(String.IsNullOrEmpty(Number) ? "0" : Number) };
-                    var data = await ApiCall.HiveQuickInspectionWithNote(n);
+                    QuickWithNotes quickWithNotes = new QuickWithNotes() { QrCodeData = Constants.ScanData, IsToDo = IsToDo, Notes = Description, NumberofDay = Convert.ToInt32(String.IsNullOrEmpty(Number) ? "0" : Number) };
+                    var data = await ApiCall.HiveQuickInspectionWithNote(quickWithNotes);
                     IsBusy = false;
                     if (data.IsSuccess)
                     {
