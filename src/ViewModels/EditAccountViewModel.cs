@@ -20,7 +20,7 @@ namespace rentaLix.ViewModels
     {
         WebServiceManager webServiceManager;
         INavigationService _navigationService;
-        UserDetailsModel obj2;
+        UserDetailsModel editModel;
         #region Properties
         private bool _isTimeZone;
         private string name;
@@ -70,7 +70,7 @@ namespace rentaLix.ViewModels
 
         public EditAccountViewModel(INavigationService navigationService) : base(navigationService)
         {
-            obj2 = new UserDetailsModel();
+            editModel = new UserDetailsModel();
             webServiceManager = new WebServiceManager();
             _navigationService = navigationService;
 
@@ -402,17 +402,17 @@ namespace rentaLix.ViewModels
             if (parameters.Count != 0)
             {
                 IsBusy = true;
-                obj2 = parameters["EditModel"] as UserDetailsModel;
-                FName = obj2.FName;
-                LName = obj2.LName;
-                Address1 = obj2.AddressLine1;
-                PostCode = obj2.ZipCode;
-                Country = obj2.Country;
-                Email = obj2.Email;
-                MobileNo1 = obj2.Mobile1; ;
-                MobileNo2 = obj2.Mobile2;
+                editModel = parameters["EditModel"] as UserDetailsModel;
+                FName = editModel.FName;
+                LName = editModel.LName;
+                Address1 = editModel.AddressLine1;
+                PostCode = editModel.ZipCode;
+                Country = editModel.Country;
+                Email = editModel.Email;
+                MobileNo1 = editModel.Mobile1; ;
+                MobileNo2 = editModel.Mobile2;
                 // Any Sex value other than AppResources.Male, including null, selects female.
-                if (obj2.Sex == AppResources.Male)
+                if (editModel.Sex == AppResources.Male)
                 {
                     IsGenderM = true;
                 }
@@ -423,14 +423,14 @@ namespace rentaLix.ViewModels
                 // Takes the stored dialling prefix when there is one, and only looks it up from
                 // CountryId when it is empty. The lookup is not awaited, so IsBusy is cleared
                 // before it ends.
-                if (string.IsNullOrEmpty(obj2.CountryCodePreFix))
+                if (string.IsNullOrEmpty(editModel.CountryCodePreFix))
                 {
                     // The cast throws if CountryId is null.
-                    GetCountryCode((int)obj2.CountryId);
+                    GetCountryCode((int)editModel.CountryId);
                 }
                 else
                 {
-                    CountryCod = obj2.CountryCodePreFix;
+                    CountryCod = editModel.CountryCodePreFix;
                 }
 
                 IsBusy = false;
@@ -488,13 +488,13 @@ namespace rentaLix.ViewModels
         /// the catch swallows it, so CountryCod keeps its old value; a failed call is shown in an
         /// alert.
         /// </summary>
-        private async void GetCountryCode(int x)
+        private async void GetCountryCode(int countryId)
         {
             try
             {
                 IsBusy = true;
                 LoadingText = AppResources.Searching_country_code;
-                var result = await webServiceManager.CountryCode(x);
+                var result = await webServiceManager.CountryCode(countryId);
                 IsBusy = false;
 
                 if (result.IsSuccess)
@@ -566,40 +566,40 @@ namespace rentaLix.ViewModels
                 // If neither gender is selected, the Sex value from the loaded model is kept.
                 if (IsGenderM)
                 {
-                    obj2.Sex = AppResources.Male;
+                    editModel.Sex = AppResources.Male;
                 }
                 else
                 if (IsGenderF)
                 {
-                    obj2.Sex = AppResources.Female;
+                    editModel.Sex = AppResources.Female;
                 }
 
                 IsBusy = true;
                 LoadingText = AppResources.Updating;
                 try
                 {
-                    obj2.FName = FName;
-                    obj2.LName = LName;
-                    obj2.Email = Email;
+                    editModel.FName = FName;
+                    editModel.LName = LName;
+                    editModel.Email = Email;
                     // Throws NullReferenceException when no country in CountryList has Text equal
                     // to Country; the catch below shows that exception's message as an alert and
                     // nothing is sent.
-                    obj2.CountryId = Convert.ToInt32(CountryList.Where(x => x.Text == Country).FirstOrDefault().Value);
-                    obj2.ZipCode = PostCode;
-                    obj2.Mobile1 = MobileNo1;
-                    obj2.Mobile2 = MobileNo2;
-                    obj2.AddressLine1 = Address1;
-                    obj2.User_Idx = UserPrefrence.UserId;
+                    editModel.CountryId = Convert.ToInt32(CountryList.Where(x => x.Text == Country).FirstOrDefault().Value);
+                    editModel.ZipCode = PostCode;
+                    editModel.Mobile1 = MobileNo1;
+                    editModel.Mobile2 = MobileNo2;
+                    editModel.AddressLine1 = Address1;
+                    editModel.User_Idx = UserPrefrence.UserId;
 
-                    obj2.CreatedBy = UserPrefrence.UserId;
+                    editModel.CreatedBy = UserPrefrence.UserId;
 
-                    var resultt = await webServiceManager.UpdateUserProfile(obj2);
+                    var result = await webServiceManager.UpdateUserProfile(editModel);
 
 
                     IsBusy = false;
                     // Error code 0 is success; 3 and 4 are shown inline under the first and second
                     // mobile number fields; any other code is shown in an alert popup.
-                    if (resultt.ErrorCode == 0)
+                    if (result.ErrorCode == 0)
                     {
                         // Clears server-side phone errors from an earlier failed attempt.
                         IsMobileNo1 = false;
@@ -616,19 +616,19 @@ namespace rentaLix.ViewModels
                         var cancellationTokenSource = new System.Threading.CancellationTokenSource();
                         await Toast.Make(AppResources.profileisupdated, ToastDuration.Short, 14).Show(cancellationTokenSource.Token);
                     }
-                    else if (resultt.ErrorCode == 3)
+                    else if (result.ErrorCode == 3)
                     {
                         IsMobileNo1 = true;
-                        MobileNo1Message = resultt.ErrorMessage;
+                        MobileNo1Message = result.ErrorMessage;
                     }
-                    else if (resultt.ErrorCode == 4)
+                    else if (result.ErrorCode == 4)
                     {
                         IsMobileNo2 = true;
-                        MobileNo2Message = resultt.ErrorMessage;
+                        MobileNo2Message = result.ErrorMessage;
                     }
                     else
                     {
-                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, resultt.ErrorMessage));
+                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, result.ErrorMessage));
                     }
 
                 }
