@@ -379,26 +379,26 @@ namespace rentaLix.ViewModels
                                      else
                                      {
                                          IsValidationVisible = false;
-                                         ChangePassword obj = new ChangePassword
+                                         ChangePassword changePassword = new ChangePassword
                                          {
                                              UserName = Preferences.Get("Username",""),
                                              NewPassword = Password,
                                              User_Idx = Preferences.Get("UserID",0),
                                              OldPassword=OldPassword
                                          }; IsBusy = true;
-                                         WebServiceResult<bool> obj1 = await ApiCall.ChangePassword(obj);
+                                         WebServiceResult<bool> response = await ApiCall.ChangePassword(changePassword);
                                          IsBusy = false;
-                                         if (obj1.IsSuccess)
+                                         if (response.IsSuccess)
                                          {
                                              Preferences.Set("ChangeUserName",Preferences.Get("Username",""));
                                              await SecureStorage.Default.SetAsync("ChangePassword", Password);
                                              await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Success, AppResources.Yourpasswordhasbeenchanged,
-                                                 new Action(async() => { await NavigationPage.NavigateAsync("LoginPage"); })));
+                                                 async() => { await NavigationPage.NavigateAsync("LoginPage"); }));
 
                                            
                                          }                                      
                                          else
-                                            await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, obj1.ErrorMessage));
+                                            await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, response.ErrorMessage));
                                          break;
                                      }
                                  }
@@ -445,7 +445,7 @@ namespace rentaLix.ViewModels
             try
             {
                 await MopupService.Instance.PushAsync(new NewConfirmPopupYesNo(AppResources.Alert, AppResources.Do_you_want_to_Disable_two_step_verification,
-                new Action(async () =>
+                async () =>
                 {
                     IsBusy = true;
 
@@ -461,7 +461,7 @@ namespace rentaLix.ViewModels
                     {
                         await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, result.ErrorMessage));
                     }
-                }), new Action(async () => { await MopupService.Instance.PopAsync(); })));
+                }, async () => { await MopupService.Instance.PopAsync(); }));
 
 
             }
@@ -479,11 +479,11 @@ namespace rentaLix.ViewModels
             try
             {
                 await MopupService.Instance.PushAsync(new NewConfirmPopupYesNo(AppResources.Alert, AppResources.Do_you_want_to_Enable_two_step_verification,
-                new Action(async () =>
+                async () =>
                 {
                     await MopupService.Instance.PopAllAsync();
                     IsBusy = true;
-                    WebServiceResult<bool> result = await ApiCall.Enable2StepVerificationCode(Preferences.Get("UserID", 0),3);
+                    WebServiceResult<bool> result = await ApiCall.Enable2StepVerificationCode(Preferences.Get("UserID", 0),(int)VerificationType.Both);
                     IsBusy = false;
                     if (result.IsSuccess)
                     {
@@ -495,7 +495,7 @@ namespace rentaLix.ViewModels
                     {
                         await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed,result.ErrorMessage));
                     }
-                }), new Action(async () => { await MopupService.Instance.PopAsync(); })));
+                }, async () => { await MopupService.Instance.PopAsync(); }));
 
 
             }
