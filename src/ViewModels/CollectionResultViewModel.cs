@@ -203,7 +203,7 @@ namespace rentaLix.ViewModels
                 {
                     NotiferOwnerName = obj.ClientDomainName;
                     // A SwarmType whose value is 0 is shown as "Bees".
-                    if((int)obj.SwarmType== 0)
+                    if(obj.SwarmType== SwarmType.Bees)
                     {
                        
                         Type = "Bees";
@@ -309,12 +309,12 @@ namespace rentaLix.ViewModels
                 // The camera opens even if permission is refused. CameraService's result decides
                 // whether ImageBytes changes.
                 await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Camera());
-                var _otoSelectedImage = await CommanHelper.CameraService(false);
-                if (_otoSelectedImage != null)
+                var photo = await CommanHelper.CameraService(false);
+                if (photo != null)
                 {
                     // The photo is kept for a later re-report. A cancelled capture leaves the
                     // previous bytes in place.
-                    ImageBytes = _otoSelectedImage.Item1;
+                    ImageBytes = photo.Item1;
                 }
 
             });
@@ -333,10 +333,10 @@ namespace rentaLix.ViewModels
                         {
 
                             await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Camera());
-                            var _otoSelectedImage = await CommanHelper.CameraService(false);
-                            if (_otoSelectedImage != null)
+                            var photo = await CommanHelper.CameraService(false);
+                            if (photo != null)
                             {
-                                ImageBytes = _otoSelectedImage.Item1;
+                                ImageBytes = photo.Item1;
 
                                 // Both answers re-report the swarm. "No" sends whatever ImageBytes
                                 // already holds, which may come from an earlier CameraCommand or
@@ -381,7 +381,7 @@ namespace rentaLix.ViewModels
                             completeSwarm.CreatedBy = Preferences.Get("UserID", 0);
                             // Choosing "0" ("not collected") sends status 3. Any other value that
                             // reaches here sends status 4.
-                            completeSwarm.CollectorStatus = (CollectorStatus)(x == "0" ? 3 : 4);
+                            completeSwarm.CollectorStatus = x == "0" ? CollectorStatus.Unsuccessful : CollectorStatus.Successful;
 
                             WebServiceResult<bool> result = await ApiCall.CompleteSwarmAsync(completeSwarm);
                             IsBusy = false;
