@@ -188,15 +188,15 @@ public class ColonyLossPageViewModel : ViewModelBase
             PermissionStatus result = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Camera());
             if (result != PermissionStatus.Granted)
             {
-                await MopupService.Instance.PushAsync(new AlertPopUpNew(AppResources.Alert, AppResources.CameraPermission, new Action(() =>
+                await MopupService.Instance.PushAsync(new AlertPopUpNew(AppResources.Alert, AppResources.CameraPermission, () =>
                 {
                     AppInfo.ShowSettingsUI();
-                })));
+                }));
             }
             else
             {
-                var ResponseSave = await CommanHelper.CameraService(false);
-                CameraBytes.Add(ResponseSave.Item1);
+                var photo = await CommanHelper.CameraService(false);
+                CameraBytes.Add(photo.Item1);
                 CameraText = CameraBytes.Count.ToString();
             }
         }
@@ -224,7 +224,7 @@ public class ColonyLossPageViewModel : ViewModelBase
             await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.SupersAndColoniesequired));
             return;
         }
-        await MopupService.Instance.PushAsync(new NewConfirmPopup(AppResources.Confirmation, AppResources.Doyouwantsavecolonylossdetails, new Action(async () =>
+        await MopupService.Instance.PushAsync(new NewConfirmPopup(AppResources.Confirmation, AppResources.Doyouwantsavecolonylossdetails, async () =>
         {
             LostColonies lostColonies = new LostColonies();
           
@@ -301,7 +301,7 @@ public class ColonyLossPageViewModel : ViewModelBase
                 IsBusy = false;
                 if (res_local == 1)
                 {
-                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Success, AppResources.SavedSuccessfullyLocalDatabase, new Action(async () => { await NavigationPage.GoBackAsync(); })));
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Success, AppResources.SavedSuccessfullyLocalDatabase, async () => { await NavigationPage.GoBackAsync(); }));
                 }
                 else
                 {
@@ -309,7 +309,7 @@ public class ColonyLossPageViewModel : ViewModelBase
                 }
 
             }
-        }), "Yes", "No"));
+        }, "Yes", "No"));
     });
 
 }
