@@ -327,9 +327,8 @@ namespace rentaLix.ViewModels
                               {
                                   model.CompassDegree = Reading.ToString().Replace("°", "");
                               }
-                              var sendHornetPathAsync = await ApiCall.SendHornetPathAsync(model);
+                              var res = await ApiCall.SendHornetPathAsync(model);
 
-                              var res = sendHornetPathAsync;
                               IsBusy = false;
                               if (res.IsSuccess)
                               {
@@ -450,8 +449,8 @@ namespace rentaLix.ViewModels
             try
             {
                 {
-                    var accc = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Camera());
-                    if (accc != PermissionStatus.Granted)
+                    var status = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Camera());
+                    if (status != PermissionStatus.Granted)
                     {
                         // Notify user permission was denied
                         await MopupService.Instance
@@ -463,12 +462,12 @@ namespace rentaLix.ViewModels
 
                 // A null result or a null image leaves Image as it was. A null image only greys
                 // the camera icon.
-                var loc = await CommanHelper.CameraService();
-                if (loc != null)
+                var photo = await CommanHelper.CameraService();
+                if (photo != null)
                 {
-                    if (loc.Item1 != null)
+                    if (photo.Item1 != null)
                     {
-                        Image = loc.Item1;
+                        Image = photo.Item1;
 
                         CameraColor = Colors.Green;
                     }
@@ -480,9 +479,9 @@ namespace rentaLix.ViewModels
                     }
                 }
             }
-            catch (Exception z)
+            catch (Exception ex)
             {
-                Console.WriteLine(z.Message);
+                Console.WriteLine(ex.Message);
 
                 IsBusy = false;
             }
@@ -692,8 +691,8 @@ namespace rentaLix.ViewModels
             {
 
                 {
-                    var acc = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Camera());
-                    if (acc != PermissionStatus.Granted)
+                    var status = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Camera());
+                    if (status != PermissionStatus.Granted)
                     {
                         // Notify user permission was denied
                         await MopupService.Instance
@@ -758,8 +757,8 @@ namespace rentaLix.ViewModels
         {
             try
             {
-                var acc = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Microphone());
-                if (acc != PermissionStatus.Granted)
+                var status = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.Microphone());
+                if (status != PermissionStatus.Granted)
                 {
                     // Notify user permission was denied
                     await MopupService.Instance
