@@ -354,8 +354,6 @@ namespace rentaLix.ViewModels
         {
             try
             {
-                NavigationParameters navParams = new NavigationParameters();
-
                 switch (name)
                 {
                     case "Asian_hornet":
@@ -365,11 +363,11 @@ namespace rentaLix.ViewModels
                     case "European_Hornet":
                         if (rentaLix.ServiceConfiguration.Constants.Internet)
                         {
-                            NavigationParameters navParams1 = new NavigationParameters();
+                            NavigationParameters navParams = new NavigationParameters();
 
-                            navParams1.Add("url", "https://uat.hornetportal.example/beewatch/#/home/speciciesvideo");
-                            navParams1.Add("Title", AppResources.Asian_European_Hornet);
-                            await NavigationPage.NavigateAsync("NavigationPage/WebViewPage", navParams1);
+                            navParams.Add("url", "https://uat.hornetportal.example/beewatch/#/home/speciciesvideo");
+                            navParams.Add("Title", AppResources.Asian_European_Hornet);
+                            await NavigationPage.NavigateAsync("NavigationPage/WebViewPage", navParams);
                         }
                         else
                         {
