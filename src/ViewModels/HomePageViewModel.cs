@@ -246,10 +246,10 @@ namespace rentaLix.ViewModels
                         // The two location items become the last two segments of the map URL.
                         var location = await CommanHelper.GetLocationService(false);
                         IsBusy = false;
-                        NavigationParameters Iparameteres = new NavigationParameters();
-                        Iparameteres.Add("url", $"https://uat.hornetportal.example/beewatch/#/hornetpathapp/{Helpers.CommanDetails.UserID}/{Preferences.Get("access_token", "")}/{Helpers.CommanDetails.UserName}/{location.Item1}/{location.Item2}");
-                        Iparameteres.Add("Title", AppResources.Map);
-                        await NavigationPage.NavigateAsync("WebViewPage", Iparameteres);
+                        NavigationParameters navParams = new NavigationParameters();
+                        navParams.Add("url", $"https://uat.hornetportal.example/beewatch/#/hornetpathapp/{Helpers.CommanDetails.UserID}/{Preferences.Get("access_token", "")}/{Helpers.CommanDetails.UserName}/{location.Item1}/{location.Item2}");
+                        navParams.Add("Title", AppResources.Map);
+                        await NavigationPage.NavigateAsync("WebViewPage", navParams);
 
                     }
                     else
