@@ -150,15 +150,15 @@ namespace rentaLix.ViewModels
             // the device when offline.
             if (Constants.Internet)
             {
-                var Json_list = await ApiCall.GetApries();
-                ApriesList = Json_list.Data;
-                if (!Json_list.IsSuccess)
-                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, Json_list.ErrorMessage));
+                var response = await ApiCall.GetApries();
+                ApriesList = response.Data;
+                if (!response.IsSuccess)
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, response.ErrorMessage));
             }
             else
             {
-                var Json_list = await localEnvironmentalHelper.Get_DownloadedApiary_FromLocalDB();
-                ApriesList = new ObservableCollection<ApriesModel>(Json_list);
+                var apiaries = await localEnvironmentalHelper.Get_DownloadedApiary_FromLocalDB();
+                ApriesList = new ObservableCollection<ApriesModel>(apiaries);
             }
 
 
@@ -169,10 +169,10 @@ namespace rentaLix.ViewModels
         {
             if (Constants.Internet)
             {
-                var Json_list = await ApiCall.GetHives();
-                HiveList = Json_list.Data;
-                if (!Json_list.IsSuccess)
-                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, Json_list.ErrorMessage));
+                var response = await ApiCall.GetHives();
+                HiveList = response.Data;
+                if (!response.IsSuccess)
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, response.ErrorMessage));
             }
             else
             {
@@ -276,7 +276,7 @@ namespace rentaLix.ViewModels
                             IsBusy = true;
                             // Every call gets a fresh UniqueID. The offline path uses the same
                             // field to link its index row to the queued hive.
-                            var Json_list = await ApiCall.GetQRCodeExistUrl(new HiveQrCode()
+                            var response = await ApiCall.GetQRCodeExistUrl(new HiveQrCode()
                             {
                                 UniqueID = Guid.NewGuid(),
                                 ApiaryID = ApiaryId,
@@ -291,7 +291,7 @@ namespace rentaLix.ViewModels
                             });
 
                             IsBusy = false;
-                            if (Json_list.IsSuccess)
+                            if (response.IsSuccess)
                             {
                                 IsBusy = true;
                                 // An absolute URI resets the navigation stack to the home page
@@ -307,7 +307,7 @@ namespace rentaLix.ViewModels
                             }
                             else
                             {
-                                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, Json_list.ErrorMessage));
+                                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, response.ErrorMessage));
                             }
                         }
                         else
@@ -380,7 +380,7 @@ namespace rentaLix.ViewModels
                     IsBusy = true;
                     // This path runs only when a photo exists, so HivePictureData is always set
                     // here.
-                    var Json_list = await ApiCall.GetQRCodeExistUrl(new HiveQrCode()
+                    var response = await ApiCall.GetQRCodeExistUrl(new HiveQrCode()
                     {
                         UniqueID = Guid.NewGuid(),
                         ApiaryID = ApiaryId,
@@ -395,7 +395,7 @@ namespace rentaLix.ViewModels
                     });
 
                     IsBusy = false;
-                    if (Json_list.IsSuccess)
+                    if (response.IsSuccess)
                     {
                         IsBusy = true;
                         // IsBusy stays true while the app navigates. The toast shows after the
@@ -409,7 +409,7 @@ namespace rentaLix.ViewModels
                     }
                     else
                     {
-                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, Json_list.ErrorMessage));
+                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, response.ErrorMessage));
                     }
                 }
                 else
