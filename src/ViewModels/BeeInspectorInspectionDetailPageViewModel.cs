@@ -55,15 +55,15 @@ namespace rentaLix.ViewModels
         public async void GetList()
         {
             IsBusy = true;
-            WebServiceResult<InspectionModel> obj= await ApiCall.GetInspectionDetailsApiList(QrData,Data.UserID);
+            WebServiceResult<InspectionModel> response= await ApiCall.GetInspectionDetailsApiList(QrData,Data.UserID);
             IsBusy = false;
-            if (obj.IsSuccess)
+            if (response.IsSuccess)
             {
-                Title="(Hive "+obj.Data.HiveNo+")"; 
-                ItemList = obj.Data.objInspection;
+                Title="(Hive "+response.Data.HiveNo+")"; 
+                ItemList = response.Data.objInspection;
             }
             else
-                await  MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert,obj.ErrorMessage));           
+                await  MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert,response.ErrorMessage));           
         }
 
         public DelegateCommand<ImageModel> ImageCommand
@@ -164,14 +164,14 @@ namespace rentaLix.ViewModels
                                await MopupService.Instance.PushAsync(new ScannerPage(async (result) =>
                                {
                                    IsBusy = true;
-                                   WebServiceResult<HiveUserData> obj = await ApiCall.GetHiveDetailsFromHiveScanApi(result);
+                                   WebServiceResult<HiveUserData> scanResult = await ApiCall.GetHiveDetailsFromHiveScanApi(result);
                                    IsBusy = false;
-                                   if (obj.ErrorCode == 0)
+                                   if (scanResult.ErrorCode == 0)
                                    {
-                                       if (obj.Data.UserID == Data.UserID)
+                                       if (scanResult.Data.UserID == Data.UserID)
                                        {
                                            QrData = result;
-                                           Data =obj.Data;
+                                           Data =scanResult.Data;
                                             CameraItems =new ObservableCollection<ImageModel>
                                             {
                                                 new ImageModel {Icon ="ﻸ", ImageID=1,IsImage=false,ImageData=null,ImageSource=null},
@@ -184,13 +184,13 @@ namespace rentaLix.ViewModels
                                        }
                                        else
                                            await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.Pleasescanagain,
-                                               new Action(async () => { IsBusy = true; await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HelpPage"); IsBusy = false; })));
+                                               async () => { IsBusy = true; await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HelpPage"); IsBusy = false; }));
 
                                    }
-                                   else if (obj.ErrorCode == 1)
+                                   else if (scanResult.ErrorCode == 1)
                                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, AppResources.ApiarycontactBeeWatch));
                                    else
-                                       await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, obj.ErrorMessage));
+                                       await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, scanResult.ErrorMessage));
                                }),true);
 
                                    return;                          
