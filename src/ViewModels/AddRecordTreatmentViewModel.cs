@@ -95,13 +95,13 @@ namespace rentaLix.ViewModels
                     }
 
                     /// Popup For Set Location
-                    await MopupService.Instance.PushAsync(new TreatmentMapPopup(async (x, y) =>
+                    await MopupService.Instance.PushAsync(new TreatmentMapPopup(async (lat, lng) =>
                     {
                         // The map popup is closed first, so any busy state or error alert that
                         // follows is not hidden behind it.
                         await MopupService.Instance.PopAsync();
 
-                        TreatmentModel obj = new TreatmentModel
+                        TreatmentModel treatment = new TreatmentModel
                         {
                             CreatedBy = CommanDetails.UserID,
                             ModifyBy = CommanDetails.UserID,
@@ -109,17 +109,17 @@ namespace rentaLix.ViewModels
                         };
                         // The day is sent twice: once as a DateTime and once as text such as
                         // "05/Mar/2024". The month name comes from the current culture.
-                        obj.strTreatmentDate = obj.TreatmentDate.Value.ToString("dd/MMM/yyyy");
-                        obj.PesticideId = SelectedItem.SourceID;
+                        treatment.strTreatmentDate = treatment.TreatmentDate.Value.ToString("dd/MMM/yyyy");
+                        treatment.PesticideId = SelectedItem.SourceID;
                         // Convert.ToDecimal(string) returns 0 for null; other text that is not a
                         // number was refused before the map was shown.
-                        obj.Hectares = Convert.ToDecimal(this.Hector);
-                        obj.Lat = Convert.ToDecimal(x);
-                        obj.Lng = Convert.ToDecimal(y);
-                        obj.TreatmentTime = this.SelectedTime;
+                        treatment.Hectares = Convert.ToDecimal(this.Hector);
+                        treatment.Lat = Convert.ToDecimal(lat);
+                        treatment.Lng = Convert.ToDecimal(lng);
+                        treatment.TreatmentTime = this.SelectedTime;
 
                         IsBusy = true;
-                        WebServiceResult<bool> res = await ApiCall.AddUpdateTreatment(obj);
+                        WebServiceResult<bool> res = await ApiCall.AddUpdateTreatment(treatment);
                         IsBusy = false;
                         if (res.IsSuccess)
                         {
