@@ -36,10 +36,10 @@ namespace rentaLix.ViewModels
                                 await NavigationPage.GoBackAsync();
                                 break;
                             case "Already":
-                                var obj = new NavigationParameters();
-                                obj.Add("Username", Username);
-                                obj.Add("Message", "1");
-                                await NavigationPage.NavigateAsync("TokenPage", obj);
+                                var haveCodeParams = new NavigationParameters();
+                                haveCodeParams.Add("Username", Username);
+                                haveCodeParams.Add("Message", "1");
+                                await NavigationPage.NavigateAsync("TokenPage", haveCodeParams);
                                 break;
                             case "Username":
                                 if (string.IsNullOrEmpty(Username?.Trim()))
@@ -53,10 +53,10 @@ namespace rentaLix.ViewModels
                                     IsBusy = false;
                                     if (response.IsSuccess)
                                     {
-                                        var obj2 = new NavigationParameters();
-                                        obj2.Add("Username", Username);
-                                        obj2.Add("Message", "0");
-                                        await NavigationPage.NavigateAsync("TokenPage", obj2);
+                                        var codeSentParams = new NavigationParameters();
+                                        codeSentParams.Add("Username", Username);
+                                        codeSentParams.Add("Message", "0");
+                                        await NavigationPage.NavigateAsync("TokenPage", codeSentParams);
 
                                     }
                                     else
