@@ -227,12 +227,12 @@ namespace rentaLix.ViewModels
                 if (!IsPasswordErrorVisible && !IsConfirmPasswordVisible)
                 {
                     IsBusy = true;
-                    ChangePassword x = new ChangePassword();
-                    x.UserName = Username;
-                    x.NewPassword = Password;
-                    x.User_Idx = Preferences.Get("UserID", 0);
-                    x.OldPassword = OldPassword;
-                    var response = await webServiceManager.ChangePassword(x);
+                    ChangePassword changePassword = new ChangePassword();
+                    changePassword.UserName = Username;
+                    changePassword.NewPassword = Password;
+                    changePassword.User_Idx = Preferences.Get("UserID", 0);
+                    changePassword.OldPassword = OldPassword;
+                    var response = await webServiceManager.ChangePassword(changePassword);
                     IsBusy = false;
                     if (response.ErrorCode == 0)
                     {
