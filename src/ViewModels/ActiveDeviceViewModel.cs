@@ -74,11 +74,11 @@ namespace rentaLix.ViewModels
         {
             get
             {
-                return new DelegateCommand<AppTokenModel>(async x => {
+                return new DelegateCommand<AppTokenModel>(async device => {
                 try{
                     // Logging out the active device on this phone clears the stored token and
                     // credentials first, then logs out on the server and returns to login.
-                    if (x.IsActive)
+                    if (device.IsActive)
                     {
                         Preferences.Set("access_token", "");
                         CommanDetails.UserID = 0;
@@ -89,7 +89,7 @@ namespace rentaLix.ViewModels
                         Preferences.Set("UserID", 0);
                         SecureStorage.Default.Remove("Password");
                         Preferences.Set("Name", "");
-                        await ApiCall.LogOutActiveDeviceApi(x.DeviceToken_idx);
+                        await ApiCall.LogOutActiveDeviceApi(device.DeviceToken_idx);
                         await NavigationPage.NavigateAsync("LoginPage");
                     }
                     else
@@ -97,10 +97,10 @@ namespace rentaLix.ViewModels
                         // For another device only the server logout runs, and that row is removed
                         // once the server has logged it out; a failed logout is shown in an alert.
                         IsBusy = true;
-                        var response = await ApiCall.LogOutActiveDeviceApi(x.DeviceToken_idx);
+                        var response = await ApiCall.LogOutActiveDeviceApi(device.DeviceToken_idx);
                         IsBusy = false;
                         if (response.IsSuccess)
-                            DeviceList.Remove(x);
+                            DeviceList.Remove(device);
                         else
                             await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, response.ErrorMessage));
                     }
