@@ -162,16 +162,16 @@ namespace rentaLix.ViewModels
         {
             get
             {
-                return new DelegateCommand<ApriesModel>(async (x) =>
+                return new DelegateCommand<ApriesModel>(async (apiary) =>
                 {
                     // Only apiaries with no hives can be deleted. Any other tap opens the apiary's
                     // details.
-                    if (x.TotalHives == 0)
+                    if (apiary.TotalHives == 0)
                     {
                         await MopupService.Instance.PushAsync(new NewConfirmPopup(AppResources.Confirmation, AppResources.wanttodelete, async () =>
                         {
                             IsBusy = true;
-                            var res = await ApiCall.DeleteApiary(x.ApiaryID);
+                            var res = await ApiCall.DeleteApiary(apiary.ApiaryID);
                             IsBusy = false;
                             // Success here is ErrorCode 0, not IsSuccess.
                             if (res.ErrorCode == 0)
@@ -190,7 +190,7 @@ namespace rentaLix.ViewModels
                     else
                     {
                         IsBusy = true;
-                        await NavigationPage.NavigateAsync("ApiaryDetailsPage", ("obj", x));
+                        await NavigationPage.NavigateAsync("ApiaryDetailsPage", ("obj", apiary));
                         IsBusy = false;
                     }
 
@@ -229,15 +229,15 @@ namespace rentaLix.ViewModels
                         return;
                     }
                     IsBusy = true;
-                    var res = await CommanHelper.GetLocationService();
+                    var location = await CommanHelper.GetLocationService();
                     // A null location ends the command quietly, with IsBusy cleared.
-                    if (res == null)
+                    if (location == null)
                     {
                         IsBusy = false;
                         return;
                     }
-                    lat = res.Item1;
-                    lng = res.Item2;
+                    lat = location.Item1;
+                    lng = location.Item2;
                     await getw3wdata();
                     /// Popup For Set Location
                     await MopupService.Instance.PushAsync(new CreateApiaryPopup(w3wData,async (val) =>
