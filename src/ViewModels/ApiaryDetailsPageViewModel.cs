@@ -95,16 +95,16 @@ namespace rentaLix.ViewModels
         {
             get
             {
-                return new DelegateCommand<HivesQrCodeModel>(async (x) =>
+                return new DelegateCommand<HivesQrCodeModel>(async (hive) =>
                 {
                     // Only hives with a re-inspection due date have a to-do to clear, so taps on
                     // other hives are ignored.
-                    if (x.strReInspectionDueDate == null)
+                    if (hive.strReInspectionDueDate == null)
                         return;
-                    await MopupService.Instance.PushAsync(new NewConfirmPopup(AppResources.ToDo, x.Description, async () =>
+                    await MopupService.Instance.PushAsync(new NewConfirmPopup(AppResources.ToDo, hive.Description, async () =>
                         {
                             IsBusy = true;
-                            WebServiceResult<bool> res = await ApiCall.DeleteToDoReInspectionApi(x.HiveID);
+                            WebServiceResult<bool> res = await ApiCall.DeleteToDoReInspectionApi(hive.HiveID);
                             IsBusy = false;
                             if (res.IsSuccess)
                             {
