@@ -176,9 +176,9 @@ namespace rentaLix.ViewModels
                 {
                     IsNewValidationVisible = false;
                     IsEyeOnOff = true;
-                    Regex regex1 = new Regex("^(?=.*[a-z])(?=.*[A-Z])(?=.*[0-9])(?=.{8,})");
-                    Regex regex2 = new Regex("^(?=.*[a-z])(?=.*[0-9])(?=.*[!@#$%^&*])(?=.{8,})");
-                    if (regex1.IsMatch(password) || regex2.IsMatch(password))
+                    Regex mediumRegex = new Regex("^(?=.*[a-z])(?=.*[A-Z])(?=.*[0-9])(?=.{8,})");
+                    Regex strongRegex = new Regex("^(?=.*[a-z])(?=.*[0-9])(?=.*[!@#$%^&*])(?=.{8,})");
+                    if (mediumRegex.IsMatch(password) || strongRegex.IsMatch(password))
                     {
                         ValidationText = AppResources.Strong;
                         IsValidationPassVisible = true;

@@ -322,9 +322,9 @@ namespace rentaLix.ViewModels
                 {
                     IsEyeOnOff = true;
                     IsPasswordErrorVisible = false;
-                    Regex regex = new Regex("^(?=.*[a-z])(?=.*[A-Z])(?=.*[0-9])(?=.{8,})");
-                    Regex regex2 = new Regex("^(?=.*[a-z])(?=.*[0-9])(?=.*[!@#$%^&*])(?=.{8,})");
-                    if (regex.IsMatch(_Password) || regex2.IsMatch(_Password))
+                    Regex mediumRegex = new Regex("^(?=.*[a-z])(?=.*[A-Z])(?=.*[0-9])(?=.{8,})");
+                    Regex strongRegex = new Regex("^(?=.*[a-z])(?=.*[0-9])(?=.*[!@#$%^&*])(?=.{8,})");
+                    if (mediumRegex.IsMatch(_Password) || strongRegex.IsMatch(_Password))
                     {
                         ValidationText = AppResource.AppResources.Strong;
                         IsValidationPassVisible = true;
