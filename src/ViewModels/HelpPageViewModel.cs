@@ -228,8 +228,8 @@ namespace rentaLix.ViewModels
         public async void Glossary()
         {
             var param = new NavigationParameters();
-            string lng = Preferences.Get("CountryCode", "");
-            string lang = string.IsNullOrEmpty(lng) ? "en" : lng;
+            string countryCode = Preferences.Get("CountryCode", "");
+            string lang = string.IsNullOrEmpty(countryCode) ? "en" : countryCode;
             param.Add("url", Constants.WebUrl + "admin/glossary?Lang=" + lang);
             param.Add("Title", AppResources.Glossary);
             await NavigationPage.NavigateAsync("WebViewPage", param);
@@ -238,8 +238,8 @@ namespace rentaLix.ViewModels
         public async void TroubleShooting()
         {
             var param = new NavigationParameters();
-            string lng = Preferences.Get("CountryCode", "");
-            string lang = string.IsNullOrEmpty(lng) ? "en" : lng;
+            string countryCode = Preferences.Get("CountryCode", "");
+            string lang = string.IsNullOrEmpty(countryCode) ? "en" : countryCode;
             param.Add("url", Constants.WebUrl + "admin/TroubleShooting?lang=" + lang);
             param.Add("Title", AppResources.TroubleShooting);
             await NavigationPage.NavigateAsync("WebViewPage", param);
