@@ -207,9 +207,9 @@ namespace rentaLix.ViewModels
 
                     // Matches the pin label to an apiary by its trimmed name. With no match (the
                     // list has not loaded yet), the tap does nothing.
-                    var res = ApriesList.Where(a => a.ApiaryName.Trim() == x.Trim()).FirstOrDefault();
-                    if (res != null)
-                        TapCommand.Execute(res);
+                    var apiary = ApriesList.Where(a => a.ApiaryName.Trim() == x.Trim()).FirstOrDefault();
+                    if (apiary != null)
+                        TapCommand.Execute(apiary);
                 });
             }
         }
