@@ -67,9 +67,9 @@ namespace rentaLix.ViewModels
         {
             localEnvironmentalHelper = new();
 
-            var VersionNumber = Device.RuntimePlatform == "Android" ? AppInfo.VersionString : AppInfo.BuildString;
+            var versionNumber = Device.RuntimePlatform == "Android" ? AppInfo.VersionString : AppInfo.BuildString;
 
-            AppVersion = "V " + VersionNumber;
+            AppVersion = "V " + versionNumber;
 
             if (Preferences.Get("IsChangeLanguage", false))
             {
@@ -123,8 +123,8 @@ namespace rentaLix.ViewModels
                         switch (x)
                         {
                             case "Login":
-                                var NotificationPermission = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.PostNotifications());
-                                if (NotificationPermission != PermissionStatus.Granted)
+                                var notificationPermission = await CommanHelper.CheckAndRequestPermissionAsync(new Permissions.PostNotifications());
+                                if (notificationPermission != PermissionStatus.Granted)
                                 {
                                     await MopupService.Instance.PushAsync(new AlertPopUpNew(AppResources.Alert,
                                         AppResources.Please_provide_notification_permission, () =>
@@ -174,7 +174,6 @@ namespace rentaLix.ViewModels
                             CurrentVersion = DeviceInfo.VersionString
                         };
                         WebServiceResult<TwoStepAuthModel> res = await ApiCall.UserAuthentication(model);
-                        var result = res;
                         switch (res.ErrorCode)
                         {
                             case 0:
@@ -206,7 +205,7 @@ namespace rentaLix.ViewModels
                                 break;
 
                             default:
-                                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, result.ErrorMessage));
+                                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, res.ErrorMessage));
                                 break;
 
                         }
@@ -258,11 +257,11 @@ namespace rentaLix.ViewModels
             try
             {
                 string mobilemail;
-                if (data.CodeSentOn == 1)
+                if ((VerificationType)data.CodeSentOn == VerificationType.Mobile)
                 {
                     mobilemail = AppResources.A6digitCodeMobileNumber + " " + data.MobileNo;
                 }
-                else if (data.CodeSentOn == 2)
+                else if ((VerificationType)data.CodeSentOn == VerificationType.Email)
                 {
                     mobilemail = AppResources.A6digitCodeMobileEmail + " " + data.email;
                 }
@@ -331,7 +330,7 @@ namespace rentaLix.ViewModels
                         return;
                     }
 
-                    var model1 = new LogOutModel()
+                    var tokenModel = new LogOutModel()
                     {
                         IsCommonPassword = result.Data.IsCommonPassword,
                         DeviceToken = Preferences.Get("NotificationToken", ""),
@@ -349,19 +348,18 @@ namespace rentaLix.ViewModels
                         AppName = AppNames.BeeWatch
 
                     };
-                    var resSavedToken = await ApiCall.SavaAppToken(model1);
-                    WebServiceResult<string> res1 = resSavedToken;
-                    if (res1.ErrorCode == 0)
+                    WebServiceResult<string> tokenResult = await ApiCall.SavaAppToken(tokenModel);
+                    if (tokenResult.ErrorCode == 0)
                     {
                         if (result.Data.IsSignUpCompleted == false)
                         {
                             IsBusy = true;
-                            WebServiceResult<UsersDetailModel> User_info =await ApiCall.FetchUserData(result.Data.User_Idx); ;
-                            WebServiceResult<ObservableCollection<ItemModel>> res2 = await ApiCall.GetCountry();
+                            WebServiceResult<UsersDetailModel> userInfo =await ApiCall.FetchUserData(result.Data.User_Idx); ;
+                            WebServiceResult<ObservableCollection<ItemModel>> countryResult = await ApiCall.GetCountry();
                             IsBusy = false;
-                            ObservableCollection<ItemModel> Countryitems =  res2.Data;
+                            ObservableCollection<ItemModel> countryItems =  countryResult.Data;
 
-                            await MopupService.Instance.PushAsync(new CompleteSignUpPopup(User_info.Data, Countryitems, async x =>
+                            await MopupService.Instance.PushAsync(new CompleteSignUpPopup(userInfo.Data, countryItems, async x =>
                             {
                                 IsBusy = true;
                                 WebServiceResult<object> res = await ApiCall.Update_UserData(x);
@@ -369,7 +367,7 @@ namespace rentaLix.ViewModels
                                 if (res.IsSuccess)
                                 {
                                     await MopupService.Instance.PopAsync();
-                                    Preferences.Set("DeviceIdx", res1.Data);
+                                    Preferences.Set("DeviceIdx", tokenResult.Data);
                                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Success, AppResources.AccountUpdatedSuccessfuly, async () =>
                                     {
                                         if (CommanDetails.UserRole == UserRole.BeeInspector)
@@ -394,7 +392,7 @@ namespace rentaLix.ViewModels
                         }
 
                         IsBusy = true;
-                        Preferences.Set("DeviceIdx", res1.Data);
+                        Preferences.Set("DeviceIdx", tokenResult.Data);
                         IsBusy = true;
                         await ApicallMethod();
                         IsBusy = true;
@@ -424,7 +422,7 @@ namespace rentaLix.ViewModels
                     }
                     else
                     {
-                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, res1.ErrorMessage));
+                        await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, tokenResult.ErrorMessage));
                     }
 
                 }
@@ -472,7 +470,7 @@ namespace rentaLix.ViewModels
                     {
                         LoadingText = AppResources.Pleasewait;
                         IsBusy = true;
-                        WebServiceResult<List<CSelectItem>> res =  Constants.Internet? await ApiCall.GetAppLanguageList(2) : new() {Data = await localEnvironmentalHelper.GetLangugaeList(), ErrorCode = 0};
+                        WebServiceResult<List<CSelectItem>> res =  Constants.Internet? await ApiCall.GetAppLanguageList((int)AppNames.BeeWatch) : new() {Data = await localEnvironmentalHelper.GetLangugaeList(), ErrorCode = 0};
                         IsBusy = false;
                         if (res.IsSuccess)
                         {
@@ -504,7 +502,7 @@ namespace rentaLix.ViewModels
                 if (Constants.Internet)
                 {
                     IsBusy = true;
-                    WebServiceResult<List<CSelectItem>> res = await ApiCall.GetAppLanguageList(2);
+                    WebServiceResult<List<CSelectItem>> res = await ApiCall.GetAppLanguageList((int)AppNames.BeeWatch);
                     IsBusy = false;
                     if (res.IsSuccess)
                     {

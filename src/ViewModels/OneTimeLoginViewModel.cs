@@ -87,19 +87,19 @@ public class OneTimeLoginViewModel : ViewModelBase
                             Platform = Device.RuntimePlatform,
                             CurrentVersion = Device.RuntimePlatform == "Android" ? AppInfo.VersionString : AppInfo.BuildString
                         };
-                        var result1 = await ApiCall.CheckLatestAppVersionAsync(details);
+                        var versionResult = await ApiCall.CheckLatestAppVersionAsync(details);
 
-                        if (result1.Data != null)
+                        if (versionResult.Data != null)
                         {
                             // When an update is available, login does not continue here. IsUpdate
                             // shows the prompt, and UpdateCommand decides what happens next.
-                            if (result1.Data.UpdateAvailable)
+                            if (versionResult.Data.UpdateAvailable)
                             {
                                 IsUpdate = true;
 
                                 // Isrequired starts true and is only ever set false, when the
                                 // server marks the update as required.
-                                if (result1.Data.UpdateRequired)
+                                if (versionResult.Data.UpdateRequired)
                                 {
                                     Isrequired = false;
                                 }
@@ -193,7 +193,7 @@ public class OneTimeLoginViewModel : ViewModelBase
                 }
                 // This registers the device's notification token for the user after login. The
                 // start page is reached only if this call succeeds.
-                var resultToken = new LogOutModel()
+                var tokenModel = new LogOutModel()
                 {
                     IsCommonPassword = result.Data.IsCommonPassword,
                     DeviceToken=Preferences.Get("NotificationToken",""),
@@ -210,16 +210,16 @@ public class OneTimeLoginViewModel : ViewModelBase
                     strCreatedDate = DateTime.Now.ToString("dd-MMM-yyyy hh:mm:ss"),
                     AppName = AppNames.BeeWatch
                 };
-                var LogResult = await ApiCall.SavaAppToken(resultToken);
-                if (LogResult.ErrorCode == 0)
+                var tokenResult = await ApiCall.SavaAppToken(tokenModel);
+                if (tokenResult.ErrorCode == 0)
                 {
                     // The ID returned by the server is stored as DeviceIdx.
-                    Preferences.Set("DeviceIdx", LogResult.Data);
+                    Preferences.Set("DeviceIdx", tokenResult.Data);
                     NavigationPageTask();
                 }
                 else
                 {
-                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Failed, LogResult.ErrorMessage));
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Failed, tokenResult.ErrorMessage));
                     await NavigationPage.NavigateAsync("/LoginPage");
                 }
             }

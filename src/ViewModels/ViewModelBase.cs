@@ -499,9 +499,9 @@ namespace rentaLix.ViewModels
                     }
                     await ApicallMethod();
                 }
-                catch (Exception eer)
+                catch (Exception ex)
                 {
-                    Console.WriteLine(eer.Message);
+                    Console.WriteLine(ex.Message);
                 }
                 finally
                 {
@@ -526,7 +526,7 @@ namespace rentaLix.ViewModels
                   {
                       await MopupService.Instance.PopAsync();
                       IsBusy = true;
-                      var res = await ApiCall.Enable2StepVerificationCode(Microsoft.Maui.Storage.Preferences.Get("UserID", 0), 3);
+                      var res = await ApiCall.Enable2StepVerificationCode(Microsoft.Maui.Storage.Preferences.Get("UserID", 0), (int)VerificationType.Both);
                       IsBusy = false;
                       if (res.IsSuccess)
                       {
