@@ -58,13 +58,13 @@ namespace rentaLix.ViewModels
         /// </summary>
         public async void TakeHiveId()
         {
-            await MopupService.Instance.PushAsync(new GetHivePopUp( async (y) =>
+            await MopupService.Instance.PushAsync(new GetHivePopUp( async (hiveNumber) =>
             {
-                ServiceConfiguration.Constants.ScanData = y;
+                ServiceConfiguration.Constants.ScanData = hiveNumber;
                 if (CommanDetails.UserRole == ServiceConfiguration.UserRole.BeeInspector)
-                    await InspectionPage(y);
+                    await InspectionPage(hiveNumber);
                 else if (CommanDetails.UserRole == ServiceConfiguration.UserRole.ProfessionalBeeKeeper)
-                    await GoToHiveHistory(y);
+                    await GoToHiveHistory(hiveNumber);
              
                  // LongPress is cleared only after routing completes, on both confirm and cancel.
                  LongPress = false;
@@ -126,7 +126,7 @@ namespace rentaLix.ViewModels
                         await MopupService.Instance.PushAsync(new NewConfirmPopupYesNo(AppResources.Alert, AppResources.ThishivehasZeroColonies, async () =>
                         {
                             await NavigationPage.NavigateAsync("AddHivePage",
-                    ("Hive", (object)data.Data));
+                    ("Hive", data.Data));
                         }, async () =>
                         {
                             // Declining to add the hive still continues to the to-do list and then
@@ -150,9 +150,9 @@ namespace rentaLix.ViewModels
                                     return;
                                 }
 
-                                var y = await CommanHelper.CameraService(false);
+                                var photo = await CommanHelper.CameraService(false);
                                 await MopupService.Instance.PopAsync();
-                                if (y != null)
+                                if (photo != null)
                                 {
                                     // Only the first item of the camera result is uploaded as the
                                     // picture bytes; the popup is popped before the upload, so the
@@ -160,7 +160,7 @@ namespace rentaLix.ViewModels
                                     TakePictureModel takePicture = new TakePictureModel
                                     {
                                         HiveID = data.Data.HiveID,
-                                        HivePictureData = y.Item1,
+                                        HivePictureData = photo.Item1,
                                         CreatedBy = CommanDetails.UserID,
                                         UniqueID = Guid.NewGuid()
                                     };
@@ -178,7 +178,7 @@ namespace rentaLix.ViewModels
                                             await MopupService.Instance.PushAsync(new HiveInformationPopup(data.Data, async (z) =>
                                             {
                                                 await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                                 ("Hive", (object)data.Data));
+                                                 ("Hive", data.Data));
                                             }));
                                         }));
                                     }
@@ -188,7 +188,7 @@ namespace rentaLix.ViewModels
                                         await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Alert, value.ErrorMessage));
                                     }
                                 }
-                                y = null;
+                                photo = null;
                             }
                             else
                             {
@@ -212,7 +212,7 @@ namespace rentaLix.ViewModels
                                     await MopupService.Instance.PushAsync(new HiveInformationPopup(data.Data, async (z) =>
                                     {
                                         await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                         ("Hive", (object)data.Data));
+                                         ("Hive", data.Data));
                                     }));
                                 }
                             }
@@ -227,7 +227,7 @@ namespace rentaLix.ViewModels
                 else if (data.ErrorCode == 1)
                 {
                     await NavigationPage.NavigateAsync("AddHivePage",
-                     ("Hive", (object)data.Data));
+                     ("Hive", data.Data));
                 }
                 else if (data.ErrorCode == 2)
                 {
@@ -257,16 +257,16 @@ namespace rentaLix.ViewModels
                 var offLineHiveData = await localEnvironmentalHelper.Get_Offline_ScanData_FromLocalDB();
                 if (offLineHiveData.Count > 0)
                 {
-                    HivesQrCodeModel? Result = await localEnvironmentalHelper.Check_offline_ScanInDB(HiveNumber);
+                    HivesQrCodeModel? offlineHive = await localEnvironmentalHelper.Check_offline_ScanInDB(HiveNumber);
 
-                    if (Result != null)
+                    if (offlineHive != null)
                     {
                         // Offline, a hive with zero colonies goes straight to AddHivePage without
                         // the confirmation that is shown online, and no picture check is made.
-                        if (Result.Colonies == 0)
+                        if (offlineHive.Colonies == 0)
                         {
                             await NavigationPage.NavigateAsync("AddHivePage",
-                     ("Hive", (object)Result));
+                     ("Hive", offlineHive));
                         }
                         else
                         {
@@ -274,12 +274,12 @@ namespace rentaLix.ViewModels
                             // every instance of this class.
                             ScanHive = HiveNumber;
 
-                            DotoListModel? Result1 = await localEnvironmentalHelper.Search_offline_ToDoInDB(Result.QrCodeData);
-                            if (Result1 != null)
+                            DotoListModel? savedTodo = await localEnvironmentalHelper.Search_offline_ToDoInDB(offlineHive.QrCodeData);
+                            if (savedTodo != null)
                             {
-                                ObservableCollection<DotoListModel> model = new ObservableCollection<DotoListModel>();
-                                model.Add(Result1);
-                                await MopupService.Instance.PushAsync(new ToDoPopUp(model, async (z) =>
+                                ObservableCollection<DotoListModel> todos = new ObservableCollection<DotoListModel>();
+                                todos.Add(savedTodo);
+                                await MopupService.Instance.PushAsync(new ToDoPopUp(todos, async (z) =>
                                 {
                                     if (z == "Delete")
                                     {
@@ -288,30 +288,30 @@ namespace rentaLix.ViewModels
                                         // the delete finishes.
                                         await Task.Run(async () =>
                                         {
-                                            await localEnvironmentalHelper.DeleteSavedListToDo(Result1);
+                                            await localEnvironmentalHelper.DeleteSavedListToDo(savedTodo);
                                         });
-                                        await MopupService.Instance.PushAsync(new HiveInformationPopup(Result, async (y) =>
+                                        await MopupService.Instance.PushAsync(new HiveInformationPopup(offlineHive, async (y) =>
                                         {
                                             await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                             ("Hive", (object)Result)); ;
+                                             ("Hive", offlineHive)); ;
                                         }));
                                     }
                                     else  // "Ignore"
                                     {
-                                        await MopupService.Instance.PushAsync(new HiveInformationPopup(Result, async (x) =>
+                                        await MopupService.Instance.PushAsync(new HiveInformationPopup(offlineHive, async (x) =>
                                         {
                                             await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                             ("Hive", (object)Result)); ;
+                                             ("Hive", offlineHive)); ;
                                         }));
                                     }
                                 }));
                             }
                             else
                             {
-                                await MopupService.Instance.PushAsync(new HiveInformationPopup(Result, async (x) =>
+                                await MopupService.Instance.PushAsync(new HiveInformationPopup(offlineHive, async (x) =>
                                 {
                                     await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                     ("Hive", (object)Result)); ;
+                                     ("Hive", offlineHive)); ;
                                 }));
                             }
                         }
@@ -362,7 +362,7 @@ namespace rentaLix.ViewModels
                                         await MopupService.Instance.PushAsync(new HiveInformationPopup(data, async (y) =>
                                         {
                                             await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                             ("Hive", (object)data)); ;
+                                             ("Hive", data)); ;
                                         }));
                                 }
                                 else  // "Ignore"
@@ -370,7 +370,7 @@ namespace rentaLix.ViewModels
                                     await MopupService.Instance.PushAsync(new HiveInformationPopup(data, async (x) =>
                                     {
                                         await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                         ("Hive", (object)data)); ;
+                                         ("Hive", data)); ;
                                     }));
                                 }
                             }));
@@ -380,7 +380,7 @@ namespace rentaLix.ViewModels
                             await MopupService.Instance.PushAsync(new HiveInformationPopup(data, async (x) =>
                             {
                                 await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/HiveTaskPage",
-                                 ("Hive", (object)data)); ;
+                                 ("Hive", data)); ;
                             }));
                         }
                     }
