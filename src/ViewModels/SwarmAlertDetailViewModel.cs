@@ -19,7 +19,7 @@ namespace rentaLix.ViewModels
 
         public List<string> _CollectionImageList;
         private MessageModel _MessageModel;
-        private SwarmAlertDetailModel _obj;
+        private SwarmAlertDetailModel _AlertDetail;
         private bool _IsImageAvilable;
         private bool _IsNote;
         private bool _IsAdopt;
@@ -44,11 +44,11 @@ namespace rentaLix.ViewModels
 
             set => SetProperty(ref _MessageModel, value);
         }
-        public SwarmAlertDetailModel obj
+        public SwarmAlertDetailModel AlertDetail
         {
-            get => _obj;
+            get => _AlertDetail;
 
-            set => SetProperty(ref _obj, value);
+            set => SetProperty(ref _AlertDetail, value);
         }
         public bool IsImageAvilable
         {
@@ -140,13 +140,13 @@ namespace rentaLix.ViewModels
                         }
                         CollectionImageList = response.Data.NewImageUrl;
                     }
-                    obj = response.Data;
-                    Name = obj.PName;
-                    Number = obj.PTelephone;
-                    Note = obj.Note;
+                    AlertDetail = response.Data;
+                    Name = AlertDetail.PName;
+                    Number = AlertDetail.PTelephone;
+                    Note = AlertDetail.Note;
                     // A missing image list counts as no images.
-                    IsImageAvilable = obj.ImagesList?.Count > 0;
-                    IsNote = !string.IsNullOrEmpty(obj.Note);
+                    IsImageAvilable = AlertDetail.ImagesList?.Count > 0;
+                    IsNote = !string.IsNullOrEmpty(AlertDetail.Note);
                 }
                 catch (Exception)
                 {
@@ -187,7 +187,7 @@ namespace rentaLix.ViewModels
                     {
                         // With no loaded detail the dialer is opened with null, and any dialer
                         // failure is only written to the console.
-                        PhoneDialer.Open(obj?.PTelephone?.ToString());
+                        PhoneDialer.Open(AlertDetail?.PTelephone?.ToString());
                     }
                     catch (Exception ex)
                     {
@@ -202,10 +202,10 @@ namespace rentaLix.ViewModels
             {
                 return new DelegateCommand(() =>
                 {
-                    // Nothing opens until GetData has set obj.
-                    if (obj == null)
+                    // Nothing opens until GetData has set AlertDetail.
+                    if (AlertDetail == null)
                         return;
-                    Map.OpenAsync(new Location { Latitude = (double)obj.Latitude, Longitude = (double)obj.Longitude });
+                    Map.OpenAsync(new Location { Latitude = (double)AlertDetail.Latitude, Longitude = (double)AlertDetail.Longitude });
                 });
             }
         }
@@ -229,7 +229,7 @@ namespace rentaLix.ViewModels
                               await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/SwarmPage");
 
                               var cancellationTokenSource = new CancellationTokenSource();
-                              await Toast.Make(AppResources.ThankyouforAdoptingthisswarm, ToastDuration.Short, Convert.ToDouble(14)).Show(cancellationTokenSource.Token);
+                              await Toast.Make(AppResources.ThankyouforAdoptingthisswarm, ToastDuration.Short, 14).Show(cancellationTokenSource.Token);
                           }
                           else
                           {

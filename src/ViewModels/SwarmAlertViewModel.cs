@@ -227,7 +227,7 @@ namespace rentaLix.ViewModels
                             await NavigationPage.GoBackAsync();
 
                             var cancellationTokenSource = new CancellationTokenSource();
-                            await Toast.Make(AppResources.SwarmAlertnotified, ToastDuration.Short, Convert.ToDouble(14)).Show(cancellationTokenSource.Token);
+                            await Toast.Make(AppResources.SwarmAlertnotified, ToastDuration.Short, 14).Show(cancellationTokenSource.Token);
 
                         }
                         else

@@ -46,11 +46,11 @@ public partial class SwarmAlertDetailsPage : ContentPage
         {
             Model = this.BindingContext as SwarmAlertDetailViewModel;
             await Model.GetData();
-            if (Model.obj != null)
+            if (Model.AlertDetail != null)
             {
                 // Coordinates of exactly 0,0 are treated as having no location, so the map is
                 // hidden.
-                if (Model.obj.Latitude == 0 && Model.obj.Longitude == 0)
+                if (Model.AlertDetail.Latitude == 0 && Model.AlertDetail.Longitude == 0)
                 {
                     MapGrid.IsVisible = false;
                 }
@@ -60,10 +60,10 @@ public partial class SwarmAlertDetailsPage : ContentPage
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
                         MapGrid.IsVisible = true;
-                        map.Pins.Add(new Pin() { Label = "My Location", Position = new Position((double)Model.obj.Latitude, (double)Model.obj.Longitude) });
+                        map.Pins.Add(new Pin() { Label = "My Location", Position = new Position((double)Model.AlertDetail.Latitude, (double)Model.AlertDetail.Longitude) });
                         // Zooms to a 0.5 km radius around the alert point, closer than the 5 km
                         // used for apiaries.
-                        map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position((double)Model.obj.Latitude, (double)Model.obj.Longitude), Distance.FromKilometers(0.5)), true);
+                        map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position((double)Model.AlertDetail.Latitude, (double)Model.AlertDetail.Longitude), Distance.FromKilometers(0.5)), true);
                     });
                 }
             }            
