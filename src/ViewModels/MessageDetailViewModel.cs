@@ -194,7 +194,7 @@ namespace rentaLix.ViewModels
                         // The finally block below runs as soon as the popup is pushed, not after
                         // the user confirms. CanExecute is therefore restored before the delete
                         // happens.
-                        await MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.NewConfirmPopup(AppResource.AppResources.Confirmation, AppResource.AppResources.wanttodelete, new System.Action(async () =>
+                        await MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.NewConfirmPopup(AppResource.AppResources.Confirmation, AppResource.AppResources.wanttodelete, async () =>
                         {
                             IsBusy = true;
                             LoadingText = AppResource.AppResources.DeletingMessages;
@@ -218,7 +218,7 @@ namespace rentaLix.ViewModels
                                 await _navigationService.NavigateAsync("/DashBoardPage/NavigationPage/MessagePage",
                                                                    (nameof(AppResource.AppResources.Type), AppResource.AppResources.Outboxx));
                             return;
-                        }), "Yes", "No"));
+                        }, "Yes", "No"));
                         return;
                     }
                     catch (Exception)
@@ -246,18 +246,18 @@ namespace rentaLix.ViewModels
                         {
                             // The image is cached for one day (TimeSpan 1,0,0,0). new Uri throws
                             // on a relative or malformed URL, and the catch block swallows it.
-                            var Image = new UriImageSource
+                            var imageSource = new UriImageSource
                             {
                                 Uri = new Uri(ImageUrl),
                                 CachingEnabled = true,
                                 CacheValidity = new System.TimeSpan(1, 0, 0, 0)
                             };
-                            NavigationParameters Parameters = new NavigationParameters();
-                            Parameters.Add("Image", Image);
-                            Parameters.Add("Title", AppResource.AppResources.Image);
+                            NavigationParameters parameters = new NavigationParameters();
+                            parameters.Add("Image", imageSource);
+                            parameters.Add("Title", AppResource.AppResources.Image);
                             // This call is not awaited, so the finally block re-enables commands
                             // before navigation completes.
-                            _navigationService.NavigateAsync("ImagePage", Parameters);
+                            _navigationService.NavigateAsync("ImagePage", parameters);
                         }
                         return;
                     }

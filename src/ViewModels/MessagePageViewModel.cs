@@ -95,8 +95,8 @@ namespace rentaLix.ViewModels
             {
                 // Only the value "Outboxx" selects Sent. Any other value, or a missing "Type",
                 // falls back to the inbox.
-                var test = parameters["Type"] as string == AppResource.AppResources.Outboxx;
-                if (test)
+                var isSent = parameters["Type"] as string == AppResource.AppResources.Outboxx;
+                if (isSent)
                 {
                     MessageTypeCommand.Execute(AppResource.AppResources.Sent);
                 }
@@ -201,7 +201,7 @@ namespace rentaLix.ViewModels
                     try
                     {
                         IsExpanded=CanExecute = false;
-                        await MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.NewConfirmPopup(AppResource.AppResources.Confirmation, AppResource.AppResources.wanttodelete, new System.Action(async () =>
+                        await MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.NewConfirmPopup(AppResource.AppResources.Confirmation, AppResource.AppResources.wanttodelete, async () =>
 
                         {
 
@@ -228,7 +228,7 @@ namespace rentaLix.ViewModels
                                 IsBusy= false;
                             }
                             return;
-                        }), "Yes", "No"));
+                        }, "Yes", "No"));
                         return;
                     }
                     catch (Exception)

@@ -244,8 +244,8 @@ namespace rentaLix.ViewModels
                                         await _navigationService.NavigateAsync("/DashBoardPage/NavigationPage/MessagePage", (("Type", AppResources.Inbox)));
                                     else
                                         await _navigationService.NavigateAsync("/DashBoardPage/NavigationPage/MessagePage", (("Type", AppResources.Outboxx)));
-                                    CancellationTokenSource _Value = new CancellationTokenSource();
-                                    await Toast.Make(AppResources.ThankYouRespond, CommunityToolkit.Maui.Core.ToastDuration.Short, 14).Show(_Value.Token);
+                                    CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
+                                    await Toast.Make(AppResources.ThankYouRespond, CommunityToolkit.Maui.Core.ToastDuration.Short, 14).Show(cancellationTokenSource.Token);
 
 
                                 }
@@ -287,7 +287,7 @@ namespace rentaLix.ViewModels
                 {
                     if (z == "subject")
                     {
-                        List<ItemModel> Groups = new List<ItemModel>()
+                        List<ItemModel> subjects = new List<ItemModel>()
                         {
                             new ItemModel(){ Text = AppResources.Issue, Value = "4"},
                             new ItemModel(){ Text = AppResources.Feedback, Value = "3"},
@@ -295,7 +295,7 @@ namespace rentaLix.ViewModels
                         };
                         // The callback parses the chosen item's Value as a byte, so every item's
                         // Value must be a numeric string from 0 to 255.
-                        await MopupService.Instance.PushAsync(new TreatmentListPopup(Groups, (x) =>
+                        await MopupService.Instance.PushAsync(new TreatmentListPopup(subjects, (x) =>
                         {
                             var item = x as ItemModel;
                             Subject = item.Text;
