@@ -62,15 +62,15 @@ namespace rentaLix.ViewModels
         public DelegateCommand SaveCommand => new DelegateCommand(async () =>
         {
            
-            var Picture = new TakePictureModel();
+            var picture = new TakePictureModel();
             // Requires Initialize to have received a hive; HivesData is null otherwise.
-            Picture.HiveID = HivesData.HiveID;
-            Picture.HivePictureData = Image.Item1;
-            Picture.CreatedBy = CommanDetails.UserID;
+            picture.HiveID = HivesData.HiveID;
+            picture.HivePictureData = Image.Item1;
+            picture.CreatedBy = CommanDetails.UserID;
             // A new GUID is made on every save, so each press of save sends a separate upload.
-            Picture.UniqueID = Guid.NewGuid();
+            picture.UniqueID = Guid.NewGuid();
              IsBusy = true;
-            var response = await ApiCall.PostHiveImageUrl(Picture);
+            var response = await ApiCall.PostHiveImageUrl(picture);
             IsBusy = false;
             if (response.IsSuccess)
             {

@@ -171,9 +171,9 @@ namespace rentaLix.ViewModels
                         if (Constants.Internet)
                         {
                             IsBusy = true;
-                            WebServiceResult<int> result1 = await ApiCall.AddApiaryInspectionProAPI(model);
+                            WebServiceResult<int> result = await ApiCall.AddApiaryInspectionProAPI(model);
                             IsBusy = false;
-                            if (result1.IsSuccess == true)
+                            if (result.IsSuccess == true)
                             {
                                 // Navigation back happens before the toast, so the toast shows
                                 // over the previous page.
@@ -183,7 +183,7 @@ namespace rentaLix.ViewModels
                             }
                             else
                             {
-                                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, result1.ErrorMessage, null));
+                                await MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, result.ErrorMessage, null));
                             }
                         }
                         else
@@ -204,7 +204,7 @@ namespace rentaLix.ViewModels
                             // The index entry below is written only when the inspection insert
                             // returns 1, so no index row is left without matching data.
                             var resultLocal = await localEnvironmentalHelper.AddInspectionInLocalDb(model);
-                            LocalDBIndexModel model1 = new LocalDBIndexModel()
+                            LocalDBIndexModel indexModel = new LocalDBIndexModel()
                             {
                                 IndexID = Guid.NewGuid(),
                                 Type = "Inspection",
@@ -212,7 +212,7 @@ namespace rentaLix.ViewModels
                                 UniqueID = model.UniqueID
                             };
                             if (resultLocal == 1)
-                                await localEnvironmentalHelper.AddLocalDBIndex(model1);
+                                await localEnvironmentalHelper.AddLocalDBIndex(indexModel);
                             IsBusy = false;
                             // Only a result of exactly 1 counts as success; navigation back waits
                             // until the user dismisses the success popup.

@@ -34,7 +34,7 @@ namespace rentaLix.ViewModels
         private string emergencyno1;
         private string emergencyno2;
 
-        private UserDetailsModel obj;
+        private UserDetailsModel userDetails;
         #endregion
 
         #region Properties
@@ -122,13 +122,13 @@ namespace rentaLix.ViewModels
         #endregion
         /// <summary>
         /// Details are loaded only when Constants.Internet is true; otherwise every field stays
-        /// empty and obj stays null, so Edit then passes null.
+        /// empty and userDetails stays null, so Edit then passes null.
         /// </summary>
         public async override void Initialize(INavigationParameters parameters)
         {
             if (Constants.Internet == true)
             {
-                obj = new UserDetailsModel();
+                userDetails = new UserDetailsModel();
                 await getUserData();
             }
 
@@ -142,14 +142,14 @@ namespace rentaLix.ViewModels
             {
                 // The loading work runs on a thread-pool thread, so the bound properties are set
                 // and the popup is pushed off the UI thread.
-                var obj1 = Task.Run(async () =>
+                var loadTask = Task.Run(async () =>
                 {
                     IsBusy = true;
                     var result = await ApiCall.GetUserDetails(Preferences.Get("UserID", 0));
 
                     if (result.ErrorCode == 0)
                     {
-                        obj = result.Data;
+                        userDetails = result.Data;
                         Name = result.Data.FName + " " + result.Data.LName;
                         Address1 = result.Data.AddressLine1;
                         ZipCode = result.Data.ZipCode;
@@ -187,7 +187,7 @@ namespace rentaLix.ViewModels
 
                 // Any exception is swallowed, and then IsBusy is not reset because this line is
                 // skipped.
-                await Task.WhenAll(obj1);
+                await Task.WhenAll(loadTask);
                 IsBusy = false;
             }
             catch (Exception)
@@ -265,7 +265,7 @@ namespace rentaLix.ViewModels
             {
                 return new DelegateCommand(async () =>
                 {
-                    await NavigationPage.NavigateAsync("EditAccount", ("EditModel", obj));
+                    await NavigationPage.NavigateAsync("EditAccount", ("EditModel", userDetails));
                     return;
                 });
             }

@@ -80,14 +80,14 @@ namespace rentaLix.ViewModels
         {
             get
             {
-                return new DelegateCommand<HelpModel>(async (y) =>
+                return new DelegateCommand<HelpModel>(async (help) =>
                 {
                     // Whatever imgUrl is chosen, the page is sent the fixed image URI below; only
                     // Title comes from the chosen item.
                     string imgUrl = string.Empty;
                     IsBusy = true;
-                    // y must not be null; an Id with no case leaves imgUrl empty.
-                    switch (y.Id)
+                    // help must not be null; an Id with no case leaves imgUrl empty.
+                    switch (help.Id)
                     {
                         case 1:
                             if (CommanDetails.UserRole == UserRole.ByStander)
@@ -147,7 +147,7 @@ namespace rentaLix.ViewModels
 
                     NavigationParameters param = new NavigationParameters();
                     param.Add("Image", ImageSource.FromUri(new Uri("https://image.shutterstock.com/image-vector/not-available-grunge-rubber-stamp-600w-549465907.jpg")));
-                    param.Add("Title", y.Name);
+                    param.Add("Title", help.Name);
                     // If navigation throws, IsBusy stays true because the reset below is skipped.
                     await NavigationPage.NavigateAsync("ImagePage", param);
                     IsBusy = false;

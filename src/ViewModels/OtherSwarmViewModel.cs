@@ -239,17 +239,17 @@ public class OtherSwarmViewModel : ViewModelBase
                 }
                 // The coordinates are reverse-geocoded, and the first placemark's postcode fills
                 // the field.
-                var location = await Geocoding.GetPlacemarksAsync(new Location()
+                var placemarks = await Geocoding.GetPlacemarksAsync(new Location()
                 {
                     Latitude = Convert.ToDouble( Location.Item1),
                     Longitude = Convert.ToDouble(Location.Item2),
                 });
-                if (location == null)
+                if (placemarks == null)
                 {
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Failed, AppResource.AppResources.UnableTogetPostal));
                     return;
                 }
-                PostCode = location?.FirstOrDefault().PostalCode;
+                PostCode = placemarks?.FirstOrDefault().PostalCode;
                 LButtonColor = Colors.Green.ToHex();
                 IsLocation = true;
                 // The manual postcode icon is disabled while the postcode comes from GPS.
@@ -290,17 +290,17 @@ public class OtherSwarmViewModel : ViewModelBase
                 {
                     return;
                 }
-                var location = await Geocoding.GetPlacemarksAsync(new Location()
+                var placemarks = await Geocoding.GetPlacemarksAsync(new Location()
                 {
                     Latitude = Convert.ToDouble(DestinationLocation.Item1),
                     Longitude = Convert.ToDouble(DestinationLocation.Item2),
                 });
-                if (location == null)
+                if (placemarks == null)
                 {
                     await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Failed, AppResource.AppResources.UnableTogetPostal));
                     return;
                 }
-                DestinationPostCode = location?.FirstOrDefault().PostalCode;
+                DestinationPostCode = placemarks?.FirstOrDefault().PostalCode;
                 DButtonColor = Colors.Green.ToHex();
                 DPostCodeIconEnable = false;
                 IsDLocation = true;
@@ -399,9 +399,9 @@ public class OtherSwarmViewModel : ViewModelBase
                 }
                 IsBusy = true;
                 LoadingText =AppResource.AppResources.Pleasewait;
-                var apkResponse = await ApiCall.OtherSwarms(otherSwarmsModel);
+                var response = await ApiCall.OtherSwarms(otherSwarmsModel);
                 IsBusy = false;
-                if (apkResponse.IsSuccess)
+                if (response.IsSuccess)
                 {
                     // The toast is shown after navigating back, so it appears over the previous
                     // page.
@@ -411,7 +411,7 @@ public class OtherSwarmViewModel : ViewModelBase
                 }
                 else
                 {
-                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, apkResponse.ErrorMessage));
+                    await MopupService.Instance.PushAsync(new AlertPop_Up(AppResource.AppResources.Alert, response.ErrorMessage));
                 }
             }
         }

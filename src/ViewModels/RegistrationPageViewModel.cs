@@ -145,8 +145,8 @@ namespace rentaLix.ViewModels
                     }
                     else
                     {
-                        bool IsMatch = Regex.IsMatch(_Email, @"^([a-zA-Z0-9_\-\.]+)@([a-zA-Z0-9_\-\.]+)\.([a-zA-Z]{2,5})$");
-                        if (IsMatch)
+                        bool isMatch = Regex.IsMatch(_Email, @"^([a-zA-Z0-9_\-\.]+)@([a-zA-Z0-9_\-\.]+)\.([a-zA-Z]{2,5})$");
+                        if (isMatch)
                         {
                             IsEmail = false;
                         }
@@ -274,16 +274,16 @@ namespace rentaLix.ViewModels
                 LoadingText = AppResources.Searching_country_code;
                 // The country is identified by the numeric Value of the item chosen in the popup.
                 // Only the first returned entry is used as the dialling code.
-                WebServiceResult<System.Collections.Generic.List<CSelectItem>> GetCountryModel = await ApiCall.CountryCode(x);
+                WebServiceResult<System.Collections.Generic.List<CSelectItem>> codeResult = await ApiCall.CountryCode(x);
                 IsBusy = false;
-                if (GetCountryModel != null && GetCountryModel.IsSuccess)
+                if (codeResult != null && codeResult.IsSuccess)
                 {
-                    Ccode = GetCountryModel.Data[0].Text;
+                    Ccode = codeResult.Data[0].Text;
                     CountryCod = Ccode;
                 }
                 else
                 {
-                    await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, GetCountryModel?.ErrorMessage, null));
+                    await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, codeResult?.ErrorMessage, null));
                 }
             }
             catch (Exception){}
@@ -338,12 +338,12 @@ namespace rentaLix.ViewModels
             try
             {
                 IsBusy = true;
-                WebServiceResult<ObservableCollection<ItemModel>> GetCLocationModel = await ApiCall.GetCountry();
+                WebServiceResult<ObservableCollection<ItemModel>> countryResult = await ApiCall.GetCountry();
                 IsBusy = false;
-                CountryList = GetCLocationModel.Data;
-                if (!GetCLocationModel.IsSuccess)
+                CountryList = countryResult.Data;
+                if (!countryResult.IsSuccess)
                 {
-                    await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, GetCLocationModel.ErrorMessage, null));
+                    await Mopups.Services.MopupService.Instance.PushAsync(new AlertPop_Up(AppResources.Failed, countryResult.ErrorMessage, null));
                 }
             }
             catch (Exception)

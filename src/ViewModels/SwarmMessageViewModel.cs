@@ -24,7 +24,7 @@ namespace rentaLix.ViewModels
 
         private int _PageIndex;
         private int _TotalCount=20;
-        private ObservableCollection<MessageModel> item = new ObservableCollection<MessageModel>();
+        private ObservableCollection<MessageModel> _ItemList = new ObservableCollection<MessageModel>();
         private bool _IsRefresh;
         private MessageModel _SelectedItem;
         #endregion
@@ -57,9 +57,9 @@ namespace rentaLix.ViewModels
         
         public ObservableCollection<MessageModel> ItemList
         {
-            get => item;
+            get => _ItemList;
 
-            set => SetProperty(ref item, value);
+            set => SetProperty(ref _ItemList, value);
         }
 
         #endregion

@@ -145,8 +145,8 @@ namespace rentaLix.ViewModels
                     // A direct cast, so a missing key or a non-int value throws here. With async
                     // void, that exception is not caught by the caller.
                     int SwarmID = (int)parameters["SwarmID"];
-                    string SwarmType = (string)parameters["x"]; //this is for response type
-                    await getAreaUserAndNumber(SwarmID, 0, SwarmType);
+                    string responseType = (string)parameters["x"]; //this is for response type
+                    await getAreaUserAndNumber(SwarmID, 0, responseType);
                 }
                 else
                 {
@@ -162,7 +162,7 @@ namespace rentaLix.ViewModels
         /// Shows the no-th collection request in the area for this swarm. Each "show next" pops the
         /// popup and calls again with no + 1, so the requests are walked one at a time.
         /// </summary>
-        private async Task getAreaUserAndNumber(int SwarmID, int no, string SwarmType)
+        private async Task getAreaUserAndNumber(int SwarmID, int no, string responseType)
         {
             try
             {
@@ -178,7 +178,7 @@ namespace rentaLix.ViewModels
 
                         // A response type of "0" is reported as unsuccessful; any other value,
                         // including null, as successful.
-                        var message = SwarmType == "0"  ? AppResource.unsuccessfully : AppResource.successfully;
+                        var message = responseType == "0"  ? AppResource.unsuccessfully : AppResource.successfully;
                         await NavigationPage.NavigateAsync("/DashBoardPage/NavigationPage/SwarmPage");
                         await CommunityToolkit.Maui.Alerts.Toast.Make($"{AppResource.Swarmcollected} {message} {AppResource.at} {DateTime.Now.ToString("h:mm tt")}!", CommunityToolkit.Maui.Core.ToastDuration.Short, 14).Show(cancellationTokenSource.Token);
                     }
@@ -206,7 +206,7 @@ namespace rentaLix.ViewModels
                                 // sees the next index. Each level of recursion waits inside the
                                 // previous popup's callback.
                                 no++;
-                                await getAreaUserAndNumber(SwarmID, no, SwarmType);
+                                await getAreaUserAndNumber(SwarmID, no, responseType);
                             }, async () =>
                             {
                                 // Marks the currently shown request as satisfying this swarm,

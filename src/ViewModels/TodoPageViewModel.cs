@@ -19,11 +19,11 @@ namespace rentaLix.ViewModels
 		private readonly LocalEnvironmentalHelper localEnvironmentalHelper;
 		public ObservableCollection<DotoListModel> ItemList
 		{
-			get { return item; }
-			set { SetProperty(ref item, value); }
+			get { return _ItemList; }
+			set { SetProperty(ref _ItemList, value); }
 		}
 
-		private ObservableCollection<DotoListModel> item = new ObservableCollection<DotoListModel>();
+		private ObservableCollection<DotoListModel> _ItemList = new ObservableCollection<DotoListModel>();
 		public TodoPageViewModel(INavigationService navigationService) : base(navigationService)
 		{
 			localEnvironmentalHelper = new LocalEnvironmentalHelper();
@@ -59,12 +59,12 @@ namespace rentaLix.ViewModels
 				else
 				{
 
-					var List = await localEnvironmentalHelper.GetToDoSavedList_FromLocalDB();
-					if (List.Count > 0)
+					var savedTodos = await localEnvironmentalHelper.GetToDoSavedList_FromLocalDB();
+					if (savedTodos.Count > 0)
 					{
 						// Items are added to the existing collection instead of replacing it, so
 						// calling this again offline would duplicate entries.
-						foreach (var item in List)
+						foreach (var item in savedTodos)
 						{
 							ItemList.Add(item);
 						}

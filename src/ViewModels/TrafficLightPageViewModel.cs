@@ -82,18 +82,18 @@ namespace rentaLix.ViewModels
         });
 
         public string TreatmentID { get; private set; }
-        public override async void Initialize(INavigationParameters Parameters)
+        public override async void Initialize(INavigationParameters parameters)
         {
             try
             {
                 IsBusy = true;
-                if ((Parameters).Count != 0)
+                if (parameters.Count != 0)
                 {
-                    Title = Parameters["Title"] as string;
-                    TreatmentID = Parameters["TreatmentId"] as string;
+                    Title = parameters["Title"] as string;
+                    TreatmentID = parameters["TreatmentId"] as string;
                     // Both branches make the same call with the same TreatmentId value; IsMap only
                     // chooses which branch runs.
-                    if (Convert.ToBoolean(Parameters["IsMap"]))
+                    if (Convert.ToBoolean(parameters["IsMap"]))
                     {
                         var response = await ApiCall.GetTrafficLightValuesApi(TreatmentID);
                         if (response.ErrorCode == 0)
@@ -107,7 +107,7 @@ namespace rentaLix.ViewModels
                     }
                     else
                     {
-                        var response = await ApiCall.GetTrafficLightValuesApi(Parameters["TreatmentId"] as string);
+                        var response = await ApiCall.GetTrafficLightValuesApi(parameters["TreatmentId"] as string);
                         if (response.ErrorCode == 0)
                         {
                             Data = response.Data;
