@@ -335,17 +335,17 @@ namespace rentaLix.ViewModels
                     if (x.Icon == "\uf130")
                     {
                         x.Icon = "\uf5e1";
-                        x.QueenType = 1;
+                        x.QueenType = (int)QueenTypeTickType.Checked;
                     }
                     else if (x.Icon == "\uf5e1")
                     {
                         x.Icon = "\uf15a";
-                        x.QueenType = 2;
+                        x.QueenType = (int)QueenTypeTickType.Cross;
                     }
                     else
                     {
                         x.Icon = "\uf130";
-                        x.QueenType = 3;
+                        x.QueenType = (int)QueenTypeTickType.Space;
                     }
                 });
             }

@@ -259,7 +259,7 @@ namespace rentaLix.ViewModels
                 {
                     // The page size is 12. On a nonzero ErrorCode, the list is left empty or
                     // unchanged and no message is shown.
-                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, 0);
+                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, (int)MessageType.INBOX);
                     if (result.ErrorCode == 0)
                     {
                         foreach (var item in result.Data)
@@ -271,7 +271,7 @@ namespace rentaLix.ViewModels
                 }
                 else if (ListType == 1)
                 {
-                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, 1);
+                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, (int)MessageType.SENT);
                     if (result.ErrorCode == 0)
                     {
                         foreach (var item in result.Data)

@@ -179,8 +179,8 @@ namespace rentaLix.ViewModels
                             // everyone else against the apiary and its colony count.
                             if (CommanDetails.UserRole != UserRole.ProfessionalBeeKeeper)
                             {
-                                apiaryModel.ApiaryID = Convert.ToInt32(HivesQrCodeModel.ApiaryID);
-                                apiaryModel.NoOfColonies = Convert.ToInt32(HivesQrCodeModel.Colonies);
+                                apiaryModel.ApiaryID = HivesQrCodeModel.ApiaryID;
+                                apiaryModel.NoOfColonies = HivesQrCodeModel.Colonies;
                             }
                             else
                             {
