@@ -95,8 +95,8 @@ namespace rentaLix.ViewModels
             {
                 // Only the value "Outboxx" selects Sent. Any other value, or a missing "Type",
                 // falls back to the inbox.
-                var test = parameters["Type"] as string == AppResource.AppResources.Outboxx;
-                if (test)
+                var isSent = parameters["Type"] as string == AppResource.AppResources.Outboxx;
+                if (isSent)
                 {
                     MessageTypeCommand.Execute(AppResource.AppResources.Sent);
                 }
@@ -201,7 +201,7 @@ namespace rentaLix.ViewModels
                     try
                     {
                         IsExpanded=CanExecute = false;
-                        await MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.NewConfirmPopup(AppResource.AppResources.Confirmation, AppResource.AppResources.wanttodelete, new System.Action(async () =>
+                        await MopupService.Instance.PushAsync(new rentaLix.GlobalPopUpAndLoading.NewConfirmPopup(AppResource.AppResources.Confirmation, AppResource.AppResources.wanttodelete, async () =>
 
                         {
 
@@ -228,7 +228,7 @@ namespace rentaLix.ViewModels
                                 IsBusy= false;
                             }
                             return;
-                        }), "Yes", "No"));
+                        }, "Yes", "No"));
                         return;
                     }
                     catch (Exception)
@@ -259,7 +259,7 @@ namespace rentaLix.ViewModels
                 {
                     // The page size is 12. On a nonzero ErrorCode, the list is left empty or
                     // unchanged and no message is shown.
-                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, 0);
+                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, (int)MessageType.INBOX);
                     if (result.ErrorCode == 0)
                     {
                         foreach (var item in result.Data)
@@ -271,7 +271,7 @@ namespace rentaLix.ViewModels
                 }
                 else if (ListType == 1)
                 {
-                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, 1);
+                    var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, (int)MessageType.SENT);
                     if (result.ErrorCode == 0)
                     {
                         foreach (var item in result.Data)
