@@ -50,12 +50,12 @@ namespace rentaLix.Views
                     // whatever its current scale.
                     var minX = -this.Content.Width;
 
-                    var maxY = -this.Content.Height;
-                    var minY = this.Content.Height;
+                    var minY = -this.Content.Height;
+                    var maxY = this.Content.Height;
                     // TotalX and TotalY count from the start of this gesture, so they are added to
                     // the stored pan and not to the current translation.
                     this.Content.TranslationX = Math.Clamp(panX + e.TotalX, minX, maxX);
-                    this.Content.TranslationY = Math.Clamp(panY + e.TotalY, maxY, minY);
+                    this.Content.TranslationY = Math.Clamp(panY + e.TotalY, minY, maxY);
                     break;
 
                 // Store the translation applied during the pan
