@@ -42,8 +42,7 @@ public partial class ApiaryMapPage : ContentPage
                     // depends on this having run.
                     Model = BindingContext as ApiaryMapPageViewModel;
                     Model.GetApries();
-                    var MapPoints = await Model.GetMapPoints();
-                    List<MapPointModel> Pins = MapPoints;
+                    List<MapPointModel> Pins = await Model.GetMapPoints();
                     // Later pin lists arrive by message; each replaces all current pins. The
                     // registration of an earlier appearance is dropped first, as registering the
                     // same recipient twice throws.
@@ -162,8 +161,8 @@ public partial class ApiaryMapPage : ContentPage
         {
             // Tag always holds the MapPointModel set when the pin was built; its title is passed
             // to the view model command.
-            var map = e.Pin.Tag as MapPointModel;
-            Model.MapTapCommand.Execute(map.TitlePro);
+            var mapPoint = e.Pin.Tag as MapPointModel;
+            Model.MapTapCommand.Execute(mapPoint.TitlePro);
         }
 
         private void BtnStreet_Clicked(object sender, EventArgs e)
