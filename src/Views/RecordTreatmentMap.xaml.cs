@@ -43,12 +43,12 @@ public partial class RecordTreatmentMap : ContentPage
     void AddMapStyle()
     {
         var assembly = typeof(MapPage).GetTypeInfo().Assembly;
-        string stlyeName;
+        string styleFile;
         using (var reader = new StreamReader(App.Current.UserAppTheme == AppTheme.Light ? assembly.GetManifestResourceStream("fentaTo.MapJosn.json") : assembly.GetManifestResourceStream("fentaTo.MapNight.json")))
         {
-            stlyeName = reader.ReadToEnd();
+            styleFile = reader.ReadToEnd();
         }
-        map.MapStyle = MapStyle.FromJson(stlyeName);
+        map.MapStyle = MapStyle.FromJson(styleFile);
     }
     protected override async void OnAppearing()
     {
@@ -123,11 +123,11 @@ public partial class RecordTreatmentMap : ContentPage
     {
         try
         {
-            Device.BeginInvokeOnMainThread((System.Action)(async () =>
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 // With TotalCount 20, indexes 17 to 20 trigger a load, after which the threshold
                 // moves to 37 to 40.
-                if (((e.LastVisibleItemIndex) == ((int?)Model?.TotalCount)) || ((e.LastVisibleItemIndex) == ((int?)Model?.TotalCount) - 1) || ((e.LastVisibleItemIndex) == ((int?)Model?.TotalCount) - 2) || ((e.LastVisibleItemIndex) == ((int?)Model?.TotalCount) - 3))
+                if (e.LastVisibleItemIndex == Model?.TotalCount || e.LastVisibleItemIndex == Model?.TotalCount - 1 || e.LastVisibleItemIndex == Model?.TotalCount - 2 || e.LastVisibleItemIndex == Model?.TotalCount - 3)
                 {
                     // TotalCount is raised before the fetch so later scroll events in the same
                     // range do not request the same page twice.
@@ -135,7 +135,7 @@ public partial class RecordTreatmentMap : ContentPage
                     Model.PageIndex += 1;
                     Model.GetApries();
                 }
-            }));
+            });
         }
         catch (Exception)
         {

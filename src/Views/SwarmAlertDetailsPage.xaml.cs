@@ -28,12 +28,12 @@ public partial class SwarmAlertDetailsPage : ContentPage
     void AddMapStyle()
     {
         var assembly = typeof(SwarmAlertDetailsPage).GetTypeInfo().Assembly;
-        string stlyeName;
+        string styleFile;
         using (var reader = new StreamReader(App.Current.UserAppTheme == AppTheme.Light ? assembly.GetManifestResourceStream("fentaTo.MapJosn.json") : assembly.GetManifestResourceStream("fentaTo.MapNight.json")))
         {
-            stlyeName = reader.ReadToEnd();
+            styleFile = reader.ReadToEnd();
         }
-        map.MapStyle = MapStyle.FromJson(stlyeName);
+        map.MapStyle = MapStyle.FromJson(styleFile);
     }
     /// <summary>
     /// Data loads only on the first appearance, while Model is still null; later visits keep the
