@@ -91,7 +91,7 @@ public partial class AddHivePage : ContentPage
     /// <summary>
     /// Keeps the raw MMYYYY text so it can be put back for editing when the field gets focus again.
     /// </summary>
-    string temp = "";
+    string rawDob = "";
     /// <summary>
     /// Expects six digits as MMYYYY, for example "031998" becomes "Mar/1998"; the month must be 1
     /// to 12, the year above 1900 and not in the future.
@@ -101,7 +101,7 @@ public partial class AddHivePage : ContentPage
         try
         {
             var text = DobEntry.Text;
-            temp = text;
+            rawDob = text;
             if (!string.IsNullOrEmpty(text?.Trim()))
             {
                 // Text of length 11 is let through unchanged.
@@ -175,15 +175,15 @@ public partial class AddHivePage : ContentPage
     private void DobEntry_Focused(object sender, FocusEventArgs e)
     {
         DobEntry.MaxLength = 6;
-        DobEntry.Text = temp;
+        DobEntry.Text = rawDob;
     }
 
     /// <summary>
     /// Any year after 1900 passes; 1900 itself fails.
     /// </summary>
-    private bool ValidateDate(string date)
+    private bool ValidateDate(string year)
     {
-        if (Convert.ToInt32(date) > 1900)
+        if (Convert.ToInt32(year) > 1900)
         {
             return true;
         }
