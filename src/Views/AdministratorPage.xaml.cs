@@ -14,7 +14,6 @@ public partial class AdministratorPage : ContentPage
     protected override void OnAppearing()
     {
         base.OnAppearing();
-        var viewmodel = BindingContext;
     }
 
 
