@@ -8,6 +8,7 @@ using Microsoft.Maui.ApplicationModel;
 using Mopups.Services;
 using fentaTo.AppResource;
 using rentaLix.Helpers;
+using rentaLix.ServiceConfiguration;
 using rentaLix.ViewModels;
 
 namespace rentaLix.Views;
@@ -49,19 +50,19 @@ public partial class AddRecordTreatmentPage : ContentPage
         // equal to these resources.
         if ((sender as Button).Text.ToLower() == AppResources.Morning.ToLower())
         {
-            Model.SelectedTime = 1;
+            Model.SelectedTime = (int)DayTime.Morning;
         }
         if ((sender as Button).Text.ToLower() == AppResources.Afternoon.ToLower())
         {
-            Model.SelectedTime = 2;
+            Model.SelectedTime = (int)DayTime.Afternoon;
         }
         if ((sender as Button).Text.ToLower() == AppResources.Evening.ToLower())
         {
-            Model.SelectedTime = 3;
+            Model.SelectedTime = (int)DayTime.Evening;
         }
         if ((sender as Button).Text.ToLower() == AppResources.Night.ToLower())
         {
-            Model.SelectedTime = 4;
+            Model.SelectedTime = (int)DayTime.Night;
         }
     }
 

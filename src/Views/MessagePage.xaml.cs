@@ -1,5 +1,6 @@
 using rentaLix.ViewModels;
 using fentaTo.AppResource;
+using rentaLix.ServiceConfiguration;
 
 namespace rentaLix.Views
 {
@@ -41,11 +42,11 @@ namespace rentaLix.Views
                         {
                             // Which list the next page is fetched for follows CurrentType: 0 for
                             // inbox, 1 for sent.
-                            await ViewModel.LoadData(0);
+                            await ViewModel.LoadData((int)MessageType.INBOX);
                         }
                         else if (ViewModel.CurrentType == AppResources.Sent)
                         {
-                            await ViewModel.LoadData(1);
+                            await ViewModel.LoadData((int)MessageType.SENT);
                         }
                     }
                 });
