@@ -34,8 +34,8 @@ public partial class MoveHive : Mopups.Pages.PopupPage
     /// </summary>
     private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
     {
-        var box=sender as Frame;
-		var data = box.BindingContext as ApriesModel;
+        var frame=sender as Frame;
+		var data = frame.BindingContext as ApriesModel;
 		await MopupService.Instance.PushAsync(new NewConfirmPopup(AppResources.Confirmation,$"{AppResources.Doyouwanttomovehive} {_HiveNo} {AppResources.from} {Hive} {AppResources.to} {data.ApiaryName}?",async delegate
 		{
             // This pops the confirmation, which sits on top, before the move callback runs; the

@@ -36,14 +36,14 @@ public partial class SendMessagePopUp:INotifyPropertyChanged
     {
         List<string> UserNameList = new List<string>();
         StringBuilder names = new StringBuilder();
-        var x = Items.Where(x => x.IsSelected == true).ToList();
-        if (string.IsNullOrWhiteSpace(title.Text) ||string.IsNullOrWhiteSpace(Body.Text)|| x.Count==0)
+        var selectedUsers = Items.Where(x => x.IsSelected == true).ToList();
+        if (string.IsNullOrWhiteSpace(title.Text) ||string.IsNullOrWhiteSpace(Body.Text)|| selectedUsers.Count==0)
         {
            
             await MopupService.Instance.PushAsync(new AlertPop_Up(fentaTo.AppResource.AppResources.Failed, fentaTo.AppResource.AppResources.fillalldetails, null));
             return;
         }
-        foreach (var item in x)
+        foreach (var item in selectedUsers)
         {
             // Each name gets a trailing comma, so picking "ann" and "bob" gives To "ann,bob,",
             // while UserNameList holds the names without commas.

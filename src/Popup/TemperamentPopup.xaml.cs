@@ -14,9 +14,9 @@ public partial class TemperamentPopup : PopupPage
     /// Holds the Value of the last checked radio button; null until one is checked, which makes
     /// Confirm show the error instead of closing.
     /// </summary>
-    private string Temp;
+    private string checkedValue;
     private readonly Action<TemperamentSettings> _action;
-    TemperamentSettings val;
+    TemperamentSettings selectedTemperament;
     public TemperamentPopup(string hiveno,string dob,byte? temperament,Action<TemperamentSettings> action)
     {
         InitializeComponent();
@@ -43,17 +43,17 @@ public partial class TemperamentPopup : PopupPage
     {
         
         // These strings must match the radio buttons' Value exactly, or Confirm never closes.
-        if (Temp == "Good")
+        if (checkedValue == "Good")
         {
-            val = TemperamentSettings.Good;
+            selectedTemperament = TemperamentSettings.Good;
         }
-        else if (Temp == "Average")
+        else if (checkedValue == "Average")
         {
-            val = TemperamentSettings.Average;
+            selectedTemperament = TemperamentSettings.Average;
         }
-        else if (Temp == "Aggressive")
+        else if (checkedValue == "Aggressive")
         {
-            val = TemperamentSettings.Aggressive;
+            selectedTemperament = TemperamentSettings.Aggressive;
         }
         else
         {
@@ -63,7 +63,7 @@ public partial class TemperamentPopup : PopupPage
 
         // The popup is closed before the callback runs, so the callback sees it already gone.
         await MopupService.Instance.PopAsync(true);
-        _action.Invoke(val);
+        _action.Invoke(selectedTemperament);
         
         }
 
@@ -75,7 +75,7 @@ public partial class TemperamentPopup : PopupPage
     private void CheckedChanged(object sender, CheckedChangedEventArgs e)
     {
         RadioButton radioButton = sender as RadioButton;
-        Temp = radioButton.Value.ToString();
+        checkedValue = radioButton.Value.ToString();
         ErrMessage.IsVisible = false;
     }
 }

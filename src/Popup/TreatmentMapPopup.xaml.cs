@@ -51,16 +51,16 @@ public partial class TreatmentMapPopup : PopupPage
     {
         Loader.IsVisible = true;
         // A null result (no position obtained) leaves the pin and Data unchanged.
-        var item = await CommanHelper.GetLocationService(false);
+        var location = await CommanHelper.GetLocationService(false);
         Loader.IsVisible = false;
-        if (item == null)
+        if (location == null)
             return;
         // Pins are cleared and the same pin re-added so the map redraws it at the new position.
         map.Pins.Clear();
-        pin.Position = new Position(Convert.ToDouble(item.Item1), Convert.ToDouble(item.Item2));
+        pin.Position = new Position(Convert.ToDouble(location.Item1), Convert.ToDouble(location.Item2));
         map.Pins.Add(pin);
         map.MoveToRegion(MapSpan.FromCenterAndRadius(pin.Position, Distance.FromMeters(500)), true);
-        Data = new Tuple<double, double>(Convert.ToDouble(item.Item1), Convert.ToDouble(item.Item2));
+        Data = new Tuple<double, double>(Convert.ToDouble(location.Item1), Convert.ToDouble(location.Item2));
     }
 
     private void map_PinDragEnd(object sender, PinDragEventArgs e)
