@@ -2,6 +2,7 @@ using Mopups.Services;
 using System;
 using fentaTo.AppResource;
 using rentaLix.Model;
+using rentaLix.ServiceConfiguration;
 
 namespace rentaLix.Popup;
 
@@ -24,15 +25,15 @@ public partial class HiveInformationPopup : Mopups.Pages.PopupPage
         notes.Text = hivesQrCodeModel.Description != null ? hivesQrCodeModel.Description : AppResources.Nonotes;
 
         // Temperament codes 1 to 3 map to labels; any other value, including 0, shows "-".
-        if (hivesQrCodeModel.Temperament == 1)
+        if (hivesQrCodeModel.Temperament == (byte)TemperamentSettings.Good)
         {
             Temperament.Text = "Good";
         }
-        else if (hivesQrCodeModel.Temperament == 2)
+        else if (hivesQrCodeModel.Temperament == (byte)TemperamentSettings.Average)
         {
             Temperament.Text = "Average";
         }
-        else if (hivesQrCodeModel.Temperament == 3)
+        else if (hivesQrCodeModel.Temperament == (byte)TemperamentSettings.Aggressive)
         {
             Temperament.Text = "Aggressive";
         }

@@ -24,11 +24,11 @@ public partial class TemperamentPopup : PopupPage
         QueenDob.Text= fentaTo.AppResource.AppResources.QueenDOBNew +" - " + dob;
         // Byte codes 1, 2 and 3 preselect Good, Average and Aggressive; null or any other value
         // leaves all unchecked.
-        if (temperament == 1)
+        if (temperament == (byte)TemperamentSettings.Good)
             GD.IsChecked = true;
-		else if(temperament ==2)
+		else if(temperament ==(byte)TemperamentSettings.Average)
             AVG.IsChecked = true;
-        else if(temperament == 3)
+        else if(temperament == (byte)TemperamentSettings.Aggressive)
             AGG.IsChecked = true;
 
         Gd.Text = "\ufc44";

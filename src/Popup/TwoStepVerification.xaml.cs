@@ -3,6 +3,7 @@ using Microsoft.AppCenter.Crashes;
 using Mopups.Pages;
 using Mopups.Services;
 using Newtonsoft.Json;
+using rentaLix.ServiceConfiguration;
 
 namespace rentaLix.Popup;
 
@@ -53,15 +54,15 @@ public partial class TwoStepVerification : PopupPage
         ErrorLbl.IsVisible = false;
         if (value == "Mobile")
         {
-            Vtype = 1;
+            Vtype = (int)VerificationType.Mobile;
         }
         else if (value == "Email")
         {
-            Vtype = 2;
+            Vtype = (int)VerificationType.Email;
         }
         else if (value == "Both")
         {
-            Vtype = 3;
+            Vtype = (int)VerificationType.Both;
         }
     }
 }
