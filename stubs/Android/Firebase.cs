@@ -1,7 +1,6 @@
-// Stand-in for Firebase.Messaging (the push service base and its message) and for
-// Xamarin.Android.Net, which the app only imports. As on a phone, the app's messaging service gets
-// a token once per install (kept in the app's data folder) when the app starts; a host delivers a
-// data message by calling OnMessageReceived with a RemoteMessage it builds.
+// Stand-in for Firebase.Messaging (the push service base and its message). As on a phone, the app's
+// messaging service gets a token once per install (kept in the app's data folder) when the app
+// starts; a host delivers a data message by calling OnMessageReceived with a RemoteMessage it builds.
 using System.Reflection;
 
 namespace Firebase.Messaging
@@ -38,9 +37,4 @@ namespace Firebase.Messaging
         public IDictionary<string, string> Data { get; }
         public string From { get; }
     }
-}
-
-namespace Xamarin.Android.Net
-{
-    public class AndroidMessageHandler : HttpClientHandler { }
 }

@@ -2,7 +2,6 @@ using SQLite;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-using Xamarin.Android.Net;
 using Plugin.Media.Abstractions;
 
 namespace rentaLix.Model
