@@ -73,19 +73,19 @@ namespace rentaLix.AppDatabase
             return new ObservableCollection<TrackingMediaVideo>(items);
         }
 
-        public Task<int> SaveTrackingVideo(TrackingMediaVideo trackingMediaAudio)
+        public Task<int> SaveTrackingVideo(TrackingMediaVideo trackingMediaVideo)
         {
-            return database.InsertAsync(trackingMediaAudio);
+            return database.InsertAsync(trackingMediaVideo);
         }
 
-        public Task<int> UpdateTrackingVideo(TrackingMediaVideo trackingMediaAudio)
+        public Task<int> UpdateTrackingVideo(TrackingMediaVideo trackingMediaVideo)
         {
-            return database.UpdateAsync(trackingMediaAudio);
+            return database.UpdateAsync(trackingMediaVideo);
         }
 
-        public Task<int> DeleteTrackingVideo(TrackingMediaVideo trackingMediaAudio)
+        public Task<int> DeleteTrackingVideo(TrackingMediaVideo trackingMediaVideo)
         {
-            return database.DeleteAsync<TrackingMediaVideo>(trackingMediaAudio.HornetTrackingID);
+            return database.DeleteAsync<TrackingMediaVideo>(trackingMediaVideo.HornetTrackingID);
         }
 
         /// <summary>
