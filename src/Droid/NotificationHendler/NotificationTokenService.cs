@@ -158,8 +158,8 @@ namespace rentaLix.Droid.NotificationHendler
                             // rnd.Next(8999) yields 0..8998, so ids fall in 1000..9998. For
                             // example, 0 gives 1000. A repeated id replaces the notification
                             // already shown under it.
-                            var order1 = rnd.Next(8999) + 1000;
-                            notificationManage.Notify(order1, notificationBuilde.Build());
+                            var notificationId = rnd.Next(8999) + 1000;
+                            notificationManage.Notify(notificationId, notificationBuilde.Build());
                         }
                         else
                         {
@@ -176,8 +176,8 @@ namespace rentaLix.Droid.NotificationHendler
 
                             var notificationManage = NotificationManager.FromContext(this);
                             var rnd = new Random();
-                            var order1 = rnd.Next(8999) + 1000;
-                            notificationManage.Notify(order1, notificationBuilde.Build());
+                            var notificationId = rnd.Next(8999) + 1000;
+                            notificationManage.Notify(notificationId, notificationBuilde.Build());
                         }
                     }
                     else
@@ -202,8 +202,8 @@ namespace rentaLix.Droid.NotificationHendler
                               .SetContentIntent(pendingIntent);
                             var notificationManage = NotificationManager.FromContext(this);
                             var rnd = new Random();
-                            var order1 = rnd.Next(8999) + 1000;
-                            notificationManage.Notify(order1, notificationBuilde.Build());
+                            var notificationId = rnd.Next(8999) + 1000;
+                            notificationManage.Notify(notificationId, notificationBuilde.Build());
                         }
                     }
                 }
