@@ -115,8 +115,8 @@ namespace rentaLix.ServiceConfiguration
         {
             // The country code falls back to "es" when no "CountryCode" preference has been
             // stored. That code is appended as-is after ApiaryQueensUrl.
-            var SelectedSearch = Microsoft.Maui.Storage.Preferences.Get("CountryCode", "es");
-            return await webService.GetAsync<ObservableCollection<ApiaryQueenModel>>(ApiaryQueensUrl + SelectedSearch, "");
+            var countryCode = Microsoft.Maui.Storage.Preferences.Get("CountryCode", "es");
+            return await webService.GetAsync<ObservableCollection<ApiaryQueenModel>>(ApiaryQueensUrl + countryCode, "");
         }
         #endregion
 
@@ -228,9 +228,9 @@ namespace rentaLix.ServiceConfiguration
             return await webService.GetAsync<ObservableCollection<ItemModel>>(CountryUrl, "");
         }
 
-        public async Task<WebServiceResult<AccountModelReq>> SignupApi(SingupModel lostStolenItemModel)
+        public async Task<WebServiceResult<AccountModelReq>> SignupApi(SingupModel signupModel)
         {
-            var body = JsonConvert.SerializeObject(lostStolenItemModel);
+            var body = JsonConvert.SerializeObject(signupModel);
             return await webService.PostAsync<AccountModelReq>(UserRegistrationApi, body);
         }
         #endregion
@@ -320,12 +320,12 @@ namespace rentaLix.ServiceConfiguration
         #endregion
 
         #region PostHiveImage
-        public async Task<WebServiceResult<HiveHistortReturn>> PostHiveImageUrl(TakePictureModel hivesQrCodeModel)
+        public async Task<WebServiceResult<HiveHistortReturn>> PostHiveImageUrl(TakePictureModel takePictureModel)
         {
             // CreatedBy is overwritten on the caller's model before serialization, so any value
             // the caller set is replaced. It becomes 0 if no user ID is stored.
-            hivesQrCodeModel.CreatedBy = Microsoft.Maui.Storage.Preferences.Get("UserID", 0);
-            var body = JsonConvert.SerializeObject(hivesQrCodeModel);
+            takePictureModel.CreatedBy = Microsoft.Maui.Storage.Preferences.Get("UserID", 0);
+            var body = JsonConvert.SerializeObject(takePictureModel);
             return await webService.PostAsync<HiveHistortReturn>(PostSaveHivesPictureUrl, body);
         }
 
@@ -468,9 +468,9 @@ namespace rentaLix.ServiceConfiguration
         #endregion
 
         #region PostHiveInspection
-        public async Task<WebServiceResult<object>> PostHiveInspection(InspectionPictureModel hivesQrCodeModel)
+        public async Task<WebServiceResult<object>> PostHiveInspection(InspectionPictureModel inspectionPictureModel)
         {
-            var body = JsonConvert.SerializeObject(hivesQrCodeModel);
+            var body = JsonConvert.SerializeObject(inspectionPictureModel);
             return await webService.PostAsync<object>(PostSaveHivesInspection, body);
         }
         #endregion
@@ -529,11 +529,11 @@ namespace rentaLix.ServiceConfiguration
         #endregion
 
         #region ResetPassword
-        public async Task<WebServiceResult<bool>> ResetPassword(PasswordResetModel userDetail)
+        public async Task<WebServiceResult<bool>> ResetPassword(PasswordResetModel passwordResetModel)
         {
             // Formatting.None yields compact JSON. This matches what the plain SerializeObject
             // overload produces elsewhere in this class.
-            var body = JsonConvert.SerializeObject(userDetail, Formatting.None);
+            var body = JsonConvert.SerializeObject(passwordResetModel, Formatting.None);
             return await webService.PostAsync<bool>(ResetPwdUrl, body);
         }
         #endregion
@@ -780,9 +780,9 @@ namespace rentaLix.ServiceConfiguration
         #endregion
 
         #region UserProfile
-        public async Task<WebServiceResult<UserDetailsModel>> UpdateUserProfile(UserDetailsModel accountModelReq)
+        public async Task<WebServiceResult<UserDetailsModel>> UpdateUserProfile(UserDetailsModel userDetailsModel)
         {
-            var body = JsonConvert.SerializeObject(accountModelReq);
+            var body = JsonConvert.SerializeObject(userDetailsModel);
             return await webService.PostAsync<UserDetailsModel>(UpdateUserDetailsUrl, body);
         }
         #endregion
