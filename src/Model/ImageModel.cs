@@ -5,7 +5,7 @@ namespace rentaLix.Model
     public class ImageModel : BaseModel
     {
         private bool _IsImage = false;
-        private Microsoft.Maui.Controls.ImageSource? _IsImageSource;
+        private Microsoft.Maui.Controls.ImageSource? _ImageSource;
 
         public int ImageID { get; set; }
         public string? Icon { get; set; }
@@ -18,8 +18,8 @@ namespace rentaLix.Model
 
         public Microsoft.Maui.Controls.ImageSource? ImageSource
         {
-            get { return _IsImageSource; }
-            set { SetProperty(ref _IsImageSource, value); }
+            get { return _ImageSource; }
+            set { SetProperty(ref _ImageSource, value); }
         }
     }
 }
