@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Maui.Devices;
+using rentaLix.ServiceConfiguration;
 
 namespace rentaLix.Model
 {
@@ -69,7 +70,7 @@ namespace rentaLix.Model
                     return false;
                 }
 
-                if (CollectionStatus == 2 || CollectionStatus == 4)
+                if (CollectionStatus == (int)CollectorStatus.Pending || CollectionStatus == (int)CollectorStatus.Successful)
                 {
                     return false;
                 }

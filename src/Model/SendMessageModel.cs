@@ -1,4 +1,5 @@
 using System;
+using rentaLix.ServiceConfiguration;
 
 namespace rentaLix.Model
 {
@@ -130,7 +131,7 @@ namespace rentaLix.Model
                     return false;
                 }
 
-                if (CollectionStatus == 2 || CollectionStatus == 4)
+                if (CollectionStatus == (int)CollectorStatus.Pending || CollectionStatus == (int)CollectorStatus.Successful)
                 {
                     return false;
                 }
