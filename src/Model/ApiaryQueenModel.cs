@@ -24,6 +24,6 @@ namespace rentaLix.Model
         /// <summary>
         /// Queens start with QueenType 3 unless it is set otherwise.
         /// </summary>
-        public Int32 QueenType { get; set; } = 3;
+        public Int32 QueenType { get; set; } = (int)QueenTypeTickType.Space;
     }
 }

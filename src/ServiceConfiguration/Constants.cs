@@ -1,4 +1,5 @@
 using Microsoft.Maui.Networking;
+using rentaLix.Model;
 
 namespace rentaLix.ServiceConfiguration;
 
@@ -160,7 +161,7 @@ public class Constants
     {
         get
         {
-            return 2;
+            return (int)AppNames.BeeWatch;
 
 
         }
