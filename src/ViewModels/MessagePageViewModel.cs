@@ -169,7 +169,7 @@ namespace rentaLix.ViewModels
                             Count = 9;
                             // LoadData uses 0 for the inbox and 1 for sent, as listed in the
                             // summary above LoadData.
-                            await LoadData(0);
+                            await LoadData((int)MessageType.INBOX);
                             return;
                         }
                         else if (x == AppResource.AppResources.Sent)
@@ -178,7 +178,7 @@ namespace rentaLix.ViewModels
                             Items = new ObservableCollection<string>() { AppResource.AppResources.Inbox };
                             PageIndex = 0;
                             Count = 9;
-                            await LoadData(1);
+                            await LoadData((int)MessageType.SENT);
                             return;
                         }
                         return;
@@ -255,7 +255,7 @@ namespace rentaLix.ViewModels
                 // PageIndex 0 starts a fresh list; a higher index appends to the existing one.
                 if (PageIndex == 0 || MessageList == null)
                     MessageList = new ObservableCollection<SentMailModel>();
-                if (ListType == 0)
+                if (ListType == (int)MessageType.INBOX)
                 {
                     // The page size is 12. On a nonzero ErrorCode, the list is left empty or
                     // unchanged and no message is shown.
@@ -269,7 +269,7 @@ namespace rentaLix.ViewModels
                     }
                     return;
                 }
-                else if (ListType == 1)
+                else if (ListType == (int)MessageType.SENT)
                 {
                     var result = await webServiceManager.GetMessages(UserPrefrence.UserId, PageIndex, 12, (int)MessageType.SENT);
                     if (result.ErrorCode == 0)
